@@ -1,0 +1,52 @@
+using UnityEngine;
+ 
+
+public static class GPGSIds {
+	public const string achievement_a_nickel_for_your_troubles = "ACHIEVEMENT_ID_PLACEHOLDER_01";
+	public const string achievement_coins_galore = "ACHIEVEMENT_ID_PLACEHOLDER_02";
+	public const string achievement_too_drift_too_furious = "ACHIEVEMENT_ID_PLACEHOLDER_03";
+	public const string achievement_going_to_need_a_bigger_garage = "ACHIEVEMENT_ID_PLACEHOLDER_04";
+	public const string achievement_pay_day = "ACHIEVEMENT_ID_PLACEHOLDER_05";
+	public const string achievement_free_stuff = "ACHIEVEMENT_ID_PLACEHOLDER_06";
+	public const string achievement_crash_test_dummy = "ACHIEVEMENT_ID_PLACEHOLDER_07";
+	public const string achievement_mission_possible = "ACHIEVEMENT_ID_PLACEHOLDER_08";
+	public const string achievement_we_came_here_to_drift = "ACHIEVEMENT_ID_PLACEHOLDER_09";
+	public const string achievement_mission_complete = "ACHIEVEMENT_ID_PLACEHOLDER_10";
+	public const string achievement_its_over_9000 = "ACHIEVEMENT_ID_PLACEHOLDER_11";
+	public const string achievement_youve_come_a_long_way_baby = "ACHIEVEMENT_ID_PLACEHOLDER_12";
+	public const string achievement_frosty = "ACHIEVEMENT_ID_PLACEHOLDER_13";
+	public const string leaderboard_best_distance_gymkhana = "LEADERBOARD_ID_PLACEHOLDER_01";
+	public const string leaderboard_best_distance_furious_road = "LEADERBOARD_ID_PLACEHOLDER_02";
+	public const string achievement_moneybags = "ACHIEVEMENT_ID_PLACEHOLDER_14";
+	public const string achievement_a_hard_weeks_work = "ACHIEVEMENT_ID_PLACEHOLDER_15";
+	public const string achievement_bleeding_thumb = "ACHIEVEMENT_ID_PLACEHOLDER_16";
+	public const string achievement_roll_em = "ACHIEVEMENT_ID_PLACEHOLDER_17";
+	public const string achievement_forever_driftin = "ACHIEVEMENT_ID_PLACEHOLDER_18";
+	public const string achievement_on_the_grid = "ACHIEVEMENT_ID_PLACEHOLDER_19";
+	public const string achievement_selfie = "ACHIEVEMENT_ID_PLACEHOLDER_20";
+	public const string achievement_coin_avoider = "ACHIEVEMENT_ID_PLACEHOLDER_21";
+	public const string achievement_new_car_smell = "ACHIEVEMENT_ID_PLACEHOLDER_22";
+	public const string achievement_insurance_company_hates_you = "ACHIEVEMENT_ID_PLACEHOLDER_23";
+	public const string achievement_going_the_distance = "ACHIEVEMENT_ID_PLACEHOLDER_24";
+	public const string leaderboard_best_distance_luminocity = "LEADERBOARD_ID_PLACEHOLDER_03";
+	public const string achievement_big_bucks = "ACHIEVEMENT_ID_PLACEHOLDER_25";
+	public const string achievement_pocket_money = "ACHIEVEMENT_ID_PLACEHOLDER_26";
+	public const string achievement_x20 = "ACHIEVEMENT_ID_PLACEHOLDER_27";
+	public const string achievement_rocky = "ACHIEVEMENT_ID_PLACEHOLDER_28";
+	public const string achievement_they_see_me_rollin = "ACHIEVEMENT_ID_PLACEHOLDER_29";
+	public const string achievement_look_out_here_you_come = "ACHIEVEMENT_ID_PLACEHOLDER_30";
+	public const string achievement_milky = "ACHIEVEMENT_ID_PLACEHOLDER_31";
+	public const string achievement_i_drift_therefore_i_am = "ACHIEVEMENT_ID_PLACEHOLDER_32";
+	public const string achievement_nouveau_riche = "ACHIEVEMENT_ID_PLACEHOLDER_33";
+	public const string achievement_vrroooom = "ACHIEVEMENT_ID_PLACEHOLDER_34";
+	public const string achievement_just_getting_started = "ACHIEVEMENT_ID_PLACEHOLDER_35";
+	public const string leaderboard_best_distance_forest_road = "LEADERBOARD_ID_PLACEHOLDER_04";
+	public const string leaderboard_best_distance_runnin_out = "LEADERBOARD_ID_PLACEHOLDER_05";
+	public const string achievement_3l1t3_dr1f7er = "ACHIEVEMENT_ID_PLACEHOLDER_36";
+	public const string leaderboard_best_distance_ice_road = "LEADERBOARD_ID_PLACEHOLDER_06";
+	public const string leaderboard_best_distance_china = "LEADERBOARD_ID_PLACEHOLDER_07";
+	public const string achievement_gotta_catch_em_all = "ACHIEVEMENT_ID_PLACEHOLDER_37";
+	public const string achievement_nothins_gonna_stop_you_now = "ACHIEVEMENT_ID_PLACEHOLDER_38";
+	public const string achievement_cha_ching = "ACHIEVEMENT_ID_PLACEHOLDER_39";
+	public const string achievement_learners_permit = "ACHIEVEMENT_ID_PLACEHOLDER_40";
+}

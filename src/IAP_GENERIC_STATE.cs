@@ -1,0 +1,8 @@
+public enum IAP_GENERIC_STATE
+{
+	none,
+	succeeded,
+	restored,
+	deferred,
+	failed,
+}

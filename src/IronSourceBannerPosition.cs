@@ -1,0 +1,5 @@
+public enum IronSourceBannerPosition
+{
+	TOP = 1,
+	BOTTOM = 2
+}

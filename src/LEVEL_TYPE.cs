@@ -1,0 +1,10 @@
+public enum LEVEL_TYPE {
+	gymkhana,
+	forest,
+	city,
+	ice,
+	desert,
+	retro,
+	tutorial,
+	__last,
+};

@@ -1,0 +1,7 @@
+public enum LOAD_RESPONSE {
+	_loading,
+	proceedNormal,
+	showUpdateNotes,
+	showUpdateRequirement,
+	waitingForInput
+};

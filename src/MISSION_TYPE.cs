@@ -1,0 +1,12 @@
+public enum MISSION_TYPE {
+	coinCombo,
+    coinCollected,
+    distance,
+    timeOnTrack,
+    timeDrifting,
+    cumulativeCoins,
+    cumulativeDistance,
+    cumulativeDrifting,
+    
+    _END = cumulativeCoins,
+};

@@ -1,0 +1,4 @@
+public enum TFType {
+	bitmapString = 0,
+	uguitext = 1
+}
