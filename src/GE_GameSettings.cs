@@ -927,9 +927,8 @@ public class GE_GameSettings
 				GE_GameSettings.addCoins(GE_GameSettings.dailyRewardDay5);
 				break;
 			case 6:
-				// The car flag is stored as 1 when set true, but isDailyRewardCarUnlocked reads
-				// true only above 1, so this branch is taken while the stored value is 0 or 1.
-				if (MGLocalStorage.getInt("DailyRewardCarUnlocked", 0) <= 1)
+				// The car flag is stored as 1 when set true: the car is given once, then coins.
+				if (MGLocalStorage.getInt("DailyRewardCarUnlocked", 0) < 1)
 				{
 					GE_GameSettings.isDailyRewardCarUnlocked = true;
 				}
@@ -946,7 +945,7 @@ public class GE_GameSettings
 	{
 		get
 		{
-			return MGLocalStorage.getInt("DailyRewardCarUnlocked", 0) > 1;
+			return MGLocalStorage.getInt("DailyRewardCarUnlocked", 0) > 0;
 		}
 		set
 		{

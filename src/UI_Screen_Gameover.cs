@@ -558,9 +558,9 @@ Color.white), GE_Assets.instance.englishFont, (GE_GameEngine.instance.currentLev
         {
             this.AnimateBubble(_customizeNotifier.transform);
         }
-        // The counter starts 2.1 s after the screen opens. Once the sub-timer has also passed 0.15
-        // s, it moves one coin from earned to total and plays a sound. Since the sub-timer is not
-        // reset, this repeats every frame until earned reaches 0. Then the badge is hidden.
+        // The counter starts 2.1 s after the screen opens. Every 0.15 s after that it moves one
+        // coin from earned to total and plays a sound, until earned reaches 0. Then the badge is
+        // hidden.
         if (this._coinsAdditional != null)
         {
             if (this._numCoinsEarned > 0)
@@ -571,6 +571,7 @@ Color.white), GE_Assets.instance.englishFont, (GE_GameEngine.instance.currentLev
                     this._coinAnimationSubTimer += MGTime.deltaTime;
                     if (this._coinAnimationSubTimer > 0.15f)
                     {
+                        this._coinAnimationSubTimer = 0f;
                         this._numCoinsEarned--;
                         this._numCoinsPre++;
                         MGSoundManager.instance.playSoundByName("coinCollect", 1f, 1f);

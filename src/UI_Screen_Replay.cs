@@ -39,8 +39,8 @@ public class UI_Screen_Replay : UI_Screen_Thumbdrift_Base {
 
 		base.createScreenArrangement();
 
-		// Auto-orbit runs only while the stored flag is still 0. Any camera drag stops it for this
-		// screen.
+		// Auto-orbit runs only while the stored flag is still 0. A camera drag stops it and sets
+		// the flag, so it stays off on later visits.
 		_doAutoOrbit = MGLocalStorage.getFloat("didAutoShareOrbit", 0f) == 0f;
 
 		createBackBtn(false);
@@ -419,7 +419,7 @@ public class UI_Screen_Replay : UI_Screen_Thumbdrift_Base {
 
 			_doAutoOrbit = false;
 
-			MGLocalStorage.getFloat("didAutoShareOrbit", 1f);
+			MGLocalStorage.setFloat("didAutoShareOrbit", 1f);
 			GE_GameEngine.instance.replayOrbitAdjustTarget += tVec.x * 0.001f;
 			GE_GameEngine.instance.replayCamHeightAdjustTarget += tVec.y * -0.002f;
 			// Camera height adjustment is kept in [-0.5, 0.25].
