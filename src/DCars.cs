@@ -99,7 +99,7 @@ public class DCars
                 (twitterUnlocked == false) &&
                 (facebookUnlocked == false) &&
                 (DataID != Data.Cars.RandomCar.DataID) &&
-                (GE_PlayerCar.IsAvailableInVersion(this) == true));
+                (GE_PlayerCar.IsAvailableInVersion((DataTypes.Cars)this) == true));
     }
 
     /// <summary>

@@ -9,7 +9,7 @@
  * the _iapInProgress and _waitingForPurchasesRestored flags, so a purchase and a restore never
  * start on top of each other.
  */
-using Data;
+using static Data;
 using RTLService;
 using System.Globalization;
 using UnityEngine;
