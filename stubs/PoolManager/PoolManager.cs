@@ -81,7 +81,7 @@ namespace PathologicalGames
             }
             prefabPool.spawned.Add(instance);
             instance.gameObject.SetActive(true);
-            instance.gameObject.SendMessage("OnSpawned", SendMessageOptions.DontRequireReceiver);
+            instance.gameObject.SendMessage("OnSpawned", null, SendMessageOptions.DontRequireReceiver);
             return instance;
         }
 
@@ -91,7 +91,7 @@ namespace PathologicalGames
             {
                 if (prefabPool.spawned.Remove(instance))
                 {
-                    instance.gameObject.SendMessage("OnDespawned", SendMessageOptions.DontRequireReceiver);
+                    instance.gameObject.SendMessage("OnDespawned", null, SendMessageOptions.DontRequireReceiver);
                     instance.gameObject.SetActive(false);
                     prefabPool.despawned.Add(instance);
                     return;
