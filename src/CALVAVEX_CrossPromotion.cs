@@ -188,7 +188,7 @@ public class CALVAVEX_CrossPromotion : MonoBehaviour
 					if(Mathf.Abs(mousePosInWorldCoords.x - crossButton.position.x) < 0.1f 
 					&& Mathf.Abs(mousePosInWorldCoords.y - crossButton.position.y) < 0.1f)
 					{
-						if(CALVAVEXWrappersCore.LogLevel >= LogLevel.Console)
+						if(CALVAVEXWrappersCore.LogLevel >= LogLevel.All)
 						{
 							Debug.Log("CALVAVEX Cross Promotion: Closed without openning link.");
 						}
@@ -197,7 +197,7 @@ public class CALVAVEX_CrossPromotion : MonoBehaviour
 					}
 					else
 					{
-						if(CALVAVEXWrappersCore.LogLevel >= LogLevel.Console)
+						if(CALVAVEXWrappersCore.LogLevel >= LogLevel.All)
 						{
 							Debug.Log("CALVAVEX Cross Promotion: Opened link to cross promotion\n" + linkURL);
 						}
@@ -259,7 +259,7 @@ public class CALVAVEX_CrossPromotion : MonoBehaviour
 		if(PlayerPrefs.GetInt ("CrossPromoTimeFirst", 0) == 0)
 		{
 			PlayerPrefs.SetInt("CrossPromoTimeFirst", 1);
-			if (CALVAVEXWrappersCore.LogLevel >= LogLevel.Console)
+			if (CALVAVEXWrappersCore.LogLevel >= LogLevel.All)
 			{
 				Debug.Log("CALVAVEX Cross Promotion: Aborted early - First time app started (We won't bother players until second attempt)");
 			}
@@ -269,7 +269,7 @@ public class CALVAVEX_CrossPromotion : MonoBehaviour
 		float tempCooldownRemaining = 0f;
 		if(!IsPastCooldown(out tempCooldownRemaining))
 		{
-			if (CALVAVEXWrappersCore.LogLevel >= LogLevel.Console)
+			if (CALVAVEXWrappersCore.LogLevel >= LogLevel.All)
 			{
 				Debug.Log("CALVAVEX Cross Promotion: Aborted early - Cooldown remaining: " + tempCooldownRemaining);
 			}
@@ -280,7 +280,7 @@ public class CALVAVEX_CrossPromotion : MonoBehaviour
 		
 		if(string.IsNullOrEmpty(Instance.bannerURL) || string.IsNullOrEmpty(Instance.linkURL))
 		{
-			if (CALVAVEXWrappersCore.LogLevel >= LogLevel.Console)
+			if (CALVAVEXWrappersCore.LogLevel >= LogLevel.All)
 			{
 				Debug.Log("CALVAVEX Cross Promotion: Aborted early - Image URL or link URL empty");
 			}
@@ -301,7 +301,7 @@ public class CALVAVEX_CrossPromotion : MonoBehaviour
 		yield return www;
 		if(!string.IsNullOrEmpty(www.error))
 		{
-			if(CALVAVEXWrappersCore.LogLevel >= LogLevel.Overview)
+			if(CALVAVEXWrappersCore.LogLevel >= LogLevel.Warnings)
 			{
 				Debug.Log("CALVAVEX Cross Promotion: Closed - Could not get cross promo image\n" + bannerURL + "\nError: " + www.error);
 			}
@@ -311,7 +311,7 @@ public class CALVAVEX_CrossPromotion : MonoBehaviour
 
 		if(www.texture == null)
 		{
-			if(CALVAVEXWrappersCore.LogLevel >= LogLevel.Overview)
+			if(CALVAVEXWrappersCore.LogLevel >= LogLevel.Warnings)
 			{
 				Debug.Log("CALVAVEX Cross Promotion: Closed - Cross promo image corrupted or misssing\n" + bannerURL);
 			}
@@ -418,7 +418,7 @@ public class CALVAVEX_CrossPromotion : MonoBehaviour
 			return;
 		}
 		
-		if(CALVAVEXWrappersCore.LogLevel >= LogLevel.Console)
+		if(CALVAVEXWrappersCore.LogLevel >= LogLevel.All)
 		{
 			Debug.Log("CALVAVEX Cross Promotion: Cross promotion aborted");
 		}

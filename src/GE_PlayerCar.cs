@@ -294,7 +294,7 @@ public class GE_PlayerCar:MGBaseObject
 		
 		_tireloop = MGSoundManager.instance.getSoundObjByName(tireScreechSFX);
 		if(playTireScreech) {
-			MGSoundManager.instance.startAttachedLoop(this, _tireloop);
+			MGSoundManager.instance.startAttachedLoop(this, _tireloop, _tireVol);
 		}
 
 		steerSensitivty = MGLocalStorage.getFloat("steerSensitivity", 0.5f);

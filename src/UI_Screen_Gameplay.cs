@@ -132,7 +132,7 @@ public class UI_Screen_Gameplay : UI_Screen_Thumbdrift_Base {
         // The mission preview is only built when missions are on and available and the engine is
         // not in tutorial mode. With no preview items, Update builds the main HUD on the first
         // frame.
-        if (GE_GameEngine.instance.doMissions && GE_GameSettings.missionAvailable && GE_GameEngine.instance.engineMode != GE_GameEngine.EngineMode.TUTORIAL)
+        if (GE_GameEngine.instance.doMissions && GE_GameSettings.missionAvailable && !GE_GameEngine.instance.isTutorial)
         {
             generateMissionOverlay();
         }
@@ -186,7 +186,7 @@ public class UI_Screen_Gameplay : UI_Screen_Thumbdrift_Base {
 			_carQuoteSource.destruct();
 		}
 
-        if (DTranslation.language == DTranslation.languageType.EN)
+        if (DTranslation.language == DTranslation.eLanguage.en)
         {
             DataTypes.Quote cq = GE_CopyDeck.randomCarQuote;
             

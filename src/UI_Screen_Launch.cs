@@ -54,7 +54,7 @@ public class UI_Screen_Launch : UI_Screen_Thumbdrift_Base
 		// The preloader is created with animated UI off so it appears at once; the flag is
 		// restored for later objects.
 		animatedUIEnabledOnNewObjects = false;
-		_loadingSprite = createSprite ("preloaderGraphic", null, editable: true, visible: true, addToDisplayStack: true);
+		_loadingSprite = createSprite ("preloaderGraphic", null);
 		animatedUIEnabledOnNewObjects = true;
 	}
 
@@ -80,7 +80,7 @@ public class UI_Screen_Launch : UI_Screen_Thumbdrift_Base
 		if (_bg == null) {
 			createBG ("uiTitleScreen");
 		}
-		MGBaseObject mGBaseObject = createSprite ("gBlackTransBar", null, editable: true, visible: true, addToDisplayStack: true);
+		MGBaseObject mGBaseObject = createSprite ("gBlackTransBar", null);
 		// Scale is relative to the sprite's own width, so the bar spans twice the screen width
 		// whatever the texture size; the tilt needs the extra length to cover the corners.
 		mGBaseObject.sx = MGUIScreenBase.rightBorder * 2f / mGBaseObject.w * 2f;
@@ -89,14 +89,14 @@ public class UI_Screen_Launch : UI_Screen_Thumbdrift_Base
 		mGBaseObject.rz = MathLib.degreesToRadians (10f);
 		// Shared vertical anchor for the header band, title and accent below it.
 		float num = MGUIScreenBase.topBorder - 200f;
-		MGBaseObject mGBaseObject2 = createSprite ("gBtnMedWhite", Color.black, editable: true, visible: true, addToDisplayStack: true);
+		MGBaseObject mGBaseObject2 = createSprite ("gBtnMedWhite", Color.black);
 		mGBaseObject2.sx = MGUIScreenBase.rightBorder * 2f / mGBaseObject2.w + 0.5f;
 		mGBaseObject2.y = num;
 		mGBaseObject2.rz = MathLib.degreesToRadians (6f);
 		mGBaseObject2.sy *= 1.15f;
 		_header = createText (title, MGTextField.hAlign.center, MGTextField.vAlign.center, Color.white, GE_Assets.instance.currentFont, 60);
 		_header.y = num + 10f;
-		MGBaseObject mGBaseObject3 = createSprite ("gPrimaryBtnHigh", null, editable: true, visible: true, addToDisplayStack: true);
+		MGBaseObject mGBaseObject3 = createSprite ("gPrimaryBtnHigh", null);
 		mGBaseObject3.x = 0f;
 		mGBaseObject3.y = num - 30f;
 		mGBaseObject3.sx = 70f / mGBaseObject3.w + 0.5f;
@@ -130,7 +130,7 @@ public class UI_Screen_Launch : UI_Screen_Thumbdrift_Base
 		// An empty text object serves as a parent, so the band, labels, amount and coin icon are
 		// grouped under one transform.
 		MGBaseObject mGBaseObject = createText (string.Empty, MGTextField.hAlign.center, MGTextField.vAlign.center, null, null, 0);
-		MGBaseObject mGBaseObject2 = createSprite ("gGreyBand", null, editable: true, visible: true, addToDisplayStack: true);
+		MGBaseObject mGBaseObject2 = createSprite ("gGreyBand", null);
 		mGBaseObject2.sx = MGUIScreenBase.rightBorder * 2f / mGBaseObject2.w + 0.5f;
 		mGBaseObject2.rz = MathLib.degreesToRadians (10f);
 		// The grey band is only a layout reference; it stays hidden while the rest is placed from
@@ -153,7 +153,7 @@ public class UI_Screen_Launch : UI_Screen_Thumbdrift_Base
 		mGTextField3.y = mGBaseObject2.y + 64f;
 		mGTextField3.z -= 50f;
 		mGTextField3.transform.SetParent (mGBaseObject.transform);
-		MGBaseObject mGBaseObject3 = createSprite ("gCoinIcon", null, editable: true, visible: true, addToDisplayStack: true);
+		MGBaseObject mGBaseObject3 = createSprite ("gCoinIcon", null);
 		mGBaseObject3.s = 0.5f;
 		// The coin sits left of the amount along slantForward, so it follows the tilted layout
 		// rather than the screen x axis.
@@ -165,12 +165,12 @@ public class UI_Screen_Launch : UI_Screen_Thumbdrift_Base
 	{
 		createBaseNoticeDisplay (GE_CopyDeck.GameUpdated, Color.white);
 		buildUpdateNotes (GE_Main.instance.vnum);
-		MGBaseObject mGBaseObject = addHorizontalSlamItem ("gBtnplayBase", new Vector3 (0f, MGUIScreenBase.bottomBorder + 300f, 0f), -1f, 1f, perspective: false);
+		MGBaseObject mGBaseObject = addHorizontalSlamItem ("gBtnplayBase", new Vector3 (0f, MGUIScreenBase.bottomBorder + 300f, 0f), -1f, 1f);
 		mGBaseObject.rz = MathLib.degreesToRadians (10f);
 		mGBaseObject.sx = MGUIScreenBase.rightBorder * 3f / mGBaseObject.w;
 		mGBaseObject.sy = 0.7f;
 		setObjectInteraction (mGBaseObject, proceedToMenu, MGUIInteraction.interactionPhase.all, 1.1f);
-		MGBaseObject mGBaseObject2 = createSprite ("gBtnPlayIcon", null, editable: true, visible: true, addToDisplayStack: true);
+		MGBaseObject mGBaseObject2 = createSprite ("gBtnPlayIcon", null);
 		mGBaseObject2.LPZ ();
 		mGBaseObject2.y = MGUIScreenBase.bottomBorder + 300f;
 		mGBaseObject2.ly += 15f;
@@ -190,12 +190,12 @@ public class UI_Screen_Launch : UI_Screen_Thumbdrift_Base
 	{
 		createBaseNoticeDisplay (GE_CopyDeck.UpdateReminder, GE_Assets.instance.color_UI_gold);
 		buildUpdateNotes (latestV);
-		MGBaseObject mGBaseObject = addHorizontalSlamItem ("gBtnplayBase", new Vector3 (0f, MGUIScreenBase.bottomBorder + 300f, 0f), -1f, 1f, perspective: false);
+		MGBaseObject mGBaseObject = addHorizontalSlamItem ("gBtnplayBase", new Vector3 (0f, MGUIScreenBase.bottomBorder + 300f, 0f), -1f, 1f);
 		mGBaseObject.rz = MathLib.degreesToRadians (10f);
 		mGBaseObject.sx = MGUIScreenBase.rightBorder * 3f / mGBaseObject.w;
 		mGBaseObject.sy = 0.7f;
 		setObjectInteraction (mGBaseObject, handleUpdateOK, MGUIInteraction.interactionPhase.all, 1.1f);
-		MGBaseObject mGBaseObject2 = createSprite ("gBtnPlayIcon", null, editable: true, visible: true, addToDisplayStack: true);
+		MGBaseObject mGBaseObject2 = createSprite ("gBtnPlayIcon", null);
 		mGBaseObject2.LPZ ();
 		mGBaseObject2.y = MGUIScreenBase.bottomBorder + 300f;
 		mGBaseObject2.ly += 15f;

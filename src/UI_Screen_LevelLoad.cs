@@ -23,7 +23,7 @@ public class UI_Screen_LevelLoad : UI_Screen_Thumbdrift_Base
 		_uiCamera.clearFlags = CameraClearFlags.SolidColor;
 		_bg.visible = false;
 		animatedUIEnabledOnNewObjects = false;
-		MGBaseObject mGBaseObject = createSprite ("preloaderGraphic", null, editable: true, visible: true, addToDisplayStack: true);
+		MGBaseObject mGBaseObject = createSprite ("preloaderGraphic", null);
 		mGBaseObject.x = 0f;
 		animatedUIEnabledOnNewObjects = true;
 	}

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using ExtensionMethods;
 
 public class UI_Screen_LevelSelect : UI_Screen_Thumbdrift_Base
 {
@@ -21,6 +22,7 @@ public class UI_Screen_LevelSelect : UI_Screen_Thumbdrift_Base
     Transform scrollContainer;
 
     MGBaseObject _carCam;
+    GE_Assets _assets { get { return GE_Assets.instance; } }
 
     MGTextField _newCarDisplay;
     MGTextField _timeDisplay;

@@ -19,6 +19,7 @@ public class ZaldatoAds : MonoBehaviour
     /// </summary>
     AndroidJavaObject adsController;
     public static ZaldatoAds instance;
+    public static class AD_TYPE { public const int INTERSTITIAL = 0; }
 
     /// <summary>
     /// Set by showInterstitial and passed back unchanged in onInterClosed, so the game can tell
