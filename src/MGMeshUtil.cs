@@ -6,7 +6,7 @@ public class modref{
 	public Mesh m;
 }
 
-public class MGMeshUtil{
+public static class MGMeshUtil{
 	//mesh cleanup and leak prevention
 	private static bool _useCleanupRoutine = false;
 	private static List<modref> _meshCleanup = new List<modref>();
@@ -75,7 +75,7 @@ public class MGMeshUtil{
 		}
 		mf.mesh.colors = mColors;
 	}
-	public static void setMeshColor(MGBaseObject obj, Color c, bool maskAlpha = false, bool onlyAlpha = false){
+	public static void setMeshColor(this MGBaseObject obj, Color c, bool maskAlpha = false, bool onlyAlpha = false){
 		// Flags the object so its per-instance mesh is released when it is destroyed.
 		obj.clearMeshOnDestruct = true;
 		MeshFilter mf = (obj as MonoBehaviour).GetComponent<MeshFilter>();

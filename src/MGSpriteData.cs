@@ -141,12 +141,12 @@ public class MGSpriteData
 	/// <summary>
 	/// frameNum is zero-based here, so frame 1 as added is read back as 0.
 	/// </summary>
-	public Vector3[] getVertices(int frameNum)
+	public Vector3[] getVertices(int frameNum = 0)
 	{
 		return _vList[frameNum];
 	}
 
-	public Vector2[] getUVs(int frameNum)
+	public Vector2[] getUVs(int frameNum = 0)
 	{
 		return _uvList[frameNum];
 	}
