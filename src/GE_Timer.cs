@@ -54,7 +54,7 @@ public class GE_Timer : MonoBehaviour
     public bool statusOk()
     {
         DateTime now = UnbiasedTime.Instance.Now().ToUniversalTime();
-        if (now < _lastSeen - _tolerance)
+        if (now + _tolerance < _lastSeen)
         {
             return false;
         }
