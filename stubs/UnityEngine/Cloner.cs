@@ -12,6 +12,9 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 
+// The serialisation flags read here are the engine's own rules, not .NET formatter use.
+#pragma warning disable SYSLIB0050
+
 namespace UnityEngine
 {
 	internal static class Cloner

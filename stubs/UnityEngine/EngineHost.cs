@@ -80,6 +80,7 @@ namespace UnityEngine
 			EngineCore.Reset();
 			Physics.Reset();
 			Time.Reset();
+			Application.targetFrameRate = 30;
 			Input.Reset();
 			Resources.ClearCache();
 			Shader.ClearCache();
