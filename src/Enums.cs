@@ -2,7 +2,7 @@ using UnityEngine;
 /// <summary>
 /// Overall engine state.
 /// </summary>
-public enum ENGINE_MODE{intro,gameplay,replay,paused,toStartMenu};
+public enum ENGINE_MODE{intro,gameplay,replay,paused,toStartMenu,boost};
 /// <summary>
 /// _end marks the count of camera modes.
 /// </summary>

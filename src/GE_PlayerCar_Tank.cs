@@ -17,7 +17,7 @@ public class GE_PlayerCar_Tank : GE_PlayerCar {
 		base.Update();
 
 		if (GE_GameEngine.instance != null) {
-			if (GE_GameEngine.instance._currentMode == ENGINE_MODE.gameplay) {
+			if (GE_GameEngine.instance._currentMode == ENGINE_MODE.gameplay || GE_GameEngine.instance._currentMode == ENGINE_MODE.boost) {
 				
 				// Fires when the truncated distance is an exact multiple of 1000 above 900. At
 				// 1000.4 and 1000.9 it fires on every frame spent there.
