@@ -1,7 +1,8 @@
-// Part of the stand-in for the Unity engine, not a Unity API: the control panel for the host program and the
-// tests (what the engine's native side and the device would do): advance frames, set the screen,
-// data folder, language and Resources folder, feed touches and keys, raise application events, and
-// read what the engine recorded (exceptions from scripts, opened URLs, quit, the on-screen list).
+// Part of the stand-in for the Unity engine, not a Unity API: the control panel for the host
+// program and the tests (what the engine's native side and the device would do): advance frames,
+// set the screen, data folder, language and Resources folder, feed touches and keys, raise
+// application events, and read what the engine recorded (exceptions from scripts, opened URLs,
+// quit, the on-screen list).
 using System;
 using System.Collections.Generic;
 using System.IO;

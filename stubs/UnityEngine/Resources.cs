@@ -3,7 +3,7 @@
 // no exact match). <path>.prefab.json is a prefab placeholder (PrefabLoader.cs) and loads as an
 // asset GameObject; .xml/.txt/.json/.bytes load as TextAsset; .png/.jpg as Texture2D (size from
 // the PNG header); .wav/.ogg/.mp3 as a blank AudioClip. A path with no file gives null. Assets are
-// cached per path.
+// cached per file.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -23,9 +23,16 @@ namespace UnityEngine
 
 		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 
+		// Files at one path may differ by extension (an atlas's .xml and .png): the first whose
+		// asset is of the asked type answers.
 		public static Object Load(string path, Type systemTypeInstance)
 		{
-			return AsType(LoadAsset(path), systemTypeInstance);
+			foreach (string ext in s_Extensions)
+			{
+				Object asset = AsType(LoadFile(path + ext), systemTypeInstance);
+				if (asset != null) return asset;
+			}
+			return null;
 		}
 
 		public static T[] LoadAll<T>(string path) where T : Object
@@ -41,8 +48,8 @@ namespace UnityEngine
 				foreach (string ext in s_Extensions)
 				{
 					if (!rel.EndsWith(ext, StringComparison.OrdinalIgnoreCase)) continue;
-					T asset = AsType(LoadAsset(rel.Substring(0, rel.Length - ext.Length)), typeof(T)) as T;
-					if (asset != null && !found.Contains(asset)) found.Add(asset);
+					T asset = AsType(LoadFile(rel), typeof(T)) as T;
+					if (asset != null) found.Add(asset);
 					break;
 				}
 			}
@@ -74,18 +81,15 @@ namespace UnityEngine
 			return null;
 		}
 
-		static Object LoadAsset(string path)
+		// The asset in the file at a relative path with extension (null when there is none).
+		static Object LoadFile(string relPath)
 		{
 			Object cached;
-			if (s_Cache.TryGetValue(path, out cached) && cached) return cached;
-			string file = null, ext = null;
-			foreach (string e in s_Extensions)
-			{
-				file = Resolve(Folder, path + e);
-				if (file != null && File.Exists(file)) { ext = e; break; }
-			}
-			if (ext == null) return null;
-			string name = Path.GetFileName(path);
+			if (s_Cache.TryGetValue(relPath, out cached) && cached) return cached;
+			string file = Resolve(Folder, relPath);
+			if (file == null || !File.Exists(file)) return null;
+			string ext = Array.Find(s_Extensions, e => relPath.EndsWith(e, StringComparison.OrdinalIgnoreCase));
+			string name = Path.GetFileName(relPath.Substring(0, relPath.Length - ext.Length));
 			Object asset;
 			switch (ext)
 			{
@@ -97,7 +101,7 @@ namespace UnityEngine
 				case ".mp3": asset = new AudioClip(name); break;
 				default: asset = new TextAsset(File.ReadAllBytes(file)); asset.name = name; break;
 			}
-			s_Cache[path] = asset;
+			s_Cache[relPath] = asset;
 			return asset;
 		}
 

@@ -1,9 +1,11 @@
-// Part of the stand-in for the Unity engine, not a Unity API: the plain text renderer (EngineHost.Look). It lists every
-// active scene object that has an enabled UI.Text (its string) or an enabled Renderer (its object
-// name) with its screen rectangle (x,y,w,h in pixels, origin bottom left, rounded), seen through
-// the enabled camera of highest depth whose culling mask holds the object's layer. Objects no
-// camera sees, or wholly off screen or outside the clip planes, are left out. Sorted top of the screen first, then left to
-// right. E.g. `text "PLAY" @ 412,300 200x60`, `sprite gBtnCog @ 40,1800 96x96`.
+// Part of the stand-in for the Unity engine, not a Unity API: the plain text renderer
+// (EngineHost.Look). It lists every active scene object that has an enabled UI.Text (its string)
+// or an enabled Renderer (its object name) with its screen rectangle (x,y,w,h in pixels, origin
+// bottom left, rounded; a text's is its preferred size, kept within its RectTransform when wrapped
+// or truncated), seen through the enabled camera of highest depth whose culling mask holds the
+// object's layer. Objects no camera sees, or wholly off screen or outside the clip planes, are
+// left out. Sorted top of the screen first, then left to right.
+// E.g. `text "PLAY" @ 412,300 200x60`, `sprite gBtnCog @ 40,1800 96x96`.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -40,6 +42,9 @@ namespace UnityEngine
 						RectTransform rt = text.rectTransform;
 						Vector2 pivot = rt != null ? rt.pivot : new Vector2(0.5f, 0.5f);
 						float w = text.preferredWidth, h = text.preferredHeight;
+						// Wrapped or truncated text stays within its rectangle.
+						if (rt != null && text.horizontalOverflow == HorizontalWrapMode.Wrap) w = Math.Min(w, rt.sizeDelta.x);
+						if (rt != null && text.verticalOverflow == VerticalWrapMode.Truncate) h = Math.Min(h, rt.sizeDelta.y);
 						Vector3 lo = new Vector3(-pivot.x * w, -pivot.y * h, 0f);
 						Add(lines, cam, "text \"" + text.text.Replace("\n", "\\n") + "\"",
 							new Vector3[] { go.transform.TransformPoint(lo), go.transform.TransformPoint(lo + new Vector3(w, h, 0f)) });

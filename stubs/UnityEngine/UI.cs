@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's UI module (UnityEngine.UI, UnityEngine.EventSystems) and the
 // scene-management namespace: Text holds its settings and measures itself plainly (width: longest
-// line's characters x fontSize x 0.5; height: lines x fontSize x 1.15, lines wrapped to the
-// RectTransform's width when horizontalOverflow is Wrap); nothing is drawn.
+// line's characters x fontSize x 0.5; height: lines x fontSize x 1.15, lines wrapped at spaces
+// to the RectTransform's width when horizontalOverflow is Wrap); nothing is drawn.
 using System;
 
 namespace UnityEngine
@@ -75,13 +75,34 @@ namespace UnityEngine.UI
 			{
 				float wrapWidth = horizontalOverflow == HorizontalWrapMode.Wrap && rectTransform != null ? rectTransform.sizeDelta.x : 0f;
 				int lines = 0;
-				foreach (string line in Lines)
-				{
-					float w = line.Length * fontSize * 0.5f;
-					lines += wrapWidth > 0f && w > wrapWidth ? (int)Math.Ceiling(w / wrapWidth) : 1;
-				}
+				foreach (string line in Lines) lines += WrappedLines(line, wrapWidth);
 				return lines * fontSize * 1.15f * lineSpacing;
 			}
+		}
+
+		// Lines taken by one line of text wrapped at spaces to the width (0: no wrapping); a word
+		// wider than the width is broken.
+		int WrappedLines(string line, float width)
+		{
+			float charW = fontSize * 0.5f;
+			if (width <= 0f || line.Length * charW <= width) return 1;
+			int lines = 1;
+			float used = 0f;
+			foreach (string word in line.Split(' '))
+			{
+				float w = word.Length * charW;
+				float need = used > 0f ? used + charW + w : w;
+				if (need <= width) { used = need; continue; }
+				if (used > 0f) lines++;
+				if (w > width)
+				{
+					int extra = (int)Math.Ceiling(w / width) - 1;
+					lines += extra;
+					w -= extra * width;
+				}
+				used = w;
+			}
+			return lines;
 		}
 	}
 
