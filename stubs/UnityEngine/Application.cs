@@ -43,11 +43,15 @@ namespace UnityEngine
 		{
 			get
 			{
-				if (s_PersistentDataPath == null)
-					s_PersistentDataPath = Path.Combine(Path.GetTempPath(), "engine-persistent-data");
-				Directory.CreateDirectory(s_PersistentDataPath);
-				return s_PersistentDataPath;
+				Directory.CreateDirectory(DataPath);
+				return DataPath;
 			}
+		}
+
+		// The data folder (a folder under the temporary folder until the host sets one).
+		internal static string DataPath
+		{
+			get { return s_PersistentDataPath ?? Path.Combine(Path.GetTempPath(), "engine-persistent-data"); }
 		}
 
 		public static void OpenURL(string url)

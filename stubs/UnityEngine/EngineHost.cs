@@ -28,7 +28,7 @@ namespace UnityEngine
 		// Folder of PlayerPrefs.json and Application.persistentDataPath.
 		public static string PersistentDataPath
 		{
-			get { return Application.persistentDataPath; }
+			get { return Application.DataPath; }
 			set { Application.s_PersistentDataPath = value; }
 		}
 

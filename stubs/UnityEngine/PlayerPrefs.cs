@@ -15,7 +15,7 @@ namespace UnityEngine
 		static string s_LoadedFrom;
 		static bool s_Changed;
 
-		static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"); } }
+		static string FilePath { get { return Path.Combine(Application.DataPath, "PlayerPrefs.json"); } }
 
 		static Dictionary<string, string[]> Values
 		{
@@ -24,6 +24,7 @@ namespace UnityEngine
 				string path = FilePath;
 				if (s_Values == null || s_LoadedFrom != path)
 				{
+					FlushIfChanged();
 					s_Values = File.Exists(path)
 						? JsonSerializer.Deserialize<Dictionary<string, string[]>>(File.ReadAllText(path))
 						: new Dictionary<string, string[]>();
@@ -87,6 +88,7 @@ namespace UnityEngine
 		public static void Save()
 		{
 			if (s_Values == null) return;
+			Directory.CreateDirectory(Path.GetDirectoryName(s_LoadedFrom));
 			File.WriteAllText(s_LoadedFrom, JsonSerializer.Serialize(s_Values));
 			s_Changed = false;
 		}
