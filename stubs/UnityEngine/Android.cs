@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's Android Java bridge (AndroidJavaObject/AndroidJavaClass): there is
-// no Java side, so every call does nothing and returns the type's default (null/0/false).
+// no Java side, so every call does nothing and returns the type's default (0/false/null), except that
+// a Java object result is a blank AndroidJavaObject (as a device's activity or context would be).
 using System;
 
 namespace UnityEngine
@@ -9,8 +10,9 @@ namespace UnityEngine
 		public AndroidJavaObject(string className, params object[] args) { }
 
 		public void Call(string methodName, params object[] args) { }
-		public T Call<T>(string methodName, params object[] args) { return default(T); }
-		public T GetStatic<T>(string fieldName) { return default(T); }
+		public T Call<T>(string methodName, params object[] args) { return Result<T>(); }
+		public T GetStatic<T>(string fieldName) { return Result<T>(); }
+		static T Result<T>() { return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject("java.lang.Object") : default(T); }
 		public void Dispose() { }
 	}
 
