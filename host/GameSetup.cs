@@ -34,7 +34,7 @@ public static class GameSetup
 	/// <summary>
 	/// Clears the engine, then sets the screen, the data folder (PlayerPrefs and
 	/// persistentDataPath), the invariant culture and GAME_SERVER_DIR (the repository's
-	/// stubs/GameServer when unset), and creates the root object. GE_Main is added last, so the
+	/// stubs/GameServer when unset; set empty, the game is offline), and creates the root object. GE_Main is added last, so the
 	/// other components wake and start before it; the game starts on the next frames.
 	/// </summary>
 	public static GE_Main Start(string dataFolder = null)
@@ -44,7 +44,7 @@ public static class GameSetup
 		EngineHost.PersistentDataPath = Path.GetFullPath(dataFolder ?? DefaultDataFolder);
 		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
 		Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
-		if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_SERVER_DIR")))
+		if (Environment.GetEnvironmentVariable("GAME_SERVER_DIR") == null)
 		{
 			Environment.SetEnvironmentVariable("GAME_SERVER_DIR", Path.Combine(EngineHost.ResourcesRoot, "stubs", "GameServer"));
 		}
@@ -89,6 +89,9 @@ public static class GameSetup
 		assets.engineTransform = prefab("GameEngine");
 		assets.carCam = prefab("CarCam");
 		assets.uiSmokeParticles = prefab("UISmokeParticles");
+		assets.fanfareFlare = prefab("FanfareFlare");
+		assets.engineSound = prefab("EngineSound");
+		assets.driftSmoke = new List<Transform> { prefab("DriftSmoke") };
 		assets.defaultCar = Resources.Load<Transform>("cars/" + new CarDataList().carData[0].prefabName);
 	}
 
