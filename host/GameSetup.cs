@@ -92,7 +92,8 @@ public static class GameSetup
 		assets.fanfareFlare = prefab("FanfareFlare");
 		assets.engineSound = prefab("EngineSound");
 		assets.driftSmoke = new List<Transform> { prefab("DriftSmoke") };
-		assets.defaultCar = Resources.Load<Transform>("cars/" + new CarDataList().carData[0].prefabName);
+		// The car the menu shows before one is selected: the first car after the random entry.
+		assets.defaultCar = Resources.Load<Transform>("cars/" + new CarDataList().carData[1].prefabName);
 	}
 
 	// One blank font per language, named apart so that the per-language font checks tell them apart.
