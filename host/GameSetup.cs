@@ -89,6 +89,15 @@ public static class GameSetup
 		assets.engineTransform = prefab("GameEngine");
 		assets.carCam = prefab("CarCam");
 		assets.uiSmokeParticles = prefab("UISmokeParticles");
+		assets.engineSound = prefab("EngineSound");
+		assets.driftSmoke = new List<Transform> { prefab("DriftSmoke") };
+		assets.coin = assets.coinChina = prefab("Coin");
+		assets.skidLine = prefab("SkidLine");
+		assets.carBoom = prefab("CarBoom");
+		assets.driver_ragdoll = prefab("DriverRagdoll");
+		assets.dynamicBarrier = prefab("DynamicBarrier");
+		assets.tutorialFinger = prefab("TutorialFinger");
+		assets.fanfareFlare = prefab("FanfareFlare");
 		assets.defaultCar = Resources.Load<Transform>("cars/" + new CarDataList().carData[0].prefabName);
 	}
 
