@@ -92,6 +92,12 @@ public static class GameSetup
 		assets.fanfareFlare = prefab("FanfareFlare");
 		assets.engineSound = prefab("EngineSound");
 		assets.driftSmoke = new List<Transform> { prefab("DriftSmoke") };
+		assets.coin = assets.coinChina = prefab("Coin");
+		assets.skidLine = prefab("SkidLine");
+		assets.carBoom = prefab("CarBoom");
+		assets.driver_ragdoll = prefab("DriverRagdoll");
+		assets.dynamicBarrier = prefab("DynamicBarrier");
+		assets.tutorialFinger = prefab("TutorialFinger");
 		// The car the menu shows before one is selected: the first car after the random entry.
 		assets.defaultCar = Resources.Load<Transform>("cars/" + new CarDataList().carData[1].prefabName);
 	}
