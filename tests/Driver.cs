@@ -44,6 +44,23 @@ public static class Driver
 	}
 
 	/// <summary>
+	/// Runs frames until the condition holds (checked after each frame), at most maxFrames;
+	/// returns whether it held.
+	/// </summary>
+	public static bool Until(Func<bool> condition, int maxFrames)
+	{
+		for (int i = 0; i < maxFrames; i++)
+		{
+			EngineHost.Frame();
+			if (condition())
+			{
+				return true;
+			}
+		}
+		return false;
+	}
+
+	/// <summary>
 	/// Runs frames until the screen of type T is current, and returns it.
 	/// </summary>
 	public static T RunUntil<T>(int maxFrames = 2400) where T : MGUIScreenBase
