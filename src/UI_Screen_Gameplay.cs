@@ -650,7 +650,8 @@ public class UI_Screen_Gameplay : UI_Screen_Thumbdrift_Base {
         else if (_carQuote == null && _missionPreviewItems != null && _missionPreviewItems.Count == 0)
         {
 			generateMainHUD();
-            if (_backBtn != null)
+            // While paused the back button stays hidden under the pause menu's home button.
+            if (_backBtn != null && !GE_GameEngine.instance.isPaused)
             {
                 _backBtn.visible = true;
             }
