@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -62,5 +65,115 @@ public class RaceTests
 		Assert.IsType<UI_Screen_Gameplay>(Driver.Screen);
 		Assert.False(GE_GameSettings.hasPlayedTutorial);
 		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void RunUpRollsTheCarInFromBehindTheStartAndHandsOverToGameplay()
+	{
+		Driver.StartToMainMenu();
+		GE_GameEngine engine = Race();
+
+		// A new player counts as struggling, so the run-up starts at its shortest: 60 % of 250.
+		Assert.Equal(ENGINE_MODE.intro, engine.engineMode);
+		Assert.InRange(engine.activeCar.z, -150f, -140f);
+		Assert.True(Driver.Until(() => engine.engineMode == ENGINE_MODE.gameplay, 900));
+		Assert.InRange(engine.activeCar.z, 45f, 50f);
+		Driver.AssertNoExceptions();
+	}
+
+	[Fact]
+	public void DraggingTurnsTheCarAndFlipSteeringTurnsItTheOtherWay()
+	{
+		Driver.StartToMainMenu();
+		Assert.True(TurnAfterDrag(Race(), 20) < -1f);
+
+		// The settings' Flip Controls stores invertSteer 0; the next race reads it.
+		MGLocalStorage.setInt("invertSteer", 0);
+		Assert.True(TurnAfterDrag(Race(), 20) > 1f);
+		Driver.AssertNoExceptions();
+	}
+
+	[Fact]
+	public void DriftingOntoTheVergeIsSeenOffTheTrack()
+	{
+		Driver.StartToMainMenu();
+		GE_GameEngine engine = Race();
+		TurnAfterDrag(engine, 20);
+		Assert.True(engine.isOnTrack);
+
+		// The car keeps its new heading and crosses the road's edge before it reaches the barrier.
+		Assert.True(Driver.Until(() => !engine.isOnTrack, 300));
+		Assert.True(engine.carAlive);
+		Assert.True(engine.activeCar.x < -7f);
+		Driver.AssertNoExceptions();
+	}
+
+	[Fact]
+	public void TrackIsLaidAheadAndRemovedBehindWithoutAGateAfterAStraightOrAGate()
+	{
+		Driver.StartToMainMenu();
+		GE_GameEngine engine = Race();
+		// The game's own invincibility lets the car drive through the gates' blocks.
+		engine.activeCar.invincible = true;
+		List<GE_TrackPiece> laid = new List<GE_TrackPiece>();
+		List<string> kinds = new List<string>();
+		int mostAtOnce = 0;
+		for (int i = 0; i < 1800; i++)
+		{
+			Driver.Frames(1);
+			GE_TrackPiece[] pieces = engine.currentLevel.GetComponentsInChildren<GE_TrackPiece>().Where(p => !p.isFrontCap).ToArray();
+			foreach (GE_TrackPiece p in pieces.Where(p => !laid.Contains(p)))
+			{
+				laid.Add(p);
+				kinds.Add(p.name.Substring(0, 4));
+			}
+			mostAtOnce = Math.Max(mostAtOnce, pieces.Length);
+		}
+
+		// Some 40 pieces were laid, never more than the track's 13 at once, and the first ones
+		// are gone.
+		Assert.True(laid.Count > 30);
+		Assert.InRange(mostAtOnce, 10, 14);
+		Assert.True(laid[0] == null && engine.currentLevel.closestTrackPiece.z > 1000f);
+		for (int i = 1; i < kinds.Count; i++)
+		{
+			Assert.False(kinds[i] == "Gate" && (kinds[i - 1] == "Stra" || kinds[i - 1] == "Gate"), string.Join(" ", kinds));
+		}
+		Driver.AssertNoExceptions();
+	}
+
+	/// <summary>
+	/// Opens level select, taps the track's banner (the car the garage leaves selected is used when
+	/// none is), and puts the mission overlay aside with a tap; returns the race's engine.
+	/// </summary>
+	internal static GE_GameEngine Race(string trackID = "gymkhana")
+	{
+		if (GE_GameSettings.selectedCar == string.Empty)
+		{
+			GE_GameSettings.selectedCar = Data.Cars[1].DataID;
+		}
+		MGMenuSystem.instance.openUIScreen<UI_Screen_LevelSelect>();
+		Driver.Frames(60);
+		Driver.Tap(@"uiCollider_gBanner_" + trackID + @"\d*", 3);
+		Assert.True(Driver.Until(() => Driver.Screen is UI_Screen_Gameplay, 120));
+		Driver.TapAt(540, 500, 3);
+		return GE_GameEngine.instance;
+	}
+
+	/// <summary>
+	/// Once the run-up is over, drags a finger dx pixels across and holds it for a second; returns
+	/// the change of the car's heading in degrees (positive to the right).
+	/// </summary>
+	static float TurnAfterDrag(GE_GameEngine engine, float dx)
+	{
+		Assert.True(Driver.Until(() => engine.engineMode == ENGINE_MODE.gameplay, 900));
+		float before = engine.activeCar.transform.eulerAngles.y;
+		EngineHost.TouchDown(540, 500);
+		Driver.Frames(2);
+		EngineHost.TouchMove(540 + dx, 500);
+		Driver.Frames(60);
+		EngineHost.TouchUp(540 + dx, 500);
+		Driver.Frames(2);
+		return (engine.activeCar.transform.eulerAngles.y - before + 540f) % 360f - 180f;
 	}
 }
