@@ -142,6 +142,130 @@ public class RaceTests
 		Driver.AssertNoExceptions();
 	}
 
+	[Fact]
+	public void CoinsDrivenThroughCountOnTheHudWithTheirCombo()
+	{
+		Driver.StartToMainMenu();
+		GE_GameEngine engine = Race();
+
+		// Coins picked up within 1.05 s of each other build a combo, shown as "+N" under the count.
+		Assert.True(Driver.Until(() => Driver.Find(@"^\+[2-9]$") != null, 900));
+		Assert.Contains("text \"" + engine.getNumCoinsTotal() + "\"", Driver.Look());
+		Assert.True(engine.getNumCoinsTotal() >= 2);
+		Driver.AssertNoExceptions();
+	}
+
+	[Fact]
+	public void OfflineNoCoinsAreLaidAndTheOfflineNoticeShows()
+	{
+		// With no server reply the net is not verified, and the server's offline-coins flag is off.
+		Environment.SetEnvironmentVariable("GAME_SERVER_DIR", "");
+		try
+		{
+			Driver.StartToMainMenu();
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("GAME_SERVER_DIR", null);
+		}
+		GE_GameEngine engine = Race();
+
+		Assert.True(Driver.Until(() => Driver.Find(GE_CopyDeck.OfflineMode) != null, 120));
+		Assert.True(Driver.Until(() => engine.activeCar.z > 300f, 900));
+		Assert.Equal(0, engine.getNumCoinsTotal());
+		Assert.Empty(engine.currentLevel.GetComponentsInChildren<GE_Coin>());
+		Driver.AssertNoExceptions();
+	}
+
+	[Fact]
+	public void PassingTheRecordFlashesNewRecordAndEvery5000UnitsPay50Coins()
+	{
+		Driver.StartToMainMenu();
+		GE_GameSettings.setDistanceRecord(2000, Data.Tracks.gymkhana);
+		GE_GameEngine engine = Race();
+		engine.activeCar.invincible = true;
+
+		Assert.True(Driver.Until(() => Driver.Find(GE_CopyDeck.NewRecord) != null, 3000));
+		Assert.InRange(engine.getPlayerDist(), 2001f, 2010f);
+		int coinsBefore = 0;
+		Assert.True(Driver.Until(() => (coinsBefore = engine.getNumCoinsCollected()) >= 0 && engine.getPlayerDist() > 5000f, 6000));
+		Driver.Frames(1);
+		Assert.InRange(engine.getNumCoinsCollected() - coinsBefore, 50, 51);
+		Driver.Frames(30);
+		Assert.True(Driver.Find(GE_CopyDeck.DistanceBonus) != null, Driver.Look());
+		Assert.NotNull(Driver.Find(@"^\+50$"));
+		Driver.AssertNoExceptions();
+	}
+
+	[Fact]
+	public void CrashSavesTheRunsDistanceTheDeathAndTheCarsOdometer()
+	{
+		Driver.StartToMainMenu();
+		GE_GameEngine engine = Race();
+		Assert.True(Driver.Until(() => engine.activeCar.z > 100f, 900));
+		Crash(engine);
+		int distance = (int)engine.getPlayerDist();
+
+		Assert.Equal(distance, GE_GameSettings.totalDistance);
+		Assert.Equal(1, GE_GameSettings.totalDeaths);
+		Assert.Equal(distance, GE_GameSettings.getDistanceAllTime(GE_GameSettings.selectedCar));
+		Assert.NotEmpty(engine.GetComponentsInChildren<GE_CarBoom>());
+		Driver.AssertNoExceptions();
+	}
+
+	[Fact]
+	public void DrivingIntoADownBoomGateUnlocksTheWienerCarShownAfterTheRun()
+	{
+		Driver.StartToMainMenu();
+		// The city opens by distance or by the tutorial's warp coin.
+		MGLocalStorage.setInt("specialUnlock_city", 1);
+		GE_GameEngine engine = Race("city");
+
+		// The first gate of the session stays down (the server's boomGateChance is 1).
+		Assert.True(Driver.Until(() => !engine.carAlive, 900));
+		Assert.True(GE_GameSettings.hasHitBoomgate);
+		Assert.True(GE_GameSettings.specialCarUnlocked("hasHitBoomgate"));
+		Assert.IsType<UI_Screen_Notification>(Driver.RunUntil<UI_Screen_Notification>(600));
+		Assert.Equal(string.Empty, GE_GameSettings.hiddenCarJustUnlocked);
+		Driver.AssertNoExceptions();
+	}
+
+	[Fact]
+	public void TutorialCountsTheSecondsOnTrackThenCompletesAndIsMarkedPlayed()
+	{
+		Driver.StartToMainMenu();
+		GE_GameEngine engine = Tutorial();
+
+		// The hint counts down the 12 seconds the car must stay on the road.
+		Assert.True(Driver.Until(() => Driver.Find(GE_CopyDeck.TutorialHint.Replace("#", "1[01]")) != null, 180));
+		Assert.True(Driver.Until(() => Driver.Find(GE_CopyDeck.TutorialHint.Replace("#", "[1-3]")) != null, 900));
+		Assert.True(Driver.Until(() => Driver.Find(GE_CopyDeck.TrainingComplete) != null, 900));
+		Assert.True(engine.activeCar.invincible);
+		Assert.False(GE_GameSettings.hasPlayedTutorial);
+		Driver.RunUntil<UI_Screen_MainMenu>(300);
+		Assert.True(GE_GameSettings.hasPlayedTutorial);
+		Driver.AssertNoExceptions();
+	}
+
+	[Fact]
+	public void DrivingIntoTheTutorialsWarpCoinOpensTheTracksAndLevelSelect()
+	{
+		Driver.StartToMainMenu();
+		Tutorial();
+
+		// The finger moving left swings the car right, into the coin beside the road ahead.
+		EngineHost.TouchDown(540, 500);
+		Driver.Frames(2);
+		EngineHost.TouchMove(480, 500);
+		Driver.RunUntil<UI_Screen_LevelSelect>(120);
+		EngineHost.TouchUp(480, 500);
+		Driver.Frames(30);
+
+		Assert.True(GE_GameSettings.hasPlayedTutorial);
+		Assert.Equal(1, MGLocalStorage.getInt("specialUnlock_desert", 0));
+		Driver.AssertNoExceptions();
+	}
+
 	/// <summary>
 	/// Opens level select, taps the track's banner (the car the garage leaves selected is used when
 	/// none is), and puts the mission overlay aside with a tap; returns the race's engine.
@@ -175,5 +299,31 @@ public class RaceTests
 		EngineHost.TouchUp(540 + dx, 500);
 		Driver.Frames(2);
 		return (engine.activeCar.transform.eulerAngles.y - before + 540f) % 360f - 180f;
+	}
+
+	/// <summary>
+	/// Steers hard into the barrier; returns once the car is wrecked.
+	/// </summary>
+	internal static void Crash(GE_GameEngine engine)
+	{
+		EngineHost.TouchDown(540, 500);
+		Driver.Frames(2);
+		EngineHost.TouchMove(700, 500);
+		Assert.True(Driver.Until(() => !engine.carAlive, 600));
+		EngineHost.TouchUp(700, 500);
+		Driver.Frames(2);
+	}
+
+	/// <summary>
+	/// Plays as a player with a car who has not had the tutorial: Play starts it.
+	/// </summary>
+	static GE_GameEngine Tutorial()
+	{
+		MGLocalStorage.setInt("didUnlockFirstCar", 1);
+		GE_GameSettings.selectedCar = Data.Cars[1].DataID;
+		Driver.Tap("gBtnplayBase", 3);
+		Assert.True(Driver.Until(() => Driver.Screen is UI_Screen_Gameplay, 120));
+		Assert.True(GE_GameEngine.instance.isTutorial);
+		return GE_GameEngine.instance;
 	}
 }
