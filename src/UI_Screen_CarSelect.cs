@@ -1010,7 +1010,6 @@ public class UI_Screen_CarSelect : UI_Screen_Thumbdrift_Base
             GE_GameSettings.spendCoins(uii.intVal);
             GE_GameSettings.selectedCar = uii.stringVal;
             GE_GameSettings.unlockCar(uii.stringVal);
-            GE_GameSettings.numCarsOwned++;
 
             GE_Analytics.PurchaseCarWithCoins(uii.stringVal, GE_GameSettings.numCarsOwned);
             SetAchievementCarsOwned();
@@ -1069,7 +1068,6 @@ public class UI_Screen_CarSelect : UI_Screen_Thumbdrift_Base
                     {
                         GE_GameSettings.hasPurchasediAP(car.getProductID());
                         GE_GameSettings.unlockCar(car.carDataID);
-                        GE_GameSettings.numCarsOwned++;
                         SetAchievementCarsOwned();
                         UnlockCar(car.carDataID);
                         GE_Analytics.PurchaseCarWithIAP(car.carDataID, GE_GameSettings.numCarsOwned);
