@@ -137,6 +137,14 @@ public class GE_Main : MGMain
 		timeSinceLastAd += Time.unscaledDeltaTime;
 		timeTilFirstAd += Time.unscaledDeltaTime;
 
+		// The daily-rewards screen is the step before the session's first main menu: it checks
+		// the player in, and its "onward" leads to the menu. The day's reward is given as it opens.
+		if (!hasVisitedMainMenu && UI_Screen_Loading.followUpScreen == typeof(UI_Screen_MainMenu))
+		{
+			UI_Screen_Loading.followUpScreen = typeof(UI_Screen_DailyRewards);
+			GE_GameSettings.giveDailyReward(GE_GameSettings.GetDaysSinceLastPlayed());
+		}
+
 		if (checkinUpdateSequenceEnabled)
 		{
 			_checkinTimer += Time.unscaledDeltaTime;

@@ -25,6 +25,10 @@ public static class Driver
 	public static GE_Main StartToMainMenu(string dataFolder = null)
 	{
 		GE_Main main = GameSetup.Start(dataFolder ?? NewDataFolder());
+		// Each session passes the daily-rewards screen, whose "onward" leads to the menu.
+		RunUntil<UI_Screen_DailyRewards>();
+		Until(() => Find("COOL! ONWARD!").HasValue, 600);
+		Tap("COOL! ONWARD!");
 		RunUntil<UI_Screen_MainMenu>();
 		Frames(60);
 		return main;
