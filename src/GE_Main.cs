@@ -89,6 +89,9 @@ public class GE_Main : MGMain
 		{
 			GetComponent<MGSoundManager>().init();
 		}
+		// The settings screen keeps the sound-effects choice as sfxOn, which the sound manager's
+		// own start does not read, so it is applied here as that screen applies it.
+		MGSoundManager.instance.ChangeVolume(MGLocalStorage.getInt("sfxOn", 1) < 1 ? 0f : 1f);
 		MGDeviceData.init();
 		MGTime.Init();
 
