@@ -63,8 +63,10 @@ public class MainMenuTests : IDisposable
 			Driver.RunUntil<UI_Screen_CarSelect>(60);
 			Assert.True(GE_GameSettings.isCarOwned("Santa"));
 			Assert.Equal("Santa", GE_GameSettings.selectedCar);
-			MGMenuSystem.instance.openUIScreen<UI_Screen_MainMenu>();
-			Driver.Frames(60);
+			// The garage's back leads to level select, whose back returns to the menu.
+			Driver.Back();
+			Driver.Back(60);
+			Assert.IsType<UI_Screen_MainMenu>(Driver.Screen);
 			Driver.Tap("gBtnplayBase");
 		}
 		Assert.IsType<UI_Screen_LevelSelect>(Driver.Screen);
