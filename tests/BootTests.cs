@@ -43,7 +43,7 @@ public class BootTests : IDisposable
 	}
 
 	// Notices slide in one after another: waits for the control before tapping it.
-	static void tapWhenShown(string pattern)
+	internal static void tapWhenShown(string pattern)
 	{
 		Driver.Until(() => Driver.Find(pattern).HasValue, 300);
 		Driver.Tap(pattern);

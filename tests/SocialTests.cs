@@ -83,8 +83,7 @@ public class SocialTests : IDisposable
 		GameSetup.Start(save);
 		Driver.RunUntil<UI_Screen_DailyRewards>();
 		Assert.Equal(coins + GE_GameSettings.dailyRewardDay3, GE_GameSettings.numCoins);
-		Driver.Until(() => Driver.Find("COOL! ONWARD!").HasValue, 600);
-		Driver.Tap("COOL! ONWARD!");
+		BootTests.tapWhenShown("COOL! ONWARD!");
 		Assert.IsType<UI_Screen_MainMenu>(Driver.Screen);
 
 		// The same day again gives nothing more; the check-in keeps the run going.
