@@ -109,6 +109,8 @@ public class GE_Main : MGMain
 		GE_GameSettings.timesOpenedGame++;
 		useEveryplayOverride = MGLocalStorage.getInt("useEveryplay", 1) == 1;
 
+		// The store restores the player's purchases as it connects; each one is kept as bought.
+		MGIAP.PurchasesRestored += (state, id) => GE_GameSettings.setItemPurchasedStatus(id, state == IAP_GENERIC_STATE.succeeded);
 		MGIAP.BailInit();
 		MGGameServices.Initialize(leaderboardIDs());
 		MGSocial.Initialize();

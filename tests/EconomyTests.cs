@@ -87,4 +87,28 @@ public class EconomyTests
 		Assert.Equal(2, GE_GameEngine.instance.getNumCoinsTotal());
 		Driver.AssertNoExceptions();
 	}
+
+	[Fact]
+	public void PremiumBoughtInTheStoreIsKeptWhenTheGameStartsAgain()
+	{
+		string folder = Driver.NewDataFolder();
+		Driver.StartToMainMenu(folder);
+		Driver.Tap("gBtnCog", 60);
+		AN_Billing.PurchaseSucceeds = true;
+		try
+		{
+			Driver.Tap("^Remove Ads$", 120);
+			Assert.True(GE_GameSettings.hasPurchasediAP(MGIAP.GO_PREMIUM));
+
+			// The store connects again at start, clears the flag and restores what was bought.
+			Driver.StartToMainMenu(folder);
+		}
+		finally
+		{
+			AN_Billing.PurchaseSucceeds = false;
+			AN_Billing.Inventory = new AN_Inventory();
+		}
+		Assert.True(GE_GameSettings.hasPurchasediAP(MGIAP.GO_PREMIUM));
+		Driver.AssertNoExceptions();
+	}
 }
