@@ -89,6 +89,9 @@ public class GE_Main : MGMain
 		{
 			GetComponent<MGSoundManager>().init();
 		}
+		// The settings screen keeps the sound-effects choice as sfxOn, which the sound manager's
+		// own start does not read, so it is applied here as that screen applies it.
+		MGSoundManager.instance.ChangeVolume(MGLocalStorage.getInt("sfxOn", 1) < 1 ? 0f : 1f);
 		MGDeviceData.init();
 		MGTime.Init();
 
@@ -106,6 +109,8 @@ public class GE_Main : MGMain
 		GE_GameSettings.timesOpenedGame++;
 		useEveryplayOverride = MGLocalStorage.getInt("useEveryplay", 1) == 1;
 
+		// The store restores the player's purchases as it connects; each one is kept as bought.
+		MGIAP.PurchasesRestored += (state, id) => GE_GameSettings.setItemPurchasedStatus(id, state == IAP_GENERIC_STATE.succeeded);
 		MGIAP.BailInit();
 		MGGameServices.Initialize(leaderboardIDs());
 		MGSocial.Initialize();
@@ -136,6 +141,14 @@ public class GE_Main : MGMain
 
 		timeSinceLastAd += Time.unscaledDeltaTime;
 		timeTilFirstAd += Time.unscaledDeltaTime;
+
+		// The daily-rewards screen is the step before the session's first main menu: it checks
+		// the player in, and its "onward" leads to the menu. The day's reward is given as it opens.
+		if (!hasVisitedMainMenu && UI_Screen_Loading.followUpScreen == typeof(UI_Screen_MainMenu))
+		{
+			UI_Screen_Loading.followUpScreen = typeof(UI_Screen_DailyRewards);
+			GE_GameSettings.giveDailyReward(GE_GameSettings.GetDaysSinceLastPlayed());
+		}
 
 		if (checkinUpdateSequenceEnabled)
 		{
