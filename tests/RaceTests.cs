@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -266,11 +267,175 @@ public class RaceTests
 		Driver.AssertNoExceptions();
 	}
 
+	[Fact]
+	public void BackPausesThePauseGraphicResumesAndHomeLeavesForTheMenu()
+	{
+		Driver.StartToMainMenu();
+		GE_GameEngine engine = Race();
+		Assert.True(Driver.Until(() => engine.engineMode == ENGINE_MODE.gameplay, 900));
+
+		Driver.Tap("gBtnBack");
+		Assert.True(engine.isPaused);
+		float z = engine.activeCar.z;
+		Driver.Frames(30);
+		Assert.Equal(z, engine.activeCar.z);
+		Driver.Tap("gPauseGraphic");
+		Assert.False(engine.isPaused);
+		Assert.True(engine.activeCar.z > z);
+
+		// Half a second after a resume, the back key pauses as the button does; Home then sits
+		// where the back button was.
+		Driver.Frames(30);
+		Driver.Back();
+		Assert.True(engine.isPaused);
+		Assert.Null(Driver.Find("gBtnBack"));
+		Driver.Tap("gIconGameOverHome");
+		Assert.IsType<UI_Screen_MainMenu>(Driver.Screen);
+		Assert.True(engine == null);
+		Driver.AssertNoExceptions();
+	}
+
+	[Fact]
+	public void BackInTheTutorialLeavesItForTheMenu()
+	{
+		Driver.StartToMainMenu();
+		Tutorial();
+
+		Driver.Back();
+
+		Assert.IsType<UI_Screen_MainMenu>(Driver.Screen);
+		Assert.False(GE_GameSettings.hasPlayedTutorial);
+		Driver.AssertNoExceptions();
+	}
+
+	[Fact]
+	public void MissionShownBeforeARaceIsPlayedOnARaceAgainAndPaysItsReward()
+	{
+		Driver.StartToMainMenu();
+		GE_GameEngine engine = Race();
+		Assert.True(Driver.Until(() => engine.activeCar.z > 300f, 900));
+		ToGameOver(engine);
+		// A track's first race has no missions.
+		Assert.Equal(1, GE_GameSettings.getMissionNum());
+		Driver.Tap("gBtnplayBase", 3);
+		Assert.True(Driver.Until(() => Driver.Find("^MISSION 1$") != null, 60));
+		Assert.NotNull(Driver.Find("coin streak of \\+5"));
+
+		Driver.TapAt(540, 500, 3);
+		engine = GE_GameEngine.instance;
+		Assert.True(Driver.Until(() => Driver.Find("(?i)^complete!$") != null, 900));
+		Assert.Equal(20, engine.getNumCoinsFromMission());
+		Assert.Equal(2, GE_GameSettings.getMissionNum());
+		Driver.AssertNoExceptions();
+	}
+
+	[Fact]
+	public void AfterMoreThanFiveTriesAMissionCanBeSkippedForHalfItsReward()
+	{
+		Driver.StartToMainMenu();
+		GE_GameSettings.currentMissionAttempts = 6;
+		GE_GameSettings.addCoins(15);
+		Race(putMissionAside: false);
+		Assert.True(Driver.Until(() => Driver.Find("SKIP MISSION: 10") != null, 120));
+
+		Driver.Tap("SKIP MISSION: 10");
+
+		Assert.Equal(5, GE_GameSettings.numCoins);
+		Assert.Equal(2, GE_GameSettings.getMissionNum());
+		Assert.NotNull(Driver.Find("^MISSION 2$"));
+		Driver.AssertNoExceptions();
+	}
+
+	[Fact]
+	public void RenlatoLapLineLaysTheLapAnewWithItsCoins()
+	{
+		Driver.StartToMainMenu();
+		// The coin frenzy opens for a few minutes from its unlock time.
+		MGLocalStorage.setString("renlatoUnlockTime", DateTime.Now.AddMinutes(-1).ToString());
+		GE_GameEngine engine = Race("renlato");
+		Assert.False(engine.doMissions);
+		GE_TrackPiece firstLap = engine.currentLevel.GetComponentInChildren<GE_TrackPiece>();
+
+		// The coin before the line is taken, then the line lays the lap and that coin again.
+		Assert.True(Driver.Until(() => engine.getNumCoinsCollected() == 1, 900));
+		Assert.True(Driver.Until(() => firstLap == null, 120));
+		Driver.Frames(2);
+		Assert.Contains(engine.currentLevel.GetComponentsInChildren<GE_Coin>(), c => c.z < engine.activeCar.z);
+		Driver.AssertNoExceptions();
+	}
+
+	[Fact]
+	public void TankFiresItsCannonEveryThousandUnits()
+	{
+		Driver.StartToMainMenu();
+		GE_GameSettings.unlockCar("Treaded");
+		GE_GameSettings.selectedCar = "Treaded";
+		GE_GameEngine engine = Race();
+		engine.activeCar.invincible = true;
+		ParticleSystem cannon = engine.activeCar.GetComponentInChildren<ParticleSystem>();
+
+		Assert.True(Driver.Until(() => engine.getPlayerDist() > 900f, 2000));
+		Assert.False(cannon.isPlaying);
+		Assert.True(Driver.Until(() => cannon.isPlaying, 3000));
+		Assert.InRange(engine.getPlayerDist() % 1000f, 0f, 3f);
+		Driver.AssertNoExceptions();
+	}
+
+	[Fact]
+	public void SlowFramesDropTheQualityOnceUnlessTheQualityWasSetByHand()
+	{
+		Driver.StartToMainMenu();
+		GE_GameEngine engine = Race();
+		Assert.Equal(0, GE_GameSettings.performanceLevel);
+
+		// Frame rate is measured over 6.5 s; at 30 frames a second the run steps quality down.
+		for (int i = 0; i < 420; i++)
+		{
+			EngineHost.Frame(1f / 30f);
+		}
+		Assert.Equal(1, GE_GameSettings.performanceLevel);
+		Assert.True(engine.qualitySwitched);
+
+		// A level the player chose stays.
+		GE_GameSettings.SetPerformanceLevel(0);
+		engine = Race();
+		for (int i = 0; i < 420; i++)
+		{
+			EngineHost.Frame(1f / 30f);
+		}
+		Assert.Equal(0, GE_GameSettings.performanceLevel);
+		Driver.AssertNoExceptions();
+	}
+
+	[Fact]
+	public void ComingBackToTheAppCountsDownBeforeTheRaceGoesOn()
+	{
+		Driver.StartToMainMenu();
+		GE_GameEngine engine = Race();
+		Assert.True(Driver.Until(() => engine.engineMode == ENGINE_MODE.gameplay, 900));
+
+		EngineHost.ApplicationPause(true);
+		EngineHost.ApplicationPause(false);
+		Driver.Frames(2);
+		float z = engine.activeCar.z;
+
+		// The race all but stops while a large 3, 2, 1 counts two seconds down. (Its last step,
+		// "DRIVE", shows only if the timer lands exactly on 2 s.)
+		Assert.Equal(0.001f, Time.timeScale);
+		Assert.Matches(@"text ""3"" @ \d+,\d+ \d+x2\d\d", Driver.Look());
+		Assert.True(Driver.Until(() => Regex.IsMatch(Driver.Look(), @"text ""1"" @ \d+,\d+ \d+x2\d\d"), 120));
+		Assert.InRange(engine.activeCar.z - z, 0f, 1f);
+		Assert.True(Driver.Until(() => Time.timeScale == 1f, 300));
+		Assert.DoesNotMatch(@"text ""1"" @ \d+,\d+ \d+x2\d\d", Driver.Look());
+		Driver.AssertNoExceptions();
+	}
+
 	/// <summary>
 	/// Opens level select, taps the track's banner (the car the garage leaves selected is used when
-	/// none is), and puts the mission overlay aside with a tap; returns the race's engine.
+	/// none is), and puts the mission overlay aside with a tap unless told not to; returns the
+	/// race's engine.
 	/// </summary>
-	internal static GE_GameEngine Race(string trackID = "gymkhana")
+	internal static GE_GameEngine Race(string trackID = "gymkhana", bool putMissionAside = true)
 	{
 		if (GE_GameSettings.selectedCar == string.Empty)
 		{
@@ -280,7 +445,10 @@ public class RaceTests
 		Driver.Frames(60);
 		Driver.Tap(@"uiCollider_gBanner_" + trackID + @"\d*", 3);
 		Assert.True(Driver.Until(() => Driver.Screen is UI_Screen_Gameplay, 120));
-		Driver.TapAt(540, 500, 3);
+		if (putMissionAside)
+		{
+			Driver.TapAt(540, 500, 3);
+		}
 		return GE_GameEngine.instance;
 	}
 
@@ -325,5 +493,15 @@ public class RaceTests
 		Assert.True(Driver.Until(() => Driver.Screen is UI_Screen_Gameplay, 120));
 		Assert.True(GE_GameEngine.instance.isTutorial);
 		return GE_GameEngine.instance;
+	}
+
+	/// <summary>
+	/// Crashes the car and waits for the game-over screen's buttons.
+	/// </summary>
+	internal static void ToGameOver(GE_GameEngine engine)
+	{
+		Crash(engine);
+		Driver.RunUntil<UI_Screen_Gameover>(900);
+		Assert.True(Driver.Until(() => Driver.Find("gBtnplayBase") != null, 120));
 	}
 }
