@@ -2105,6 +2105,7 @@ void TryInterstitialAd(System.Action actionAfterInterstitialComplete)
 			GE_Analytics.SeeAdInvoluntary(secondsSinceLastAd, numInvoluntaryAdsSeen);
 			numInvoluntaryAdsSeen++;
 			MGLocalStorage.setInt("numInvoluntaryAdsSeen",numInvoluntaryAdsSeen);
+			ZaldatoAds.getInstance().onInterClosed = delegate(int type) { actionAfterInterstitialComplete(); };
 			ZaldatoAds.getInstance().showInterstitial(ZaldatoAds.AD_TYPE.INTERSTITIAL);
 	}
 	else

@@ -590,12 +590,13 @@ Color.white), GE_Assets.instance.englishFont, (GE_GameEngine.instance.currentLev
     }
 
     /// <summary>
-    /// Back behaves like the home button after the base handling.
+    /// Back behaves like the home button after the base handling; the back key (no interaction)
+    /// as the button's release.
     /// </summary>
     protected override void handleBack(MGUIInteraction uii = null)
     {
         base.handleBack(uii);
-        this.handleHome(uii);
+        this.handleHome(uii ?? new MGUIInteraction { currentPhase = MGUIInteraction.interactionPhase.up });
     }
 
     /// <summary>
