@@ -1,0 +1,89 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The replay of a run's last seconds, opened from the game-over screen's Share, and sharing a
+/// shot of it. The share sheet is the Prime31 stand-in, which writes the share to the log.
+/// </summary>
+public class ReplayTests
+{
+	[Fact]
+	public void ReplayScrubsAlongItsBarOrbitsWithADragAndZoomsBackToGameOver()
+	{
+		GE_GameEngine engine = ReplayAfterARun();
+		Vector2 bar = Driver.Find("gTimerBar").Value;
+
+		// Scrubbing to the bar's start shows the car three seconds before the crash.
+		float zAtCrash = engine.activeCar.z;
+		Driver.Drag(bar.x, bar.y, bar.x - 400, bar.y);
+		Assert.True(Driver.Until(() => engine.getReplayTime() < 0.01f, 60));
+		Assert.True(engine.activeCar.z < zAtCrash - 50f);
+
+		// A drag above the bar turns the camera round the car.
+		float orbit = engine.replayOrbitAdjustTarget;
+		Driver.Drag(300, 1200, 700, 1200);
+		Assert.InRange(engine.replayOrbitAdjustTarget - orbit, 0.3f, 0.4f);
+
+		// Pinch and wheel, which the host's one finger can't make, reach the screen through the
+		// game's own input forwarding.
+		float zoom = engine.replayCamZoomAdjust;
+		float fieldOfView = engine.gameCamera.fieldOfView;
+		GE_Main.instance.handlePinchOpen(0.002f, 1f, new Vector3(540, 960, 0));
+		GE_Main.instance.handleMouseWheel(1f, new Vector3(540, 960, 0));
+		Assert.Equal(zoom + 0.25f, engine.replayCamZoomAdjust, 3);
+		Driver.Frames(1);
+		Assert.InRange(fieldOfView - engine.gameCamera.fieldOfView, 8f, 9.5f);
+
+		Driver.Back();
+		Assert.IsType<UI_Screen_Gameover>(Driver.Screen);
+		Driver.AssertNoExceptions();
+	}
+
+	[Fact]
+	public void SharingAReplayShotHandsItToTheShareSheetAndPays100CoinsOncePer10Hours()
+	{
+		GE_GameEngine engine = ReplayAfterARun();
+		int coins = GE_GameSettings.numCoins;
+		StringWriter log = new StringWriter();
+		Debug.Writer = log;
+		try
+		{
+			Driver.Tap("btnShareForCoins");
+			Driver.RunUntil<UI_Screen_DidShare>(180);
+		}
+		finally
+		{
+			Debug.Writer = Console.Error;
+		}
+		Assert.Contains("Share (Share your score...): text: ", log.ToString());
+		Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "Screenshot.png")));
+
+		Driver.TapAt(540, 960);
+		Assert.IsType<UI_Screen_Gameover>(Driver.Screen);
+		Assert.Equal(coins + 100, GE_GameSettings.numCoins);
+
+		// Within ten hours a share pays nothing: the replay's share button carries no coins.
+		Assert.True(Driver.Until(() => Driver.Find("gIconGameOverShare_android") != null, 120));
+		Driver.Tap("gIconGameOverShare_android");
+		Assert.IsType<UI_Screen_Replay>(Driver.Screen);
+		Assert.Null(Driver.Find("^100$"));
+		Driver.AssertNoExceptions();
+	}
+
+	/// <summary>
+	/// Races, crashes and opens the replay from the game-over screen's Share.
+	/// </summary>
+	internal static GE_GameEngine ReplayAfterARun()
+	{
+		Driver.StartToMainMenu();
+		GE_GameEngine engine = RaceTests.Race();
+		Assert.True(Driver.Until(() => engine.activeCar.z > 300f, 900));
+		RaceTests.ToGameOver(engine);
+		Driver.Tap("gIconGameOverShare_android");
+		Assert.IsType<UI_Screen_Replay>(Driver.Screen);
+		Assert.True(Driver.Until(() => Driver.Find("gTimerBar") != null, 60));
+		return engine;
+	}
+}
