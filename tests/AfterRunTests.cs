@@ -119,21 +119,24 @@ public class AfterRunTests
 	}
 
 	[Fact]
-	public void RenlatoGoesToGameOverAndItsOneRetryRestartsAfterTheVideo()
+	public void RenlatoGoesToGameOverAndItsOneRetryPassesThroughTheVideoScreen()
 	{
 		Driver.StartToMainMenu();
 		MGLocalStorage.setString("renlatoUnlockTime", DateTime.Now.AddMinutes(-1).ToString());
-		ZaldatoAds.getInstance().onUnityVideoLoaded();
 		GE_GameEngine engine = RaceTests.Race("renlato");
 		// The lap's end wall ends the run; a fixed track never offers double coins.
 		Assert.True(Driver.Until(() => !engine.carAlive, 900));
 		Driver.RunUntil<UI_Screen_Gameover>(600);
 		Assert.True(Driver.Until(() => Driver.Find("gBtnplayBase") != null, 120));
 
-		// Race again needs the rewarded video; it stands in the way for three seconds at least.
+		// Race again goes through the rewarded video's screen; with no ad to play, a tap after
+		// three seconds lets the player on.
 		Driver.Tap("gBtnplayBase", 3);
 		Assert.IsType<UI_Screen_FullScreenAd>(Driver.Screen);
-		ZaldatoAds.getInstance().onUnityVideoReward();
+		Driver.TapAt(540, 960, 3);
+		Assert.IsType<UI_Screen_FullScreenAd>(Driver.Screen);
+		Driver.Frames(180);
+		Driver.TapAt(540, 960, 3);
 		Assert.True(Driver.Until(() => Driver.Screen is UI_Screen_Gameplay, 60));
 		Assert.Equal(Data.Tracks.renlato, GE_GameEngine.instance.level);
 		Assert.Equal(1, MGLocalStorage.getInt("renlatoReplays", 0));
