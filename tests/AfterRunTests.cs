@@ -286,12 +286,15 @@ public class AfterRunTests
 	}
 
 	/// <summary>
-	/// Races on the first track through the coins of its first pieces and crashes.
+	/// Races on the first track until five coins are in (through the gates' blocks, with the
+	/// game's own invincibility) and crashes.
 	/// </summary>
 	static GE_GameEngine RaceAndCrash()
 	{
 		GE_GameEngine engine = RaceTests.Race();
-		Assert.True(Driver.Until(() => engine.activeCar.z > 300f, 900));
+		engine.activeCar.invincible = true;
+		Assert.True(Driver.Until(() => engine.getNumCoinsTotal() >= 5 && engine.activeCar.z > 300f, 1800));
+		engine.activeCar.invincible = false;
 		RaceTests.Crash(engine);
 		return engine;
 	}

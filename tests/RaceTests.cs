@@ -34,6 +34,9 @@ public class RaceTests
 		EngineHost.TouchUp(700, 500);
 		int coins = engine.getNumCoinsTotal();
 		int distance = (int)engine.getPlayerDist();
+		// The shown total counts up from the balance at the last game over in this process (a
+		// static that the tests, all in one process, carry from one to the next).
+		int shownBefore = GE_GameSettings.coinsPreAddition;
 
 		Assert.True(Driver.Until(() => Driver.Screen is UI_Screen_Gameover, 900));
 		Driver.Frames(300);
@@ -41,7 +44,7 @@ public class RaceTests
 		Assert.Equal(coins, GE_GameSettings.numCoins);
 		string look = Driver.Look();
 		Assert.Contains("text \"" + Mathf.Round(distance / 10f).ToString("n0") + "\"", look);
-		Assert.Contains("text \"" + coins.ToString("n0") + "\"", look);
+		Assert.Contains("text \"" + (shownBefore + coins).ToString("n0") + "\"", look);
 		Assert.Empty(EngineHost.Exceptions);
 	}
 
@@ -323,7 +326,9 @@ public class RaceTests
 
 		Driver.TapAt(540, 500, 3);
 		engine = GE_GameEngine.instance;
-		Assert.True(Driver.Until(() => Driver.Find("(?i)^complete!$") != null, 900));
+		// Through the gates' blocks until five coins in a row are in.
+		engine.activeCar.invincible = true;
+		Assert.True(Driver.Until(() => Driver.Find("(?i)^complete!$") != null, 1800));
 		Assert.Equal(20, engine.getNumCoinsFromMission());
 		Assert.Equal(2, GE_GameSettings.getMissionNum());
 		Driver.AssertNoExceptions();
@@ -397,8 +402,9 @@ public class RaceTests
 		Assert.True(engine.qualitySwitched);
 
 		// A level the player chose stays.
+		Driver.StartToMainMenu();
 		GE_GameSettings.SetPerformanceLevel(0);
-		engine = Race();
+		Race();
 		for (int i = 0; i < 420; i++)
 		{
 			EngineHost.Frame(1f / 30f);
@@ -442,8 +448,10 @@ public class RaceTests
 			GE_GameSettings.selectedCar = Data.Cars[1].DataID;
 		}
 		MGMenuSystem.instance.openUIScreen<UI_Screen_LevelSelect>();
-		Driver.Frames(60);
-		Driver.Tap(@"uiCollider_gBanner_" + trackID + @"\d*", 3);
+		string banner = @"uiCollider_gBanner_" + trackID + @"\d*";
+		Assert.True(Driver.Until(() => Driver.Find(banner) != null, 180));
+		Driver.Frames(30);
+		Driver.Tap(banner, 3);
 		Assert.True(Driver.Until(() => Driver.Screen is UI_Screen_Gameplay, 120));
 		if (putMissionAside)
 		{

@@ -27,7 +27,9 @@ public class SlipTests
 	{
 		Driver.StartToMainMenu();
 		GE_GameEngine engine = RaceTests.Race();
-		Assert.True(Driver.Until(() => engine.getNumCoinsTotal() >= 8, 1200));
+		engine.activeCar.invincible = true;
+		Assert.True(Driver.Until(() => engine.getNumCoinsTotal() >= 8, 1800));
+		engine.activeCar.invincible = false;
 		RaceTests.Crash(engine);
 		Driver.RunUntil<UI_Screen_Gameover>(600);
 
