@@ -11,6 +11,7 @@ using Xunit;
 /// </summary>
 public class AfterRunTests
 {
+	// The ads' default: no ad is ready, so no offer, and the run counts toward the next one.
 	[Fact]
 	public void WithNoAdReadyARunWithCoinsGoesStraightToGameOver()
 	{
@@ -23,6 +24,7 @@ public class AfterRunTests
 		Driver.AssertNoExceptions();
 	}
 
+	// The offer (job 44) and the rewarded video paying out (job 45) are one path.
 	[Fact]
 	public void DoubleCoinsOfferedWithAnAdReadyDoublesTheRunsCoinsWhenTheVideoPaysOut()
 	{

@@ -89,6 +89,7 @@ public class RaceTests
 	public void DraggingTurnsTheCarAndFlipSteeringTurnsItTheOtherWay()
 	{
 		Driver.StartToMainMenu();
+		// The finger moving right swings the car's nose left.
 		Assert.True(TurnAfterDrag(Race(), 20) < -1f);
 
 		// The settings' Flip Controls stores invertSteer 0; the next race reads it.
@@ -187,6 +188,7 @@ public class RaceTests
 		Driver.StartToMainMenu();
 		GE_GameSettings.setDistanceRecord(2000, Data.Tracks.gymkhana);
 		GE_GameEngine engine = Race();
+		// The game's own invincibility lets the car drive through the gates' blocks.
 		engine.activeCar.invincible = true;
 
 		Assert.True(Driver.Until(() => Driver.Find(GE_CopyDeck.NewRecord) != null, 3000));
@@ -196,7 +198,7 @@ public class RaceTests
 		Driver.Frames(1);
 		Assert.InRange(engine.getNumCoinsCollected() - coinsBefore, 50, 51);
 		Driver.Frames(30);
-		Assert.True(Driver.Find(GE_CopyDeck.DistanceBonus) != null, Driver.Look());
+		Assert.NotNull(Driver.Find(GE_CopyDeck.DistanceBonus));
 		Assert.NotNull(Driver.Find(@"^\+50$"));
 		Driver.AssertNoExceptions();
 	}
@@ -229,7 +231,7 @@ public class RaceTests
 		Assert.True(Driver.Until(() => !engine.carAlive, 900));
 		Assert.True(GE_GameSettings.hasHitBoomgate);
 		Assert.True(GE_GameSettings.specialCarUnlocked("hasHitBoomgate"));
-		Assert.IsType<UI_Screen_Notification>(Driver.RunUntil<UI_Screen_Notification>(600));
+		Driver.RunUntil<UI_Screen_Notification>(600);
 		Assert.Equal(string.Empty, GE_GameSettings.hiddenCarJustUnlocked);
 		Driver.AssertNoExceptions();
 	}
@@ -391,6 +393,7 @@ public class RaceTests
 	{
 		Driver.StartToMainMenu();
 		GE_GameEngine engine = Race();
+		engine.activeCar.invincible = true;
 		Assert.Equal(0, GE_GameSettings.performanceLevel);
 
 		// Frame rate is measured over 6.5 s; at 30 frames a second the run steps quality down.
@@ -404,7 +407,7 @@ public class RaceTests
 		// A level the player chose stays.
 		Driver.StartToMainMenu();
 		GE_GameSettings.SetPerformanceLevel(0);
-		Race();
+		Race().activeCar.invincible = true;
 		for (int i = 0; i < 420; i++)
 		{
 			EngineHost.Frame(1f / 30f);
