@@ -107,6 +107,8 @@ public class GE_Main : MGMain
 
 		GE_GameSettings.init();
 		GE_GameSettings.timesOpenedGame++;
+		// The game-over screen counts a run's coins on from the balance it was at.
+		GE_GameSettings.coinsPreAddition = GE_GameSettings.numCoins;
 		useEveryplayOverride = MGLocalStorage.getInt("useEveryplay", 1) == 1;
 
 		// The store restores the player's purchases as it connects; each one is kept as bought.

@@ -300,4 +300,22 @@ public class AfterRunTests
 		RaceTests.Crash(engine);
 		return engine;
 	}
+
+	[Fact]
+	public void GameOverCountsTheRunsCoinsOnFromTheSavedBalance()
+	{
+		string folder = Driver.NewDataFolder();
+		Driver.StartToMainMenu(folder);
+		GE_GameSettings.addCoins(500);
+		Driver.StartToMainMenu(folder);
+		GE_GameEngine engine = RaceTests.Race();
+		Assert.True(Driver.Until(() => engine.getNumCoinsTotal() > 0, 900));
+
+		RaceTests.ToGameOver(engine);
+		Driver.Frames(600);
+
+		Assert.NotNull(Driver.Find("^" + GE_GameSettings.numCoins.ToString("n0") + "$"));
+		Assert.True(GE_GameSettings.numCoins > 500);
+		Driver.AssertNoExceptions();
+	}
 }

@@ -34,9 +34,6 @@ public class RaceTests
 		EngineHost.TouchUp(700, 500);
 		int coins = engine.getNumCoinsTotal();
 		int distance = (int)engine.getPlayerDist();
-		// The shown total counts up from the balance at the last game over in this process (a
-		// static that the tests, all in one process, carry from one to the next).
-		int shownBefore = GE_GameSettings.coinsPreAddition;
 
 		Assert.True(Driver.Until(() => Driver.Screen is UI_Screen_Gameover, 900));
 		Driver.Frames(300);
@@ -44,7 +41,7 @@ public class RaceTests
 		Assert.Equal(coins, GE_GameSettings.numCoins);
 		string look = Driver.Look();
 		Assert.Contains("text \"" + Mathf.Round(distance / 10f).ToString("n0") + "\"", look);
-		Assert.Contains("text \"" + (shownBefore + coins).ToString("n0") + "\"", look);
+		Assert.Contains("text \"" + coins.ToString("n0") + "\"", look);
 		Assert.Empty(EngineHost.Exceptions);
 	}
 
