@@ -164,14 +164,10 @@ namespace UnityEngine
 		public void AddTorque(Vector3 torque, ForceMode mode) { }
 	}
 
-	public class Joint : Component
+	public class CharacterJoint : Component
 	{
 		public float breakForce { get; set; } = float.PositiveInfinity;
-		public float breakTorque { get; set; } = float.PositiveInfinity;
-		public Rigidbody connectedBody { get; set; }
 	}
-
-	public class CharacterJoint : Joint { }
 
 	public struct ContactPoint
 	{
