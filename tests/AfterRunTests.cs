@@ -28,11 +28,8 @@ public class AfterRunTests
 	[Fact]
 	public void DoubleCoinsOfferedWithAnAdReadyDoublesTheRunsCoinsWhenTheVideoPaysOut()
 	{
-		Driver.StartToMainMenu();
-		ZaldatoAds.getInstance().onUnityVideoLoaded();
-		GE_GameEngine engine = RaceAndCrash();
+		GE_GameEngine engine = ToDoubleCoinsOffer();
 		int coins = engine.getNumCoinsTotal();
-		Driver.RunUntil<UI_Screen_DoubleCoins>(600);
 		Driver.Frames(60);
 
 		Driver.Tap("gBtnMiniBlack", 3);
@@ -48,11 +45,8 @@ public class AfterRunTests
 	[Fact]
 	public void TappingAwayFromTheVideoAfterThreeSecondsKeepsTheCoinsSingle()
 	{
-		Driver.StartToMainMenu();
-		ZaldatoAds.getInstance().onUnityVideoLoaded();
-		GE_GameEngine engine = RaceAndCrash();
+		GE_GameEngine engine = ToDoubleCoinsOffer();
 		int coins = engine.getNumCoinsTotal();
-		Driver.RunUntil<UI_Screen_DoubleCoins>(600);
 		Driver.Frames(60);
 		// A tap on the upper part of the offer takes it, as the button does.
 		Driver.TapAt(540, 1700, 3);
@@ -72,11 +66,8 @@ public class AfterRunTests
 	[Fact]
 	public void SkippingTheDoubleCoinsOfferBanksTheCoinsOnce()
 	{
-		Driver.StartToMainMenu();
-		ZaldatoAds.getInstance().onUnityVideoLoaded();
-		GE_GameEngine engine = RaceAndCrash();
+		GE_GameEngine engine = ToDoubleCoinsOffer();
 		int coins = engine.getNumCoinsTotal();
-		Driver.RunUntil<UI_Screen_DoubleCoins>(600);
 		Assert.True(Driver.Until(() => Driver.Find("gTapToContinue") != null, 120));
 
 		Driver.TapAt(540, 200);
@@ -287,20 +278,6 @@ public class AfterRunTests
 		Driver.AssertNoExceptions();
 	}
 
-	/// <summary>
-	/// Races on the first track until five coins are in (through the gates' blocks, with the
-	/// game's own invincibility) and crashes.
-	/// </summary>
-	static GE_GameEngine RaceAndCrash()
-	{
-		GE_GameEngine engine = RaceTests.Race();
-		engine.activeCar.invincible = true;
-		Assert.True(Driver.Until(() => engine.getNumCoinsTotal() >= 5 && engine.activeCar.z > 300f, 1800));
-		engine.activeCar.invincible = false;
-		RaceTests.Crash(engine);
-		return engine;
-	}
-
 	[Fact]
 	public void GameOverCountsTheRunsCoinsOnFromTheSavedBalance()
 	{
@@ -317,5 +294,32 @@ public class AfterRunTests
 		Assert.NotNull(Driver.Find("^" + GE_GameSettings.numCoins.ToString("n0") + "$"));
 		Assert.True(GE_GameSettings.numCoins > 500);
 		Driver.AssertNoExceptions();
+	}
+
+	/// <summary>
+	/// Races on the first track until five coins are in (through the gates' blocks, with the
+	/// game's own invincibility) and crashes.
+	/// </summary>
+	static GE_GameEngine RaceAndCrash()
+	{
+		GE_GameEngine engine = RaceTests.Race();
+		engine.activeCar.invincible = true;
+		Assert.True(Driver.Until(() => engine.getNumCoinsTotal() >= 5 && engine.activeCar.z > 300f, 1800));
+		engine.activeCar.invincible = false;
+		RaceTests.Crash(engine);
+		return engine;
+	}
+
+	/// <summary>
+	/// With a rewarded video loaded (raised through the plug-in's own callback), races a new
+	/// player to five coins and crashes; returns once the double-coins offer is shown.
+	/// </summary>
+	static GE_GameEngine ToDoubleCoinsOffer()
+	{
+		Driver.StartToMainMenu();
+		ZaldatoAds.getInstance().onUnityVideoLoaded();
+		GE_GameEngine engine = RaceAndCrash();
+		Driver.RunUntil<UI_Screen_DoubleCoins>(600);
+		return engine;
 	}
 }

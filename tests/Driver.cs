@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -21,9 +22,13 @@ public static class Driver
 
 	/// <summary>
 	/// Starts the game with a fresh save (or the given data folder) and runs it to the main menu.
+	/// GE_GameSettings keeps the free-car clock it has read in statics for the rest of a run, so
+	/// they are set back first, as a new process has them.
 	/// </summary>
 	public static GE_Main StartToMainMenu(string dataFolder = null)
 	{
+		typeof(GE_GameSettings).GetField("_isFreebieTimeCached", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+		typeof(GE_GameSettings).GetField("_numFreebies", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, -1);
 		GE_Main main = GameSetup.Start(dataFolder ?? NewDataFolder());
 		// Each session passes the daily-rewards screen, whose "onward" leads to the menu.
 		RunUntil<UI_Screen_DailyRewards>();

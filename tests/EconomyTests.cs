@@ -12,7 +12,7 @@ public class EconomyTests
 	[Fact]
 	public void RandomCarCostsBasePlusOwnedTimesIncreaseAboveTheFloorsAndNeedsTheBalance()
 	{
-		GarageTests.StartNewRun();
+		Driver.StartToMainMenu();
 		GarageTests.PlayerOwning("MerxedexBenx");
 		// Server prices under the floors (base 150, increase 20; the server stand-in sends 10).
 		GE_GameSettings.baseCarCost = 100;
@@ -38,13 +38,13 @@ public class EconomyTests
 	public void ClockSetBackBehindAnEarlierReadWithholdsTheFreeCar()
 	{
 		string save = Driver.NewDataFolder();
-		GarageTests.StartNewRun(save);
+		Driver.StartToMainMenu(save);
 		GarageTests.PlayerOwning("MerxedexBenx");
 		// An earlier run read the clock an hour ahead (set forward, then back); a free car is due.
 		MGLocalStorage.setGlobalString("timerLastSeen", DateTime.UtcNow.AddHours(1).Ticks.ToString());
 		MGLocalStorage.setString("lastFreebieDate", DateTime.Now.AddMinutes(-6).ToString());
 		Driver.Frames(1);
-		GarageTests.StartNewRun(save);
+		Driver.StartToMainMenu(save);
 
 		GarageTests.OpenGarage();
 		Assert.Null(Driver.Find("^" + GE_CopyDeck.FreeCarExclamation + "$"));
@@ -59,7 +59,7 @@ public class EconomyTests
 	[Fact]
 	public void PaidStoreUnlocksThePiggyBankWhoseCoinsThenCountDouble()
 	{
-		GarageTests.StartNewRun();
+		Driver.StartToMainMenu();
 		GarageTests.PlayerOwning("MerxedexBenx");
 		GarageTests.OpenGarage();
 		GarageTests.TapCar(1);

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -11,17 +10,6 @@ using Xunit;
 /// </summary>
 public class GarageTests
 {
-	/// <summary>
-	/// Starts the game as a new run: GE_GameSettings keeps the free-car clock it has read in
-	/// statics for the rest of a run, so they are set back first as a new process has them.
-	/// </summary>
-	internal static void StartNewRun(string dataFolder = null)
-	{
-		typeof(GE_GameSettings).GetField("_isFreebieTimeCached", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-		typeof(GE_GameSettings).GetField("_numFreebies", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, -1);
-		Driver.StartToMainMenu(dataFolder);
-	}
-
 	/// <summary>
 	/// The save of a player past the first car and the tutorial, owning these cars, the first
 	/// selected.
@@ -77,7 +65,7 @@ public class GarageTests
 	[Fact]
 	public void SwipingTheCarouselSnapsToACarKeepsOnlyNearCarsAndAThumbnailJumps()
 	{
-		StartNewRun();
+		Driver.StartToMainMenu();
 		PlayerOwning("MerxedexBenx");
 		UI_Screen_CarSelect garage = OpenGarage();
 
@@ -95,7 +83,7 @@ public class GarageTests
 	[Fact]
 	public void GoOnAnOwnedCarSelectsItAndOpensLevelSelect()
 	{
-		StartNewRun();
+		Driver.StartToMainMenu();
 		PlayerOwning("DriftVan", "EnterSandman");
 		OpenGarage();
 
@@ -110,7 +98,7 @@ public class GarageTests
 	[Fact]
 	public void FirstPlayGrantsAFreeCarAndRevealsItBeforeGo()
 	{
-		StartNewRun();
+		Driver.StartToMainMenu();
 
 		Driver.Tap("gBtnplayBase", 3);
 		Driver.RunUntil<UI_Screen_CarSelect>();
@@ -131,7 +119,7 @@ public class GarageTests
 	[Fact]
 	public void FreeCarButtonGivesALockedFreeCarWithoutCoinsAndTheNextWaitIsLonger()
 	{
-		StartNewRun();
+		Driver.StartToMainMenu();
 		PlayerOwning("MerxedexBenx");
 		// The first free car's five minutes have passed.
 		MGLocalStorage.setString("lastFreebieDate", DateTime.Now.AddMinutes(-6).ToString());
@@ -150,7 +138,7 @@ public class GarageTests
 	[Fact]
 	public void CoinPriceFrameBuysBigVernAndItCountsOnceInTheRandomCarPrice()
 	{
-		StartNewRun();
+		Driver.StartToMainMenu();
 		PlayerOwning("MerxedexBenx");
 		GE_GameSettings.addCoins(6000);
 		OpenGarage();
@@ -171,7 +159,7 @@ public class GarageTests
 	[Fact]
 	public void StorePriceFrameLeavesPiggyBankLockedWhileTheStoreAnswersUnpaid()
 	{
-		StartNewRun();
+		Driver.StartToMainMenu();
 		PlayerOwning("MerxedexBenx");
 		OpenGarage();
 
@@ -187,7 +175,7 @@ public class GarageTests
 	[Fact]
 	public void FacebookCarOpensTheStudioPageThenUnlocks()
 	{
-		StartNewRun();
+		Driver.StartToMainMenu();
 		PlayerOwning("Stallion");
 		OpenGarage();
 
@@ -204,7 +192,7 @@ public class GarageTests
 	[Fact]
 	public void SwatchUnlockedByDistanceRecoloursTheCarAndGoKeepsTheColour()
 	{
-		StartNewRun();
+		Driver.StartToMainMenu();
 		PlayerOwning("MerxedexBenx");
 		// 100,000 driven in this car unlocks its second colour; the third stays locked.
 		GE_GameSettings.addCarDistance("MerxedexBenx", 100000);

@@ -11,7 +11,7 @@ public class LevelSelectTests
 {
 	static void OpenFor(params string[] cars)
 	{
-		GarageTests.StartNewRun();
+		Driver.StartToMainMenu();
 		GarageTests.PlayerOwning(cars);
 	}
 
