@@ -65,6 +65,7 @@ public class GE_Main : MGMain
 	// Car usage statistics, sent on every _carDataInterval-th run; 0 keeps collection off.
 	private int _carDataInterval = 0;
 	private List<CarStat> _carStats = new List<CarStat>();
+	private int _carStatRuns = 0;
 
 	private float _startTime;
 
@@ -374,7 +375,6 @@ public class GE_Main : MGMain
 			_carStatRuns = 0;
 		}
 	}
-	private int _carStatRuns = 0;
 
 	/// <summary>
 	/// Whole seconds since the game started.
