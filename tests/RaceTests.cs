@@ -394,10 +394,7 @@ public class RaceTests
 		Assert.Equal(0, GE_GameSettings.performanceLevel);
 
 		// Frame rate is measured over 6.5 s; at 30 frames a second the run steps quality down.
-		for (int i = 0; i < 420; i++)
-		{
-			EngineHost.Frame(1f / 30f);
-		}
+		Program.Command("frames 420 0.0333333");
 		Assert.Equal(1, GE_GameSettings.performanceLevel);
 		Assert.True(engine.qualitySwitched);
 
@@ -405,10 +402,7 @@ public class RaceTests
 		Driver.StartToMainMenu();
 		GE_GameSettings.SetPerformanceLevel(0);
 		Race().activeCar.invincible = true;
-		for (int i = 0; i < 420; i++)
-		{
-			EngineHost.Frame(1f / 30f);
-		}
+		Program.Command("frames 420 0.0333333");
 		Assert.Equal(0, GE_GameSettings.performanceLevel);
 		Driver.AssertNoExceptions();
 	}
@@ -420,9 +414,12 @@ public class RaceTests
 		GE_GameEngine engine = Race();
 		Assert.True(Driver.Until(() => engine.engineMode == ENGINE_MODE.gameplay, 900));
 
-		EngineHost.ApplicationPause(true);
-		EngineHost.ApplicationPause(false);
-		Driver.Frames(2);
+		// In the background the app gets no frames.
+		Program.Command("pause");
+		int frame = Time.frameCount;
+		Program.Command("frames 60");
+		Assert.Equal(frame, Time.frameCount);
+		Program.Command("resume");
 		float z = engine.activeCar.z;
 
 		// The race all but stops while a large 3, 2, 1 counts two seconds down. (Its last step,

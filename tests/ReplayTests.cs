@@ -26,15 +26,13 @@ public class ReplayTests
 		Driver.Drag(300, 1200, 700, 1200);
 		Assert.InRange(engine.replayOrbitAdjustTarget - orbit, 0.3f, 0.4f);
 
-		// Pinch and wheel, which the host's one finger can't make, reach the screen through the
-		// game's own input forwarding.
-		float zoom = engine.replayCamZoomAdjust;
+		// Two fingers spreading apart zoom in as far as the pinch allows, and closing zoom out.
 		float fieldOfView = engine.gameCamera.fieldOfView;
-		GE_Main.instance.handlePinchOpen(0.002f, 1f, new Vector3(540, 960, 0));
-		GE_Main.instance.handleMouseWheel(1f, new Vector3(540, 960, 0));
-		Assert.Equal(zoom + 0.25f, engine.replayCamZoomAdjust, 3);
-		Driver.Frames(1);
-		Assert.InRange(fieldOfView - engine.gameCamera.fieldOfView, 8f, 9.5f);
+		Program.Command("pinch 540 1200 200 600 10");
+		Assert.Equal(1.33f, engine.replayCamZoomAdjust, 3);
+		Assert.True(engine.gameCamera.fieldOfView < fieldOfView - 20f);
+		Program.Command("pinch 540 1200 600 200 10");
+		Assert.Equal(-0.33f, engine.replayCamZoomAdjust, 3);
 
 		Driver.Back();
 		Assert.IsType<UI_Screen_Gameover>(Driver.Screen);

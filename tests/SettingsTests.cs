@@ -23,15 +23,11 @@ public class SettingsTests
 		Driver.TapAt(Driver.Find("uiCollider_gToggleBtn").Value.x, row.y);
 	}
 
-	// Types into the keyboard that the "enter code" button opens, and closes it.
-	static void enterCode(string code)
+	// Types into the keyboard that the "enter code" button opens, with the host's command.
+	internal static void enterCode(string code)
 	{
 		Driver.Tap("^" + GE_CopyDeck.EnterCode + "$");
-		EngineHost.Keyboard.text = code;
-		Driver.Frames(2);
-		EngineHost.Keyboard.active = false;
-		EngineHost.Keyboard.done = true;
-		Driver.Frames(30);
+		Program.Command("type " + code);
 	}
 
 	[Fact]

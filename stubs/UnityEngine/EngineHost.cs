@@ -70,8 +70,18 @@ namespace UnityEngine
 			Screen.s_Dpi = dpi;
 		}
 
-		// Advances one frame of dt seconds (unscaled).
-		public static void Frame(float dt = 1f / 60f) { EngineCore.Frame(dt); }
+		// The length in seconds of a frame that Frame() runs; Reset sets it back to 1/60.
+		public static float FrameSeconds { get; set; } = 1f / 60f;
+
+		// Set between Pause and Resume: an app in the background gets no frames.
+		public static bool Paused { get; private set; }
+
+		// Advances one frame of FrameSeconds, or of dt seconds (unscaled), unless paused.
+		public static void Frame() { Frame(FrameSeconds); }
+		public static void Frame(float dt)
+		{
+			if (!Paused) EngineCore.Frame(dt);
+		}
 
 		// Destroys every scene object and clears time, input, recorded exceptions and URLs, the
 		// resource cache and the PlayerPrefs in memory (changes are written first), so that tests
@@ -89,19 +99,45 @@ namespace UnityEngine
 			OpenedUrls.Clear();
 			QuitRequested = false;
 			Keyboard = null;
+			FrameSeconds = 1f / 60f;
+			Paused = false;
 		}
 
-		// One finger (id 0), in screen pixels with the origin at the bottom left. Each change is
-		// reported by Input on a following frame, one change per frame.
-		public static void TouchDown(float x, float y) { Input.Queue(0, x, y); }
-		public static void TouchMove(float x, float y) { Input.Queue(1, x, y); }
-		public static void TouchUp(float x, float y) { Input.Queue(2, x, y); }
+		// A finger (0, or 1 for a pinch), in screen pixels with the origin at the bottom left. Each
+		// change is reported by Input on a following frame, one change per finger per frame.
+		public static void TouchDown(float x, float y, int finger = 0) { Input.Queue(0, x, y, finger); }
+		public static void TouchMove(float x, float y, int finger = 0) { Input.Queue(1, x, y, finger); }
+		public static void TouchUp(float x, float y, int finger = 0) { Input.Queue(2, x, y, finger); }
 
 		// The key is down (GetKeyDown and GetKey) during the next frame.
 		public static void PressKey(KeyCode key) { Input.QueueKey(key); }
 
-		public static void ApplicationPause(bool paused) { EngineCore.Broadcast("OnApplicationPause", paused); }
-		public static void ApplicationFocus(bool focused) { EngineCore.Broadcast("OnApplicationFocus", focused); }
+		// The app goes to the background (it loses focus and is paused) and comes back.
+		public static void Pause()
+		{
+			EngineCore.Broadcast("OnApplicationFocus", false);
+			EngineCore.Broadcast("OnApplicationPause", true);
+			Paused = true;
+		}
+
+		public static void Resume()
+		{
+			Paused = false;
+			EngineCore.Broadcast("OnApplicationPause", false);
+			EngineCore.Broadcast("OnApplicationFocus", true);
+		}
+
+		// The player types text into the open keyboard (Keyboard) and, a frame later, closes it
+		// with done. Returns false when no keyboard is open.
+		public static bool Type(string text)
+		{
+			if (Keyboard == null || !Keyboard.active) return false;
+			Keyboard.text = text;
+			Frame();
+			Keyboard.active = false;
+			Keyboard.done = true;
+			return true;
+		}
 
 		// The plain text renderer: one line per visible text or renderer (see TextRenderer.cs).
 		public static List<string> Look() { return TextRenderer.Look(); }

@@ -1,8 +1,8 @@
-// Stand-in for the Unity engine's UnityEngine.Input: one finger (id 0) fed by the host
-// (EngineHost.TouchDown/TouchMove/TouchUp, screen pixels, origin bottom-left) and keys
-// (EngineHost.PressKey). Each frame takes the next queued change: Began, Moved (consecutive moves
-// merged), Ended, otherwise Stationary while held. The touch also drives mouse button 0, as the
-// engine's simulated mouse does. Axes read 0.
+// Stand-in for the Unity engine's UnityEngine.Input: finger 0, and finger 1 for a pinch, fed by
+// the host (EngineHost.TouchDown/TouchMove/TouchUp, screen pixels, origin bottom-left) and keys
+// (EngineHost.PressKey). Each frame takes each finger's next queued change: Began, Moved
+// (consecutive moves merged), Ended, otherwise Stationary while held. Finger 0 also drives mouse
+// button 0, as the engine's simulated mouse does. Axes read 0.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -37,22 +37,27 @@ namespace UnityEngine
 		struct Event
 		{
 			public Kind kind;
+			public int finger;
 			public Vector2 pos;
 		}
+
+		// Finger 0, and finger 1 for a pinch.
+		const int Fingers = 2;
 
 		static readonly Queue<Event> s_Events = new Queue<Event>();
 		static readonly List<KeyCode> s_KeyQueue = new List<KeyCode>();
 		static readonly List<KeyCode> s_KeysDown = new List<KeyCode>();
-		static bool s_HasTouch;
-		static Touch s_Touch;
-		static float s_LastChange;
+		static readonly bool[] s_Held = new bool[Fingers];
+		static readonly Touch[] s_Touches = new Touch[Fingers];
+		static readonly float[] s_LastChange = new float[Fingers];
 		static bool s_MouseDown, s_MouseUp;
 		static Vector3 s_MousePosition;
 
-		internal static void Queue(int kind, float x, float y)
+		internal static void Queue(int kind, float x, float y, int finger)
 		{
 			Event e = new Event();
 			e.kind = (Kind)kind;
+			e.finger = finger;
 			e.pos = new Vector2(x, y);
 			s_Events.Enqueue(e);
 		}
@@ -64,61 +69,71 @@ namespace UnityEngine
 			s_Events.Clear();
 			s_KeyQueue.Clear();
 			s_KeysDown.Clear();
-			s_HasTouch = false;
+			for (int f = 0; f < Fingers; f++) s_Held[f] = false;
 			s_MouseDown = s_MouseUp = false;
 			s_MousePosition = Vector3.zero;
 		}
 
+		// Each finger takes at most one queued change a frame; the fingers change in the same
+		// frame when their changes are queued one after the other.
 		internal static void NewFrame()
 		{
 			s_MouseDown = s_MouseUp = false;
-			if (s_HasTouch && (s_Touch.phase == TouchPhase.Ended || s_Touch.phase == TouchPhase.Canceled)) s_HasTouch = false;
+			bool[] changed = new bool[Fingers];
+			for (int f = 0; f < Fingers; f++)
+			{
+				if (s_Held[f] && (s_Touches[f].phase == TouchPhase.Ended || s_Touches[f].phase == TouchPhase.Canceled)) s_Held[f] = false;
+				s_Touches[f].deltaPosition = Vector2.zero;
+			}
 
-			Touch t = s_Touch;
-			t.deltaPosition = Vector2.zero;
-			bool changed = false;
-			while (s_Events.Count > 0 && !changed)
+			while (s_Events.Count > 0 && !changed[s_Events.Peek().finger])
 			{
 				Event e = s_Events.Dequeue();
+				int f = e.finger;
+				Touch t = s_Touches[f];
 				if (e.kind == Kind.Down)
 				{
 					t = new Touch();
+					t.fingerId = f;
 					t.position = e.pos;
 					t.phase = TouchPhase.Began;
 					t.tapCount = 1;
-					s_HasTouch = s_MouseDown = changed = true;
+					s_Held[f] = changed[f] = true;
+					s_MouseDown |= f == 0;
 				}
-				else if (!s_HasTouch)
+				else if (!s_Held[f])
 				{
-					s_MousePosition = new Vector3(e.pos.x, e.pos.y, 0f);
+					if (f == 0) s_MousePosition = new Vector3(e.pos.x, e.pos.y, 0f);
 				}
 				else if (e.kind == Kind.Move)
 				{
 					Vector2 to = e.pos;
-					while (s_Events.Count > 0 && s_Events.Peek().kind == Kind.Move) to = s_Events.Dequeue().pos;
+					while (s_Events.Count > 0 && s_Events.Peek().kind == Kind.Move && s_Events.Peek().finger == f) to = s_Events.Dequeue().pos;
 					t.deltaPosition = to - t.position;
 					t.position = to;
 					t.phase = TouchPhase.Moved;
-					changed = true;
+					changed[f] = true;
 				}
 				else
 				{
 					t.deltaPosition = e.pos - t.position;
 					t.position = e.pos;
 					t.phase = TouchPhase.Ended;
-					s_MouseUp = changed = true;
+					changed[f] = true;
+					s_MouseUp |= f == 0;
 				}
+				s_Touches[f] = t;
 			}
-			if (s_HasTouch)
+			for (int f = 0; f < Fingers; f++)
 			{
-				if (changed)
+				if (!s_Held[f]) continue;
+				if (changed[f])
 				{
-					t.deltaTime = Time.unscaledTime - s_LastChange;
-					s_LastChange = Time.unscaledTime;
+					s_Touches[f].deltaTime = Time.unscaledTime - s_LastChange[f];
+					s_LastChange[f] = Time.unscaledTime;
 				}
-				else t.phase = TouchPhase.Stationary;
-				s_Touch = t;
-				s_MousePosition = new Vector3(t.position.x, t.position.y, 0f);
+				else s_Touches[f].phase = TouchPhase.Stationary;
+				if (f == 0) s_MousePosition = new Vector3(s_Touches[0].position.x, s_Touches[0].position.y, 0f);
 			}
 
 			s_KeysDown.Clear();
@@ -129,14 +144,23 @@ namespace UnityEngine
 			}
 		}
 
-		public static int touchCount { get { return s_HasTouch ? 1 : 0; } }
+		public static int touchCount { get { return touches.Length; } }
 
-		public static Touch[] touches { get { return s_HasTouch ? new Touch[] { s_Touch } : new Touch[0]; } }
+		public static Touch[] touches
+		{
+			get
+			{
+				List<Touch> held = new List<Touch>();
+				for (int f = 0; f < Fingers; f++) if (s_Held[f]) held.Add(s_Touches[f]);
+				return held.ToArray();
+			}
+		}
 
 		public static Touch GetTouch(int index)
 		{
-			if (!s_HasTouch || index != 0) throw new UnityException("Index out of bounds.");
-			return s_Touch;
+			Touch[] held = touches;
+			if (index < 0 || index >= held.Length) throw new UnityException("Index out of bounds.");
+			return held[index];
 		}
 
 		public static Vector3 mousePosition { get { return s_MousePosition; } }
@@ -145,7 +169,7 @@ namespace UnityEngine
 
 		public static bool GetMouseButton(int button)
 		{
-			return button == 0 && s_HasTouch && s_Touch.phase != TouchPhase.Ended && s_Touch.phase != TouchPhase.Canceled;
+			return button == 0 && s_Held[0] && s_Touches[0].phase != TouchPhase.Ended && s_Touches[0].phase != TouchPhase.Canceled;
 		}
 
 		public static bool GetMouseButtonUp(int button) { return button == 0 && s_MouseUp; }
