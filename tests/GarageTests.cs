@@ -5,8 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The garage (jobs 19-25 and 27). Job 26 (a secret car's hint page) and job 28 (the sponsor
-/// link-out) have no test: no car row has a hintURL and no car has a sponsor logo or URL.
+/// The garage (jobs 19-28).
 /// </summary>
 public class GarageTests
 {
@@ -186,6 +185,35 @@ public class GarageTests
 		Assert.True(Driver.Until(() => Driver.Screen is UI_Screen_CarSelect, 600));
 		Assert.Equal(new[] { "http://facebook.com/examplestudio" }, EngineHost.OpenedUrls);
 		Assert.True(GE_GameSettings.isCarOwned("StallionFacebook"));
+		Driver.AssertNoExceptions();
+	}
+
+	[Fact]
+	public void TappingALockedHiddenCarOpensItsHintPage()
+	{
+		Driver.StartToMainMenu();
+		PlayerOwning("Boastin'Powers");
+		OpenGarage();
+
+		TapCar(1);
+		Assert.Empty(EngineHost.OpenedUrls);
+		TapCar(0);
+
+		Assert.Equal(new[] { Data.Cars.GetCar("RollingStone").hintURL }, EngineHost.OpenedUrls);
+		Assert.False(GE_GameSettings.specialCarUnlocked("hasHitBoulder"));
+		Driver.AssertNoExceptions();
+	}
+
+	[Fact]
+	public void SponsoredCarShowsItsSponsorLogoWhichOpensTheSponsorsPage()
+	{
+		Driver.StartToMainMenu();
+		PlayerOwning("CarThrottleNazda");
+		OpenGarage();
+
+		Driver.Tap("gSponsorLogo_CarThrottle");
+
+		Assert.Equal(new[] { "https://car-partner.example/" }, EngineHost.OpenedUrls);
 		Driver.AssertNoExceptions();
 	}
 

@@ -234,10 +234,41 @@ public class RaceTests
 	}
 
 	[Fact]
+	public void CrashingIntoEachLandmarkUnlocksItsHiddenCarShownAfterTheRun()
+	{
+		// Each themed track lines its start pieces' verges with its landmarks; steering left or
+		// right (the finger moving the other way) runs into one.
+		var landmarks = new[]
+		{
+			("forest", 700, "RollingStone"), ("forest", 380, "iScream"), ("ice", 700, "Santa"),
+			("desert", 700, "TacoDrifter"), ("desert", 380, "OldMacDonald"), ("retro", 700, "Moonbuggy"),
+		};
+		foreach (var (track, fingerX, car) in landmarks)
+		{
+			Driver.StartToMainMenu();
+			MGLocalStorage.setInt("specialUnlock_" + track, 1);
+			GE_GameEngine engine = Race(track);
+			Assert.True(Driver.Until(() => engine.engineMode == ENGINE_MODE.gameplay, 900));
+			EngineHost.TouchDown(540, 500);
+			Driver.Frames(2);
+			EngineHost.TouchMove(fingerX, 500);
+			Assert.True(Driver.Until(() => !engine.carAlive, 600));
+			EngineHost.TouchUp(fingerX, 500);
+
+			Assert.True(GE_GameSettings.specialCarUnlocked(Data.Cars.GetCar(car).specialUnlockID), car);
+			Driver.RunUntil<UI_Screen_Notification>(600);
+			Assert.True(Driver.Until(() => Driver.Find("^" + car + "$") != null, 120), car);
+		}
+		Driver.AssertNoExceptions();
+	}
+
+	[Fact]
 	public void TutorialCountsTheSecondsOnTrackThenCompletesAndIsMarkedPlayed()
 	{
 		Driver.StartToMainMenu();
 		GE_GameEngine engine = Tutorial();
+		// A finger shows how to steer.
+		Assert.True(Driver.Until(() => Driver.Find("^thumb$") != null && Driver.Find("^nib$") != null, 120));
 
 		// The hint counts down the 12 seconds the car must stay on the road.
 		Assert.True(Driver.Until(() => Driver.Find(GE_CopyDeck.TutorialHint.Replace("#", "1[01]")) != null, 180));
@@ -386,6 +417,57 @@ public class RaceTests
 	}
 
 	[Fact]
+	public void TractorSlowsToACrawlPuffingSmokeFromItsPipe()
+	{
+		Driver.StartToMainMenu();
+		GE_GameSettings.unlockCar("OldMacDonald");
+		GE_GameSettings.selectedCar = "OldMacDonald";
+		GE_GameEngine engine = Race();
+		engine.activeCar.invincible = true;
+		Transform pipe = ((GE_PlayerCar_Tractor)engine.activeCar).pipeExit;
+
+		Assert.True(Driver.Until(() => engine.activeCar.speedModifier < 0.5f, 1200));
+		Assert.Contains(engine.GetComponentsInChildren<GE_TrackSmokeParticle>(), p => Vector3.Distance(p.transform.position, pipe.position) < 3f);
+		Driver.AssertNoExceptions();
+	}
+
+	[Fact]
+	public void PoliceCarFlashesItsSirenPast2000()
+	{
+		Driver.StartToMainMenu();
+		GE_GameSettings.unlockCar("TheFiveO");
+		GE_GameSettings.selectedCar = "TheFiveO";
+		GE_GameEngine engine = Race();
+		engine.activeCar.invincible = true;
+		GE_PoliceCar police = (GE_PoliceCar)engine.activeCar;
+
+		Assert.True(Driver.Until(() => engine.getPlayerDist() > 1900f, 3000));
+		Assert.False(police.sirenFlareRed.activeSelf);
+		Assert.True(Driver.Until(() => police.sirenFlareRed.activeSelf && police.sirenSound.isPlaying, 300));
+		Assert.True(police.sirenFlareBlue.activeSelf);
+		Driver.AssertNoExceptions();
+	}
+
+	[Fact]
+	public void BeetleCrashingPast5000ScattersItsAlternateGibs()
+	{
+		Driver.StartToMainMenu();
+		GE_GameSettings.unlockCar("TurboBee");
+		GE_GameSettings.selectedCar = "TurboBee";
+		GE_GameEngine engine = Race();
+		engine.activeCar.invincible = true;
+		GE_PlayerCar beetle = engine.activeCar;
+
+		Assert.True(Driver.Until(() => engine.getPlayerDist() > 5000f, 6000));
+		beetle.invincible = false;
+		Crash(engine);
+
+		Assert.True(beetle.alternateGibs.activeSelf);
+		Assert.False(beetle.hullGibs.activeSelf);
+		Driver.AssertNoExceptions();
+	}
+
+	[Fact]
 	public void SlowFramesDropTheQualityOnceUnlessTheQualityWasSetByHand()
 	{
 		Driver.StartToMainMenu();
@@ -446,8 +528,13 @@ public class RaceTests
 		}
 		MGMenuSystem.instance.openUIScreen<UI_Screen_LevelSelect>();
 		string banner = @"uiCollider_gBanner_" + trackID + @"\d*";
-		Assert.True(Driver.Until(() => Driver.Find(banner) != null, 180));
-		Driver.Frames(30);
+		Driver.Frames(120);
+		// A banner low on the list is dragged up into view, once the banners have slid in.
+		if (!(Driver.Find(banner)?.y > 150))
+		{
+			Driver.Frames(600);
+			Driver.Drag(540, 300, 540, 1500, 10, 60);
+		}
 		Driver.Tap(banner, 3);
 		Assert.True(Driver.Until(() => Driver.Screen is UI_Screen_Gameplay, 120));
 		if (putMissionAside)

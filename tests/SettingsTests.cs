@@ -144,6 +144,22 @@ public class SettingsTests
 	}
 
 	[Fact]
+	public void EnteredCarCodeUnlocksItsCarWithTheReveal()
+	{
+		openSettings();
+		int owned = GE_GameSettings.numCarsOwned;
+
+		enterCode("MRMANGO");
+
+		UI_Screen_CarSelect garage = Driver.RunUntil<UI_Screen_CarSelect>(300);
+		Assert.True(GE_GameSettings.isCarOwned("TheDomesticMango"));
+		Assert.Equal("TheDomesticMango", GE_GameSettings.selectedCar);
+		Assert.Equal(owned + 1, GE_GameSettings.numCarsOwned);
+		Assert.True(garage.containers[GE_Assets.instance.carIDToIndDict["TheDomesticMango"]].car.fanfareActive);
+		Driver.AssertNoExceptions();
+	}
+
+	[Fact]
 	public void EnteredCodeResetdataWipesTheSave()
 	{
 		openSettings();

@@ -94,6 +94,20 @@ public class SocialTests : IDisposable
 	}
 
 	[Fact]
+	public void SixthDayOfARunGivesTheDaySixCar()
+	{
+		string save = Driver.NewDataFolder();
+		Driver.StartToMainMenu(save);
+		MGLocalStorage.setString("dailyRewardsAnchor", DateTime.Now.AddDays(-6).AddHours(-1).ToString());
+		MGLocalStorage.setString("dailyRewardsCheckin", DateTime.Now.AddHours(-2).ToString());
+
+		Driver.StartToMainMenu(save);
+
+		Assert.True(GE_GameSettings.specialCarUnlocked(Data.Cars.GetCar("SuperMustardEX").specialUnlockID));
+		Driver.AssertNoExceptions();
+	}
+
+	[Fact]
 	public void DailyRewardsGiveNothingWhenTheRunWasBroken()
 	{
 		string save = Driver.NewDataFolder();
