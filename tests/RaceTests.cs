@@ -249,6 +249,12 @@ public class RaceTests
 			MGLocalStorage.setInt("specialUnlock_" + track, 1);
 			GE_GameEngine engine = Race(track);
 			Assert.True(Driver.Until(() => engine.engineMode == ENGINE_MODE.gameplay, 900));
+			// The turn starts as the car enters a start piece.
+			engine.activeCar.invincible = true;
+			GE_BaseGameLevel level = engine.currentLevel;
+			Assert.True(Driver.Until(() => level.closestTrackPiece.name.Contains("Start")
+				&& Mathf.Abs(engine.activeCar.z - level.closestTrackPiece.rearExit.transform.position.z - 8f) < 8f, 1200));
+			engine.activeCar.invincible = false;
 			EngineHost.TouchDown(540, 500);
 			Driver.Frames(2);
 			EngineHost.TouchMove(fingerX, 500);
@@ -480,9 +486,13 @@ public class RaceTests
 		Assert.Equal(1, GE_GameSettings.performanceLevel);
 		Assert.True(engine.qualitySwitched);
 
-		// A level the player chose stays.
+		// A level the player chose in Settings stays: three taps go round to High again.
 		Driver.StartToMainMenu();
-		GE_GameSettings.SetPerformanceLevel(0);
+		Driver.Tap("gBtnCog", 60);
+		for (int i = 0; i < 3; i++)
+		{
+			SettingsTests.tapToggle(GE_CopyDeck.GraphicsQuality);
+		}
 		Race().activeCar.invincible = true;
 		Program.Command("frames 420 0.0333333");
 		Assert.Equal(0, GE_GameSettings.performanceLevel);
