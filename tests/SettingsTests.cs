@@ -24,7 +24,7 @@ public class SettingsTests
 	}
 
 	// Types into the keyboard that the "enter code" button opens, with the host's command.
-	internal static void enterCode(string code)
+	static void enterCode(string code)
 	{
 		Driver.Tap("^" + GE_CopyDeck.EnterCode + "$");
 		Program.Command("type " + code);
