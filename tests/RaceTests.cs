@@ -255,11 +255,7 @@ public class RaceTests
 			Assert.True(Driver.Until(() => level.closestTrackPiece.name.Contains("Start")
 				&& Mathf.Abs(engine.activeCar.z - level.closestTrackPiece.rearExit.transform.position.z - 8f) < 8f, 1200));
 			engine.activeCar.invincible = false;
-			EngineHost.TouchDown(540, 500);
-			Driver.Frames(2);
-			EngineHost.TouchMove(fingerX, 500);
-			Assert.True(Driver.Until(() => !engine.carAlive, 600));
-			EngineHost.TouchUp(fingerX, 500);
+			Crash(engine, fingerX);
 
 			Assert.True(GE_GameSettings.specialCarUnlocked(Data.Cars.GetCar(car).specialUnlockID), car);
 			Driver.RunUntil<UI_Screen_Notification>(600);
@@ -408,10 +404,7 @@ public class RaceTests
 	[Fact]
 	public void TankFiresItsCannonEveryThousandUnits()
 	{
-		Driver.StartToMainMenu();
-		GE_GameSettings.unlockCar("Treaded");
-		GE_GameSettings.selectedCar = "Treaded";
-		GE_GameEngine engine = Race();
+		GE_GameEngine engine = RaceAs("Treaded");
 		engine.activeCar.invincible = true;
 		ParticleSystem cannon = engine.activeCar.GetComponentInChildren<ParticleSystem>();
 
@@ -425,10 +418,7 @@ public class RaceTests
 	[Fact]
 	public void TractorSlowsToACrawlPuffingSmokeFromItsPipe()
 	{
-		Driver.StartToMainMenu();
-		GE_GameSettings.unlockCar("OldMacDonald");
-		GE_GameSettings.selectedCar = "OldMacDonald";
-		GE_GameEngine engine = Race();
+		GE_GameEngine engine = RaceAs("OldMacDonald");
 		engine.activeCar.invincible = true;
 		Transform pipe = ((GE_PlayerCar_Tractor)engine.activeCar).pipeExit;
 
@@ -440,10 +430,7 @@ public class RaceTests
 	[Fact]
 	public void PoliceCarFlashesItsSirenPast2000()
 	{
-		Driver.StartToMainMenu();
-		GE_GameSettings.unlockCar("TheFiveO");
-		GE_GameSettings.selectedCar = "TheFiveO";
-		GE_GameEngine engine = Race();
+		GE_GameEngine engine = RaceAs("TheFiveO");
 		engine.activeCar.invincible = true;
 		GE_PoliceCar police = (GE_PoliceCar)engine.activeCar;
 
@@ -457,10 +444,7 @@ public class RaceTests
 	[Fact]
 	public void BeetleCrashingPast5000ScattersItsAlternateGibs()
 	{
-		Driver.StartToMainMenu();
-		GE_GameSettings.unlockCar("TurboBee");
-		GE_GameSettings.selectedCar = "TurboBee";
-		GE_GameEngine engine = Race();
+		GE_GameEngine engine = RaceAs("TurboBee");
 		engine.activeCar.invincible = true;
 		GE_PlayerCar beetle = engine.activeCar;
 
@@ -572,16 +556,28 @@ public class RaceTests
 	}
 
 	/// <summary>
-	/// Steers hard into the barrier; returns once the car is wrecked.
+	/// Steers hard to the left (the finger moving right; fingerX below 540 steers right) into the
+	/// barrier, or a landmark on the verge; returns once the car is wrecked.
 	/// </summary>
-	internal static void Crash(GE_GameEngine engine)
+	internal static void Crash(GE_GameEngine engine, float fingerX = 700)
 	{
 		EngineHost.TouchDown(540, 500);
 		Driver.Frames(2);
-		EngineHost.TouchMove(700, 500);
+		EngineHost.TouchMove(fingerX, 500);
 		Assert.True(Driver.Until(() => !engine.carAlive, 600));
-		EngineHost.TouchUp(700, 500);
+		EngineHost.TouchUp(fingerX, 500);
 		Driver.Frames(2);
+	}
+
+	/// <summary>
+	/// Starts a fresh game and races on the gymkhana in the given car, which the player owns.
+	/// </summary>
+	static GE_GameEngine RaceAs(string car)
+	{
+		Driver.StartToMainMenu();
+		GE_GameSettings.unlockCar(car);
+		GE_GameSettings.selectedCar = car;
+		return Race();
 	}
 
 	/// <summary>
