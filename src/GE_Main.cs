@@ -108,8 +108,6 @@ public class GE_Main : MGMain
 
 		GE_GameSettings.init();
 		GE_GameSettings.timesOpenedGame++;
-		// The game-over screen counts a run's coins on from the balance it was at.
-		GE_GameSettings.coinsPreAddition = GE_GameSettings.numCoins;
 		useEveryplayOverride = MGLocalStorage.getInt("useEveryplay", 1) == 1;
 
 		// The store restores the player's purchases as it connects; each one is kept as bought.
@@ -146,10 +144,16 @@ public class GE_Main : MGMain
 		timeTilFirstAd += Time.unscaledDeltaTime;
 
 		// The daily-rewards screen is the step before the session's first main menu: it checks
-		// the player in, and its "onward" leads to the menu. The day's reward is given as it opens.
+		// the player in, and its "onward" leads to the menu. The day's reward is given as it opens;
+		// a missed day (no check-in for 24 hours) or a finished ladder (past day 6) starts a new
+		// run from today.
 		if (!hasVisitedMainMenu && UI_Screen_Loading.followUpScreen == typeof(UI_Screen_MainMenu))
 		{
 			UI_Screen_Loading.followUpScreen = typeof(UI_Screen_DailyRewards);
+			if (GE_GameSettings.timeSinceDailyLastRewardsCheckin.TotalHours >= 24 || GE_GameSettings.GetDaysSinceLastPlayed() > 6)
+			{
+				GE_GameSettings.resetDailyRewardsAnchorPoint();
+			}
 			GE_GameSettings.giveDailyReward(GE_GameSettings.GetDaysSinceLastPlayed());
 		}
 
@@ -244,19 +248,21 @@ public class GE_Main : MGMain
 	}
 
 	/// <summary>
-	/// Runs the intro run-up of the level that startLevel began.
+	/// Runs the intro run-up of the level that startLevel began from the level-load screen, then
+	/// opens its gameplay screen, which builds the mission overlay for the mode the run is in.
 	/// </summary>
 	public void setIntro()
 	{
 		if (_engine != null)
 		{
 			_engine.setIntroMode();
+			_menu.openUIScreen<UI_Screen_Gameplay>();
 		}
 	}
 
 	/// <summary>
-	/// Adds the engine subsystem for the level and opens the gameplay screen. isRespawn is set
-	/// for a restart on the same track.
+	/// Adds the engine subsystem for the level and opens the gameplay screen (setIntro opens it for
+	/// the level-load screen). isRespawn is set for a restart on the same track.
 	/// </summary>
 	public void startGame(Transform enginePrefab, DataTypes.Tracks level, bool isRespawn)
 	{
@@ -272,6 +278,8 @@ public class GE_Main : MGMain
 			_engine.setAsRespawn();
 		}
 		_engine.playMusic();
+		// The game-over screen counts the run's coins on from the balance the race started at.
+		GE_GameSettings.coinsPreAddition = GE_GameSettings.numCoins;
 
 		MGUIScreenBase current = _menu.getCurrentScreen();
 		if (current is UI_Screen_Gameplay && current.isOpen)
@@ -281,7 +289,7 @@ public class GE_Main : MGMain
 			current.reset();
 			current.openScreen();
 		}
-		else
+		else if (!(current is UI_Screen_LevelLoad))
 		{
 			_menu.openUIScreen<UI_Screen_Gameplay>();
 		}

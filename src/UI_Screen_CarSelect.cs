@@ -168,6 +168,7 @@ public class UI_Screen_CarSelect : UI_Screen_Thumbdrift_Base
 		changeMaxAlphaOnObj(_btnSelectInvis, 0f);
 		_btnSelectInvis.y = 325;
 		_btnSelectInvis.transform.localScale = new Vector3(4, 2.5f, 2.5f);
+		_btnSelectInvis.baseScale = _btnSelectInvis.transform.localScale;
 		_btnSelectInvis.z = -50;
 		setObjectInteraction(_btnSelectInvis, handleCarSelect, MGUIInteraction.interactionPhase.all, 1);
 

@@ -279,12 +279,16 @@ public class AfterRunTests
 	}
 
 	[Fact]
-	public void GameOverCountsTheRunsCoinsOnFromTheSavedBalance()
+	public void GameOverCountsTheRunsCoinsOnFromTheBalanceAtTheRacesStart()
 	{
 		string folder = Driver.NewDataFolder();
 		Driver.StartToMainMenu(folder);
-		GE_GameSettings.addCoins(500);
+		GE_GameSettings.addCoins(400);
+		// The next session pays day 2's daily reward before the race.
+		MGLocalStorage.setString("dailyRewardsAnchor", DateTime.Now.AddDays(-2).AddHours(-1).ToString());
+		MGLocalStorage.setString("dailyRewardsCheckin", DateTime.Now.AddHours(-2).ToString());
 		Driver.StartToMainMenu(folder);
+		Assert.Equal(400 + GE_GameSettings.dailyRewardDay2, GE_GameSettings.numCoins);
 		GE_GameEngine engine = RaceTests.Race();
 		Assert.True(Driver.Until(() => engine.getNumCoinsTotal() > 0, 900));
 
@@ -292,7 +296,7 @@ public class AfterRunTests
 		Driver.Frames(600);
 
 		Assert.NotNull(Driver.Find("^" + GE_GameSettings.numCoins.ToString("n0") + "$"));
-		Assert.True(GE_GameSettings.numCoins > 500);
+		Assert.True(GE_GameSettings.numCoins > 400 + GE_GameSettings.dailyRewardDay2);
 		Driver.AssertNoExceptions();
 	}
 

@@ -197,9 +197,12 @@ public class GarageTests
 
 		TapCar(1);
 		Assert.Empty(EngineHost.OpenedUrls);
-		TapCar(0);
+		// The area over the car takes the same tap near its side again after the first.
+		Driver.TapAt(950, 1366);
+		Driver.TapAt(950, 1366);
 
-		Assert.Equal(new[] { Data.Cars.GetCar("RollingStone").hintURL }, EngineHost.OpenedUrls);
+		string hint = Data.Cars.GetCar("RollingStone").hintURL;
+		Assert.Equal(new[] { hint, hint }, EngineHost.OpenedUrls);
 		Assert.False(GE_GameSettings.specialCarUnlocked("hasHitBoulder"));
 		Driver.AssertNoExceptions();
 	}

@@ -20,27 +20,22 @@ public class RaceTests
 		GE_GameEngine engine = GE_GameEngine.instance;
 		Assert.Same(Data.Tracks.gymkhana, engine.level);
 
-		// A tap puts the mission aside; the intro run-up then takes the car straight up the road
-		// through the coins of the first pieces that carry them.
+		// The intro run-up takes the car straight up the road through the coins of the first
+		// pieces that carry them.
 		Driver.TapAt(540, 500, 3);
 		Assert.True(Driver.Until(() => engine.activeCar.z > 200f, 900));
 		Assert.True(engine.getNumCoinsTotal() > 0);
 
 		// Steering hard puts the car into a barrier.
-		EngineHost.TouchDown(540, 500);
-		Driver.Frames(2);
-		EngineHost.TouchMove(700, 500);
-		Assert.True(Driver.Until(() => !engine.carAlive, 300));
-		EngineHost.TouchUp(700, 500);
+		int distance = Crash(engine);
 		int coins = engine.getNumCoinsTotal();
-		int distance = (int)engine.getPlayerDist();
 
 		Assert.True(Driver.Until(() => Driver.Screen is UI_Screen_Gameover, 900));
 		Driver.Frames(300);
 		Assert.Equal(distance, GE_GameSettings.getDistanceRecord(Data.Tracks.gymkhana));
 		Assert.Equal(coins, GE_GameSettings.numCoins);
 		string look = Driver.Look();
-		Assert.Contains("text \"" + Mathf.Round(distance / 10f).ToString("n0") + "\"", look);
+		Assert.Contains("text \"" + Mathf.Round(engine.getPlayerDist() / 10f).ToString("n0") + "\"", look);
 		Assert.Contains("text \"" + coins.ToString("n0") + "\"", look);
 		Assert.Empty(EngineHost.Exceptions);
 	}
@@ -206,8 +201,7 @@ public class RaceTests
 		Driver.StartToMainMenu();
 		GE_GameEngine engine = Race();
 		Assert.True(Driver.Until(() => engine.activeCar.z > 100f, 900));
-		Crash(engine);
-		int distance = (int)engine.getPlayerDist();
+		int distance = Crash(engine);
 
 		Assert.Equal(distance, GE_GameSettings.totalDistance);
 		Assert.Equal(1, GE_GameSettings.totalDeaths);
@@ -230,6 +224,16 @@ public class RaceTests
 		Assert.True(GE_GameSettings.specialCarUnlocked("hasHitBoomgate"));
 		Driver.RunUntil<UI_Screen_Notification>(600);
 		Assert.Equal(string.Empty, GE_GameSettings.hiddenCarJustUnlocked);
+
+		// Race again lays the track anew, and the car sets off past where the old gate stood.
+		Driver.Frames(60);
+		Driver.TapAt(540, 960);
+		Assert.True(Driver.Until(() => Driver.Find("gBtnplayBase") != null, 300));
+		Driver.Tap("gBtnplayBase", 3);
+		Driver.TapAt(540, 500, 120);
+		engine = GE_GameEngine.instance;
+		Assert.True(engine.carAlive);
+		Assert.True(engine.getPlayerDist() > 0f);
 		Driver.AssertNoExceptions();
 	}
 
@@ -348,13 +352,16 @@ public class RaceTests
 	{
 		Driver.StartToMainMenu();
 		GE_GameEngine engine = Race();
+		// A track's first race shows no mission and counts no attempt at it.
+		Assert.Null(Driver.Find("^MISSION 1$"));
 		Assert.True(Driver.Until(() => engine.activeCar.z > 300f, 900));
 		ToGameOver(engine);
-		// A track's first race has no missions.
 		Assert.Equal(1, GE_GameSettings.getMissionNum());
+		Assert.Equal(0, GE_GameSettings.currentMissionAttempts);
 		Driver.Tap("gBtnplayBase", 3);
 		Assert.True(Driver.Until(() => Driver.Find("^MISSION 1$") != null, 60));
 		Assert.NotNull(Driver.Find("coin streak of \\+5"));
+		Assert.Equal(1, GE_GameSettings.currentMissionAttempts);
 
 		Driver.TapAt(540, 500, 3);
 		engine = GE_GameEngine.instance;
@@ -372,12 +379,14 @@ public class RaceTests
 		Driver.StartToMainMenu();
 		GE_GameSettings.currentMissionAttempts = 6;
 		GE_GameSettings.addCoins(15);
-		Race(putMissionAside: false);
+		ToGameOver(Race());
+		Driver.Tap("gBtnplayBase", 3);
 		Assert.True(Driver.Until(() => Driver.Find("SKIP MISSION: 10") != null, 120));
+		int coins = GE_GameSettings.numCoins;
 
 		Driver.Tap("SKIP MISSION: 10");
 
-		Assert.Equal(5, GE_GameSettings.numCoins);
+		Assert.Equal(coins - 10, GE_GameSettings.numCoins);
 		Assert.Equal(2, GE_GameSettings.getMissionNum());
 		Assert.NotNull(Driver.Find("^MISSION 2$"));
 		Driver.AssertNoExceptions();
@@ -511,10 +520,9 @@ public class RaceTests
 
 	/// <summary>
 	/// Opens level select, taps the track's banner (the car the garage leaves selected is used when
-	/// none is), and puts the mission overlay aside with a tap unless told not to; returns the
-	/// race's engine.
+	/// none is), and taps the road; returns the race's engine.
 	/// </summary>
-	internal static GE_GameEngine Race(string trackID = "gymkhana", bool putMissionAside = true)
+	internal static GE_GameEngine Race(string trackID = "gymkhana")
 	{
 		if (GE_GameSettings.selectedCar == string.Empty)
 		{
@@ -531,10 +539,7 @@ public class RaceTests
 		}
 		Driver.Tap(banner, 3);
 		Assert.True(Driver.Until(() => Driver.Screen is UI_Screen_Gameplay, 120));
-		if (putMissionAside)
-		{
-			Driver.TapAt(540, 500, 3);
-		}
+		Driver.TapAt(540, 500, 3);
 		return GE_GameEngine.instance;
 	}
 
@@ -557,16 +562,19 @@ public class RaceTests
 
 	/// <summary>
 	/// Steers hard to the left (the finger moving right; fingerX below 540 steers right) into the
-	/// barrier, or a landmark on the verge; returns once the car is wrecked.
+	/// barrier, or a landmark on the verge; returns once the car is wrecked, with the distance
+	/// it had reached as it hit.
 	/// </summary>
-	internal static void Crash(GE_GameEngine engine, float fingerX = 700)
+	internal static int Crash(GE_GameEngine engine, float fingerX = 700)
 	{
 		EngineHost.TouchDown(540, 500);
 		Driver.Frames(2);
 		EngineHost.TouchMove(fingerX, 500);
-		Assert.True(Driver.Until(() => !engine.carAlive, 600));
+		int distance = 0;
+		Assert.True(Driver.Until(() => !engine.carAlive || (distance = (int)engine.getPlayerDist()) < 0, 600));
 		EngineHost.TouchUp(fingerX, 500);
 		Driver.Frames(2);
+		return distance;
 	}
 
 	/// <summary>

@@ -107,19 +107,28 @@ public class SocialTests : IDisposable
 		Driver.AssertNoExceptions();
 	}
 
-	[Fact]
-	public void DailyRewardsGiveNothingWhenTheRunWasBroken()
+	[Theory]
+	[InlineData(3, 30, 2)] // a day missed: the last check-in was 30 hours ago
+	[InlineData(8, 2, 6)] // the ladder done: past day 6
+	public void DailyRewardsStartANewRunFromTodayAfterAMissedDayOrTheLastDay(int anchorDaysAgo, int checkinHoursAgo, int paidUpTo)
 	{
 		string save = Driver.NewDataFolder();
 		Driver.StartToMainMenu(save);
-		// Last played more than a day ago.
-		MGLocalStorage.setString("dailyRewardsAnchor", DateTime.Now.AddDays(-3).ToString());
-		MGLocalStorage.setString("dailyRewardsCheckin", DateTime.Now.AddHours(-30).ToString());
+		MGLocalStorage.setString("dailyRewardsAnchor", DateTime.Now.AddDays(-anchorDaysAgo).ToString());
+		MGLocalStorage.setString("dailyRewardsCheckin", DateTime.Now.AddHours(-checkinHoursAgo).ToString());
+		MGLocalStorage.setInt("dailyRewardSequence", paidUpTo);
 		int coins = GE_GameSettings.numCoins;
 
 		Driver.StartToMainMenu(save);
-
 		Assert.Equal(coins, GE_GameSettings.numCoins);
+		Assert.Equal(0, GE_GameSettings.GetDaysSinceLastPlayed());
+
+		// Two days on, having played the day between, the new run pays its day 2.
+		DateTime anchor = DateTime.Parse(MGLocalStorage.getString("dailyRewardsAnchor", string.Empty));
+		MGLocalStorage.setString("dailyRewardsAnchor", anchor.AddDays(-2).AddHours(-1).ToString());
+		MGLocalStorage.setString("dailyRewardsCheckin", DateTime.Now.AddHours(-2).ToString());
+		Driver.StartToMainMenu(save);
+		Assert.Equal(coins + GE_GameSettings.dailyRewardDay2, GE_GameSettings.numCoins);
 		Driver.AssertNoExceptions();
 	}
 

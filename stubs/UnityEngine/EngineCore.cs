@@ -238,12 +238,14 @@ namespace UnityEngine
 					Send(b, "Start", null);
 				}
 			}
+			// As in the engine, the physics step (with its trigger and collision messages) comes
+			// after Start and before Update.
+			Physics.Step();
 			foreach (MonoBehaviour b in list)
 				if (!b.m_Destroyed && b.m_Started && b.m_OnEnabled) Send(b, "Update", null);
 
 			Coroutines.Run(false);
 			Coroutines.RunInvokes();
-			Physics.Step();
 
 			foreach (MonoBehaviour b in list)
 				if (!b.m_Destroyed && b.m_Started && b.m_OnEnabled) Send(b, "LateUpdate", null);
