@@ -225,7 +225,8 @@ public class RaceTests
 		Driver.RunUntil<UI_Screen_Notification>(600);
 		Assert.Equal(string.Empty, GE_GameSettings.hiddenCarJustUnlocked);
 
-		// Race again lays the track anew, and the car sets off past where the old gate stood.
+		// A tap turns the notice into game over. Race again lays the track anew, and the car sets
+		// off past where the old gate stood.
 		Driver.Frames(60);
 		Driver.TapAt(540, 960);
 		Assert.True(Driver.Until(() => Driver.Find("gBtnplayBase") != null, 300));
