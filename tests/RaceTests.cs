@@ -572,7 +572,14 @@ public class RaceTests
 		Driver.Frames(2);
 		EngineHost.TouchMove(fingerX, 500);
 		int distance = 0;
-		Assert.True(Driver.Until(() => !engine.carAlive || (distance = (int)engine.getPlayerDist()) < 0, 600));
+		Assert.True(Driver.Until(() =>
+		{
+			if (engine.carAlive)
+			{
+				distance = (int)engine.getPlayerDist();
+			}
+			return !engine.carAlive;
+		}, 600));
 		EngineHost.TouchUp(fingerX, 500);
 		Driver.Frames(2);
 		return distance;
