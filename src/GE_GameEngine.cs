@@ -401,7 +401,7 @@ public bool isTutorial
 {get{return (currentLevel != null && currentLevel.GetType()==typeof(GE_Tutorial));}}
 
 public bool carAlive
-{get{return (_playerCar != null);}}
+{get{return (_playerCar != null && !_carIsDead);}}
 
 public bool doMissions
 {

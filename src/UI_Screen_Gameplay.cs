@@ -477,10 +477,9 @@ public class UI_Screen_Gameplay : UI_Screen_Thumbdrift_Base {
 	
     protected override void handleBack(MGUIInteraction uii = null)
     {
-        // Because of operator precedence this reads as (uii is non-null and its phase is up) or
-        // _handleBackButton. Since init sets _handleBackButton to true, every call passes the
-        // check.
-        if (uii != null && uii.currentPhase == MGUIInteraction.interactionPhase.up || _handleBackButton)
+        // The on-screen button pauses on its release; the back key (no interaction) while
+        // _handleBackButton is set.
+        if (uii != null ? uii.currentPhase == MGUIInteraction.interactionPhase.up : _handleBackButton)
         {
             if (GE_Main.instance.currentLevel == Data.Tracks.tutorial)
             {

@@ -37,6 +37,19 @@ public class RaceTests
 		string look = Driver.Look();
 		Assert.Contains("text \"" + Mathf.Round(engine.getPlayerDist() / 10f).ToString("n0") + "\"", look);
 		Assert.Contains("text \"" + coins.ToString("n0") + "\"", look);
+		Assert.Contains("NEW RECORD", look);
+
+		// Race again, crashing as soon as the run-up is over: a shorter run keeps the record and
+		// shows no badge.
+		Driver.Tap("gBtnplayBase", 3);
+		Driver.TapAt(540, 500, 3);
+		engine = GE_GameEngine.instance;
+		Assert.True(Driver.Until(() => engine.engineMode == ENGINE_MODE.gameplay, 900));
+		Crash(engine);
+		Driver.RunUntil<UI_Screen_Gameover>(900);
+		Driver.Frames(300);
+		Assert.Equal(distance, GE_GameSettings.getDistanceRecord(Data.Tracks.gymkhana));
+		Assert.DoesNotContain("NEW RECORD", Driver.Look());
 		Assert.Empty(EngineHost.Exceptions);
 	}
 
@@ -332,6 +345,24 @@ public class RaceTests
 		Driver.Tap("gIconGameOverHome");
 		Assert.IsType<UI_Screen_MainMenu>(Driver.Screen);
 		Assert.True(engine == null);
+		Driver.AssertNoExceptions();
+	}
+
+	[Fact]
+	public void AfterTheButtonPausesAndTheKeyResumesASteerDrivesOn()
+	{
+		Driver.StartToMainMenu();
+		GE_GameEngine engine = Race();
+		Assert.True(Driver.Until(() => engine.engineMode == ENGINE_MODE.gameplay, 900));
+		Driver.Tap("gBtnBack");
+		Assert.True(engine.isPaused);
+		Driver.Back();
+		Assert.False(engine.isPaused);
+
+		float z = engine.activeCar.z;
+		Assert.True(TurnAfterDrag(engine, 20) < -1f);
+		Assert.False(engine.isPaused);
+		Assert.True(engine.activeCar.z > z);
 		Driver.AssertNoExceptions();
 	}
 
