@@ -602,15 +602,8 @@ public class RaceTests
 		EngineHost.TouchDown(540, 500);
 		Driver.Frames(2);
 		EngineHost.TouchMove(fingerX, 500);
-		int distance = 0;
-		Assert.True(Driver.Until(() =>
-		{
-			if (engine.carAlive)
-			{
-				distance = (int)engine.getPlayerDist();
-			}
-			return !engine.carAlive;
-		}, 600));
+		Assert.True(Driver.Until(() => !engine.carAlive, 600));
+		int distance = (int)engine.getPlayerDist();
 		EngineHost.TouchUp(fingerX, 500);
 		Driver.Frames(2);
 		return distance;
