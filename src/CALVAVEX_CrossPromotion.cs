@@ -94,6 +94,11 @@ public class CALVAVEX_CrossPromotion : MonoBehaviour
 		return "https://" + url;
 	}
 
+	private static string FormatServerURL(string url)
+	{
+		return string.IsNullOrEmpty(url) ? url : FormatURL(url);
+	}
+
 	//--------------------------------------------------------
 
 	public void LoadServerData()
@@ -103,9 +108,9 @@ public class CALVAVEX_CrossPromotion : MonoBehaviour
 		// A missing server value gives a cooldown of 0 hours, which leaves the promotion
 		// unrestricted by time.
 		hoursBetweenCrossPromoBanners = MGServerData.instance.getFloat("crosspromocooldown", 0, false);
-		data = CALVAVEX_CrossPromotion.FormatURL(MGServerData.instance.getString("crosspromoimage", string.Empty, false));
-		url = CALVAVEX_CrossPromotion.FormatURL(MGServerData.instance.getString("crosspromoURL", string.Empty, false));
-		trackingURL = CALVAVEX_CrossPromotion.FormatURL(MGServerData.instance.getString("crosspromoTrackingLink", string.Empty, false));
+		data = CALVAVEX_CrossPromotion.FormatServerURL(MGServerData.instance.getString("crosspromoimage", string.Empty, false));
+		url = CALVAVEX_CrossPromotion.FormatServerURL(MGServerData.instance.getString("crosspromoURL", string.Empty, false));
+		trackingURL = CALVAVEX_CrossPromotion.FormatServerURL(MGServerData.instance.getString("crosspromoTrackingLink", string.Empty, false));
 		
 		Debug.Log ("***************** CROSS PROMO URL " + data);
 
@@ -124,7 +129,13 @@ public class CALVAVEX_CrossPromotion : MonoBehaviour
 			return true;
 		}
 		
-		DateTime result = DateTime.Parse(timeCPWasSeen);
+		// A value that the current culture can't read also counts as past the cooldown.
+		DateTime result;
+		if(!DateTime.TryParse(timeCPWasSeen, out result))
+		{
+			timeRemaining = hoursBetweenCrossPromoBanners;
+			return true;
+		}
 		// Despite its name this holds the hours elapsed since the last view, not the hours left;
 		// with a 24 hour cooldown, 30 hours elapsed returns true.
 		timeRemaining = (float)(DateTime.UtcNow - result).TotalHours;
@@ -273,8 +284,12 @@ public class CALVAVEX_CrossPromotion : MonoBehaviour
 			{
 				Debug.Log("CALVAVEX Cross Promotion: Aborted early - Cooldown remaining: " + tempCooldownRemaining);
 			}
-			// Calling CloseBanner here also rewrites the view time, which restarts the cooldown.
-			Instance.CloseBanner();
+			// The panel is reported closed without a close, which would rewrite the view time and
+			// restart the cooldown.
+			if(CrossPromotionPanelActive!=null)
+			{
+				CrossPromotionPanelActive(false);
+			}
 			return;
 		}
 		
@@ -283,6 +298,10 @@ public class CALVAVEX_CrossPromotion : MonoBehaviour
 			if (CALVAVEXWrappersCore.LogLevel >= LogLevel.All)
 			{
 				Debug.Log("CALVAVEX Cross Promotion: Aborted early - Image URL or link URL empty");
+			}
+			if(CrossPromotionPanelActive!=null)
+			{
+				CrossPromotionPanelActive(false);
 			}
 			return;
 		}
