@@ -51,6 +51,7 @@ public class GE_Advertising : MonoBehaviour {
     }
 
     private void RegisterEvents(){
+        UnregisterEvents ();
         IronSourceEvents.onRewardedVideoAdRewardedEvent += RDidReward;
         IronSourceEvents.onRewardedVideoAdOpenedEvent += RDidOpen;
         IronSourceEvents.onRewardedVideoAdClosedEvent += RDidClose;
