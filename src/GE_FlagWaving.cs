@@ -1,13 +1,14 @@
 using UnityEngine;
 
 /// <summary>
-/// Swings the chosen axis sinusoidally, up to ±_magnitude degrees around the starting Y angle.
+/// Swings the chosen axis sinusoidally, up to ±_magnitude degrees around that axis's starting angle.
 /// </summary>
 public class GE_FlagWaving : MonoBehaviour
 {
     public float _speed = 0.2f;
     public float _magnitude = 22f;
     float _startingY;
+    Vector3 _startingEuler;
     float _time = 0f;
     public enum WavingAxis
     {
@@ -20,13 +21,15 @@ public class GE_FlagWaving : MonoBehaviour
     void Start()
     {
         _startingY = this.transform.localRotation.eulerAngles.y;
+        _startingEuler = this.transform.localRotation.eulerAngles;
     }
 
     void Update()
     {
         _time += MGTime.delta25;
-        // The base angle is always the starting Y value even when the X or Z axis is chosen.
-        float targetRot = _startingY + (Mathf.Sin(_time * _speed) * _magnitude);
+        // The base angle is the starting value of the chosen axis.
+        float baseRot = axis == WavingAxis.X ? _startingEuler.x : (axis == WavingAxis.Z ? _startingEuler.z : _startingY);
+        float targetRot = baseRot + (Mathf.Sin(_time * _speed) * _magnitude);
         switch (axis)
         {
             case WavingAxis.X:
