@@ -1370,7 +1370,6 @@ public void setGameoverUI(){
 		}
 
 		MGMenuSystem.instance.openUIScreen<UI_Screen_Gameover>(string.Empty);
-		GE_GameSettings.runsBetweenDoubleCoinOffer++;
 		_showAdOnRestart = true;
 	}
 
@@ -1492,7 +1491,7 @@ public override void Update(){
 			UI_Screen_Gameplay.instance.restoreFocusCountInTimer.destruct();
 		}
 
-		if(!followRagdollOnDeath)
+		if(!followRagdollOnDeath && _currentMode != ENGINE_MODE.paused)
 		{
 			// After a restore or a slowdown, time scale eases back toward 1 by 5% of the gap each
 			// frame and snaps to 1 above 0.99. This is skipped while the ragdoll camera controls

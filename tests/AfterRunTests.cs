@@ -11,7 +11,7 @@ using Xunit;
 /// </summary>
 public class AfterRunTests
 {
-	// The ads' default: no ad is ready, so no offer, and the run counts toward the next one.
+	// The ads' default: no ad is ready, so no offer, and the run counts once toward the next one.
 	[Fact]
 	public void WithNoAdReadyARunWithCoinsGoesStraightToGameOver()
 	{
@@ -20,7 +20,7 @@ public class AfterRunTests
 		Assert.True(engine.getNumCoinsTotal() >= 5);
 
 		Driver.RunUntil<UI_Screen_Gameover>(600);
-		Assert.True(GE_GameSettings.runsBetweenDoubleCoinOffer > 0);
+		Assert.Equal(1, GE_GameSettings.runsBetweenDoubleCoinOffer);
 		Driver.AssertNoExceptions();
 	}
 

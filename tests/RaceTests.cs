@@ -332,6 +332,7 @@ public class RaceTests
 		float z = engine.activeCar.z;
 		Driver.Frames(30);
 		Assert.Equal(z, engine.activeCar.z);
+		Assert.Equal(0f, Time.timeScale);
 		Driver.Tap("gPauseGraphic");
 		Assert.False(engine.isPaused);
 		Assert.True(engine.activeCar.z > z);
