@@ -15,11 +15,12 @@ public class GE_IceCreamCarticle : MonoBehaviour {
 
     void OnCollisionEnter( Collision other )
     {
-        // The body is frozen before the splat child is aimed along its velocity.
+        // The velocity is taken before the body is frozen, then the splat child is aimed along it.
+        Vector3 velocity = this.GetComponent<Rigidbody>().velocity;
         this.GetComponent<Rigidbody>().isKinematic = true;
         this.GetComponent<MeshRenderer>().enabled = false;
         transform.GetChild( 0 ).gameObject.SetActive( true );
-        transform.GetChild( 0 ).transform.LookAt( this.GetComponent<Rigidbody>().velocity, Vector3.up );
+        transform.GetChild( 0 ).transform.LookAt( transform.GetChild( 0 ).transform.position + velocity, Vector3.up );
         transform.GetChild( 0 ).GetComponent<MeshRenderer>().sharedMaterial = splatMaterial;
     }
 
