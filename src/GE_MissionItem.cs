@@ -206,9 +206,9 @@ public class GE_MissionItem {
 		int modVal = coreVal % multiplier;
 		int closestVal = coreVal - modVal;
 		
-		// Subtracts closestVal from multiplier, not the other way round. This is true only while
-		// closestVal is below half of multiplier, in practice when coreVal is under multiplier.
-		if((multiplier - closestVal) < (multiplier / 2)){
+		// Adds half a step when coreVal sits in the upper half of its step, so the target is not
+		// left only a little above the current total.
+		if((multiplier - modVal) < (multiplier / 2)){
 			closestVal += (multiplier / 2);
 		}
 		
