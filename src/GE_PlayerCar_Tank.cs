@@ -7,6 +7,7 @@ public class GE_PlayerCar_Tank : GE_PlayerCar {
 	public ParticleSystem[] particleSystems;
 	public GameObject _turretObject;
 	private float _treadOffset;
+	private int _lastCannonMilestone;
 	public bool _turretIndependent = true;
 	public float _turrentRotationSpeed = 1.0f;
 	public float uvOffsetSpeed = 0.12f;
@@ -19,10 +20,13 @@ public class GE_PlayerCar_Tank : GE_PlayerCar {
 		if (GE_GameEngine.instance != null) {
 			if (GE_GameEngine.instance._currentMode == ENGINE_MODE.gameplay || GE_GameEngine.instance._currentMode == ENGINE_MODE.boost) {
 				
-				// Fires when the truncated distance is an exact multiple of 1000 above 900. At
-				// 1000.4 and 1000.9 it fires on every frame spent there.
-				if ((int)GE_GameEngine.instance.getPlayerDist() % 1000 == 0 && GE_GameEngine.instance.getPlayerDist() > 900) {
-					this.FireCannon();
+				// Fires once each time the truncated distance reaches a new multiple of 1000 above 900.
+				int cannonMilestone = (int)GE_GameEngine.instance.getPlayerDist() / 1000;
+				if (cannonMilestone != _lastCannonMilestone) {
+					if (cannonMilestone > _lastCannonMilestone && GE_GameEngine.instance.getPlayerDist() > 900) {
+						this.FireCannon();
+					}
+					_lastCannonMilestone = cannonMilestone;
 				}
 
 				// Tread scroll builds up from speed each frame, so the texture offset keeps
