@@ -18,6 +18,7 @@ public class GE_TrackSmokeParticle : MGBaseObject {
 	{
 		base.refresh();
 		_lifespan = 1f;
+		_invisTimer = 0f;
 	}
 	
 	public override void Update()
@@ -26,8 +27,8 @@ public class GE_TrackSmokeParticle : MGBaseObject {
 		
 		if (GE_GameEngine.instance.engineMode == ENGINE_MODE.gameplay)
 		{
-			// Puffs off screen for more than 0.25 s in total are destroyed. _invisTimer is never
-			// reset, so time spent invisible adds up across separate periods.
+			// Puffs off screen for more than 0.25 s in total are destroyed. _invisTimer is not
+			// reset while the puff lives, so time spent invisible adds up across separate periods.
 			if (!GetComponent<Renderer>().isVisible)
 			{
 				_invisTimer += MGTime.deltaTime;
@@ -35,6 +36,7 @@ public class GE_TrackSmokeParticle : MGBaseObject {
 				if (_invisTimer > 0.25f)
 				{
 					this.destruct();
+					return;
 				}
 			}
 			
@@ -54,9 +56,9 @@ public class GE_TrackSmokeParticle : MGBaseObject {
 			
 			x += vx * MGTime.delta50;
 			z += vz * MGTime.delta50;
-			// Only vx and vz move the puff; vy decays but is never applied to y.
+			// Only vx and vz move the puff, and both decay toward zero.
 			vx += (0f -vx) * 0.01f * MGTime.deltaP;
-			vy += (0f - vy) * 0.01f * MGTime.deltaP;
+			vz += (0f - vz) * 0.01f * MGTime.deltaP;
 			
 			// Lifespan 1 drains at twice real time, so a puff lasts about 0.5 s in gameplay.
 			_lifespan -= MGTime.deltaTime * 2f;
