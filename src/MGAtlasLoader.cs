@@ -85,6 +85,11 @@ public class MGAtlasLoader
 		}
 
 		Texture inTexture = Resources.Load(basePath + imageName, typeof(Texture)) as Texture;
+		if(inTexture == null)
+		{
+			Debug.LogError("MGAtlasLoader > failed to load atlas texture (filename:"+imageName+") referenced in atlas XML: "+xmlPath);
+			return returnList;
+		}
 		inTexture.filterMode = FilterMode.Point;
 
 		// A custom shader takes effect only on the first load of an image, since later loads
@@ -99,11 +104,6 @@ public class MGAtlasLoader
 		atlasMat.name = "atlas_"+inTexture;
 		atlasMat.SetTexture("_MainTex", inTexture);
 		atlasMaterials[imageName] = atlasMat;
-
-		if(inTexture == null)
-		{
-			Debug.LogError("MGAtlasLoader > failed to load atlas texture (filename:"+imageName+") referenced in atlas XML: "+xmlPath);
-		}
 
 		atlasTextures[imageName] = inTexture;
 
