@@ -380,13 +380,12 @@ public class MGBaseObject : MonoBehaviour {
    // public vars
    public virtual float w {
       get{ return _w*transform.localScale.x; }
-      // The setter stores value*scale, so the getter returns value*scale². This matches the input
-      // only when localScale.x is 1, as in the create methods right after AddComponent.
-      set{ _w = value*transform.localScale.x; }
+      // The setter stores value/scale, so the getter returns the value that was set.
+      set{ _w = value/transform.localScale.x; }
    }
    public virtual float h {
       get{ return _h*transform.localScale.y; }
-      set{ _h = value*transform.localScale.y; }
+      set{ _h = value/transform.localScale.y; }
    }
    public virtual float w2 {
       get{ return w*0.5f; }
@@ -816,9 +815,10 @@ public class MGBaseObject : MonoBehaviour {
       if( autoDestruct == true && autoDestructLifespan > 0 ){
          autoDestructLifespan -= MGTime.deltaTime;
          if( autoDestructLifespan < 0 ){
-            // No return after destruct, so the animation step below still runs this frame on a
-            // destroyed object.
+            // Return after destruct, so the animation step below does not run on a destroyed
+            // object.
             destruct();
+            return;
          }
       }
       ///////
