@@ -73,6 +73,11 @@ public class MGBitmapFontLoader
 		string imageName = texPath.Split('.')[0];
 
 		Texture inTexture = Resources.Load(basePath + imageName, typeof(Texture)) as Texture;
+		if(inTexture == null)
+		{
+			Debug.LogError("MGBitmapFontLoader > failed to load atlas texture (filename:"+imageName+") referenced in atlas XML: "+xmlPath);
+			return;
+		}
 		inTexture.filterMode = FilterMode.Point;
 		// The texture's own size is the default UV divisor; scaleW and scaleH from the common
 		// element replace it when present.
@@ -203,7 +208,7 @@ public class MGBitmapFontLoader
 					if(character == inFront)
 						continue;
 					
-					character.addRenderDataFromSourceWidth(inTexture.width, inTexture.height, frameNo++, inFront.w, inFront.h, inFront.ox, inFront.oy, 0, 0, 0, 0);
+					character.addRenderDataFromSourceWidth(texW, texH, frameNo++, inFront.w, inFront.h, inFront.ox, inFront.oy, 0, 0, 0, 0);
 				}
 				character.totalFrames = frames.Count + 1;
 			}
@@ -228,7 +233,7 @@ public class MGBitmapFontLoader
 				// the XML keeps its last amount.
 				dict.AddKerningPair(int.Parse(node.Attributes.GetNamedItem("first").Value),
 									int.Parse(node.Attributes.GetNamedItem("second").Value),
-									float.Parse(node.Attributes.GetNamedItem("amount").Value));
+									float.Parse(node.Attributes.GetNamedItem("amount").Value, System.Globalization.CultureInfo.InvariantCulture));
 			}
 		}
 	}
