@@ -136,11 +136,11 @@ public class MGButton : MGBaseObject
                 if (internalPressedCallback != null) internalPressedCallback(interaction);
             }
             // Always released on up, whether or not the callback ran.
-            ChangeState(false);
+            if (Pressed) ChangeState(false, true);
         }
         if (interaction.currentPhase == MGUIInteraction.interactionPhase.upOutside || interaction.currentPhase == MGUIInteraction.interactionPhase.downOutside)
         {
-            ChangeState(false);
+            if (Pressed) ChangeState(false, true);
         }
     }
 
