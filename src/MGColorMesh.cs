@@ -126,6 +126,7 @@ public class MGColorMesh : MonoBehaviour
         switch( objectMode )
         {
             case ENUM_ObjectMode.triangles_doubleBufferedWithLifespanAndFade:
+            case ENUM_ObjectMode.quads_doubleBufferedWithLifespanAndFade:
             {
                 for( int i=0; i < _tNum; i++ ) 
                 {
@@ -167,6 +168,9 @@ public class MGColorMesh : MonoBehaviour
                 break;
             }
             case ENUM_ObjectMode.triangles_singleBufferedWithMovement:
+            case ENUM_ObjectMode.quads_singleBufferedWithMovement:
+            case ENUM_ObjectMode.triangles_static:
+            case ENUM_ObjectMode.quads_static:
             {
                 for( int i=0; i < _tNum; i++ ) 
                 {
