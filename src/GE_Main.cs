@@ -190,15 +190,12 @@ public class GE_Main : MGMain
 		{
 			return false;
 		}
-		if (_menu != null)
-		{
-			_menu.handleMoved(tVec, tID, tPosition);
-		}
+		bool ret = _menu != null && _menu.handleMoved(tVec, tID, tPosition);
 		if (_engine != null)
 		{
-			_engine.handleMoved(tVec, tID, tPosition);
+			ret = _engine.handleMoved(tVec, tID, tPosition) || ret;
 		}
-		return false;
+		return ret;
 	}
 
 	public override bool handleUp(int tID, Vector3 tPosition)

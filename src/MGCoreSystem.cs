@@ -519,7 +519,7 @@ public class MGCoreSystem : MonoBehaviour
     /// </summary>
     public virtual T loadPrefab<T>(string prefabName) where T : MGBaseObject
     {
-        Debug.Log(new object[] { "loadPrefab > prefabName: " + prefabName });
+        Debug.Log("loadPrefab > prefabName: " + prefabName);
         T newObject = Instantiate(Resources.Load(prefabName, typeof(T))) as T;
         newObject.transform.parent = this.transform;
         return newObject;
@@ -592,7 +592,7 @@ public class MGCoreSystem : MonoBehaviour
     /// </summary>
     protected virtual MGUIScreenBase addUIScreen(System.Type inScreenClass)
     {
-        if (_subSystems.ContainsKey(inScreenClass))
+        if (_uiScreens.ContainsKey(inScreenClass))
         {
             Debug.LogError("MGCoreSystem > addSubSystem > already has subsystem for key: " + inScreenClass);
             return null;
@@ -772,7 +772,9 @@ public class MGCoreSystem : MonoBehaviour
 
         if (_screenTrail.Count > 0)
         {
-            this.openUIScreen(_screenTrail[_screenTrail.Count - 1], string.Empty);
+            System.Type previousScreen = _screenTrail[_screenTrail.Count - 1];
+            _screenTrail.RemoveAt(_screenTrail.Count - 1);
+            this.openUIScreen(previousScreen, string.Empty);
             return true;
         }
 
@@ -847,7 +849,7 @@ public class MGCoreSystem : MonoBehaviour
                     //normalize inpur difference
                     float touchRatio = 1f;
 
-                    if (Input.touchCount == 2 && touch.phase == TouchPhase.Moved)
+                    if (Input.touchCount == 2 && touch.phase == TouchPhase.Moved && (touch.fingerId == Input.GetTouch(1).fingerId || Input.GetTouch(1).phase != TouchPhase.Moved))
                     {
                         // // Store both touches.
                         Touch touchZero = Input.GetTouch(0);
@@ -970,15 +972,16 @@ public class MGCoreSystem : MonoBehaviour
             return false;
         }
 
-        if (_currentScreen != null) _currentScreen.handleMoved(tVec, tID, tPosition);
+        bool ret = false;
+        if (_currentScreen != null) ret = _currentScreen.handleMoved(tVec, tID, tPosition);
 
         foreach (KeyValuePair<System.Type, MGCoreSystem> subSystem in _subSystems)
         {
             MGCoreSystem tSubSystem = subSystem.Value;
-            tSubSystem.handleMoved(tVec, tID, tPosition);
+            ret = tSubSystem.handleMoved(tVec, tID, tPosition) ? true : ret;
         }
 
-        return false;
+        return ret;
     }// handleMoved
 
     public virtual bool handleUp(int tID, Vector3 tPosition)
