@@ -122,6 +122,7 @@ public class MGDigitSequence : MGBaseObject
             MGFontCharacterSprite fcs = _parentSystem.createFontCharacterFromKeycode((int)KeyCode.Alpha0, inFont);
             fcs.transform.parent = transform;
             fcs.LPZ();
+            MGMeshUtil.setMeshColor(fcs, inColor);
             if (fcs.h > _sequenceHeight)
             {
                 _sequenceHeight = fcs.h;
