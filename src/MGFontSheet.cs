@@ -23,6 +23,7 @@ public class MGFontSheet {
 	public MGFontSheet(Dictionary<int,MGBitmapFontCharacter> inDictionary, float inHeight, float inHeightDifference)
 	{
 		FontDictionary = inDictionary;
+		KerningPairs = new Dictionary<int, float>();
 		LineHeight  = inHeight;
 		CharacterHeightDifference = inHeightDifference;
 	}
