@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Linq;
 
 using SA.Android.Utilities;
 using SA.Android.GMS;
@@ -62,6 +63,7 @@ public class MGGameServices
                 {
                     Debug.Log("Issue resolved, can now use Google Play services");
                     isGPSReady = true;
+                    SilentLogin();
 
                 }
                 else
@@ -321,7 +323,8 @@ public class MGGameServices
         leaderboards.LoadTopScores(leaderboardID, numOfBestToGet, delegate (AN_LinkedObjectResult<AN_LeaderboardScores> result) {
             if (result.IsSucceeded)
             {
-                currentHighScore = (int)result.Data.Scores.Scores[0].RawScore; ;
+                if (result.Data.Scores.Scores.Any())
+                    currentHighScore = (int)result.Data.Scores.Scores[0].RawScore; ;
             }
             else
             {
@@ -339,7 +342,8 @@ public class MGGameServices
         leaderboards.LoadTopScores(leaderboardID, numOfBestToGet, delegate (AN_LinkedObjectResult<AN_LeaderboardScores> result) {
             if (result.IsSucceeded)
             {
-                currentHighScore = result.Data.Scores.Scores[0].ScoreHolderDisplayName; ;
+                if (result.Data.Scores.Scores.Any())
+                    currentHighScore = result.Data.Scores.Scores[0].ScoreHolderDisplayName; ;
             }
             else
             {
@@ -357,7 +361,8 @@ public class MGGameServices
         leaderboards.LoadTopScores( leaderboardID, numOfBestToGet, delegate ( AN_LinkedObjectResult<AN_LeaderboardScores> result ) {
             if( result.IsSucceeded )
             {
-                currentHighScore = ( int ) result.Data.Scores.Scores[0].RawScore; ;
+                if( result.Data.Scores.Scores.Any() )
+                    currentHighScore = ( int ) result.Data.Scores.Scores[0].RawScore; ;
             }
             else
             {
@@ -375,7 +380,8 @@ public class MGGameServices
         leaderboards.LoadTopScores( leaderboardID, numOfBestToGet, delegate ( AN_LinkedObjectResult<AN_LeaderboardScores> result ) {
             if( result.IsSucceeded )
             {
-                currentHighScore = result.Data.Scores.Scores[0].ScoreHolderDisplayName; ;
+                if( result.Data.Scores.Scores.Any() )
+                    currentHighScore = result.Data.Scores.Scores[0].ScoreHolderDisplayName; ;
             }
             else
             {
