@@ -71,11 +71,14 @@ public class MGLocalStorage
 	public static void setSaveSlot(int inSlot)
 	{
 		// Clearing the caches forces the next reads to load from the new slot's PlayerPrefs keys;
-		// the key lists are not cleared here.
+		// the key lists are cleared too.
 		_saveSlot = inSlot;
 		_localStringCache.Clear();
 		_localFloatCache.Clear();
 		_localIntCache.Clear();
+		_floatEntries.Clear();
+		_intEntries.Clear();
+		_stringEntries.Clear();
 	}
 	public static int getCurrentSaveSlot()
 	{
@@ -95,9 +98,9 @@ public class MGLocalStorage
 		if(_saveSlot == -1)
 			Debug.LogError("> no save slot set");
 	
-		// Reads "slotEntryKeys"; an empty value splits into one empty key, which deletes the key
-		// equal to the bare slot prefix.
-		string indeterminateKeys = getString("slotEntryKeys", string.Empty);
+		// Reads the float, int and string key lists; an empty value splits into one empty key, which
+		// deletes the key equal to the bare slot prefix.
+		string indeterminateKeys = getString("floatKeys", string.Empty) + "," + getString("intKeys", string.Empty) + "," + getString("stringKeys", string.Empty);
 		string[] keys = indeterminateKeys.Split(',');
 		
 		for(int i = 0; i < keys.Length; i++)
@@ -115,6 +118,9 @@ public class MGLocalStorage
 		_floatEntries.Clear();
 		_intEntries.Clear();
 		_stringEntries.Clear();
+		_localStringCache.Clear();
+		_localFloatCache.Clear();
+		_localIntCache.Clear();
 	}
 	
 	///<summary>
