@@ -28,10 +28,10 @@ public static class MGMeshUtil{
 		}
 	}
 	public static void cleanupAll(GameObject caller){
-		for(int i=0; i<_meshCleanup.Count; i++){
+		for(int i=_meshCleanup.Count-1; i>=0; i--){
 			modref mr = _meshCleanup[i];
-			// No i-- here, so each RemoveAt shifts the next entry past the loop and about half the
-			// list is processed per call.
+			// Walking from the end, each RemoveAt leaves the entries still to visit in place, so the
+			// whole list is processed per call.
 			Object.DestroyImmediate(mr.m);
 			_meshCleanup.RemoveAt(i);					
 		}
@@ -106,10 +106,11 @@ public static class MGMeshUtil{
 		}
 		mf.mesh.colors = mColors;
 		if(_useCleanupRoutine){
-			// The record is built but never added to _meshCleanup.
+			// The record is added to _meshCleanup once per mesh.
 			modref mr = new modref();
 			mr.go = mf.gameObject;
 			mr.m = mf.mesh;
+			if(!_meshCleanup.Exists(x => x.m == mr.m)) _meshCleanup.Add(mr);
 		}
 	}
 
@@ -341,7 +342,7 @@ public static class MGMeshUtil{
 		}
 		xDiff /= 3f;
 		float yDiff = mesh.vertices[0].y - mesh.vertices[mesh.vertexCount-1].y;
-		if(yDiff>(tY*2f)){ //  if the mesh is smaller then the sprite, we keep the segments small
+		if(yDiff!=(tY*2f)){ //  the single row always spans the full target height
 			// Unlike the sliced version, yDiff is not divided by 3, and with only rows 0 and 1 the
 			// second row sits yDiff below the top.
 			yDiff = (tY*2f);
