@@ -36,7 +36,7 @@ public class MGObjectPool
 			Debug.LogError ("### ERROR pool was not initialized correctly, has no container object");
 		}
 		obj.setObjectPool (this);
-		// Both the total and the all-objects list grow per add, and clearPool resets neither.
+		// Both the total and the all-objects list grow per add, and clearPool resets both.
 		_numTotal ++;
 		obj.transform.parent = (container.transform); // = as child object
 		setObjectAvailable (obj); // initialize object and place in available compartment		
@@ -53,8 +53,8 @@ public class MGObjectPool
 			_snapshots.Add (snapshot);
 			snapshot.numActive = 0;
 			
-			// Each slot is sized for objects already added; objects added after this call give
-			// addSnapshot an out-of-range index.
+			// Each slot is sized for objects already added; addSnapshot grows a slot when
+			// more objects are active.
 			for (int j = 0; j < _numTotal; j++) {
 				snapshot.positionData.Add (Vector3.zero);
 				snapshot.rotationData.Add (Quaternion.identity);
@@ -143,6 +143,8 @@ public class MGObjectPool
 		}
 		_activeObjects.Clear ();
 		_availableObjects.Clear ();
+		_allObjects.Clear ();
+		_numTotal = 0;
 	}
 
 
@@ -165,6 +167,12 @@ public class MGObjectPool
 		// Objects are recorded in active-list order, so a restore maps them onto the pool's first
 		// objects, not the same instances.
 		foreach (MGBaseObject obj in _activeObjects) {
+			if (index >= snapshot.positionData.Count) {
+				snapshot.positionData.Add (Vector3.zero);
+				snapshot.rotationData.Add (Quaternion.identity);
+				snapshot.alphaData.Add (1);
+				snapshot.scaleData.Add (1);
+			}
 			snapshot.positionData [index] = obj.transform.position;
 			snapshot.rotationData [index] = obj.transform.rotation;
 			snapshot.alphaData [index] = obj.a;
