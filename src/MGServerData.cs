@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
@@ -94,6 +95,7 @@ public class MGServerData : MonoBehaviour
 		}
 
 		LoadFinished(www);
+		www.Dispose();
 	}
 
 	void parseServerVal(string key, string val, bool storeLocal = true)
@@ -109,7 +111,7 @@ public class MGServerData : MonoBehaviour
 			if(storeLocal) MGLocalStorage.setInt(key, intValue);
 		}
 		float floatValue = 0f;
-		if(float.TryParse(val, out floatValue))
+		if(float.TryParse(val, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out floatValue))
 		{
 			if(!_floatVals.ContainsKey(key)) _floatVals.Add(key, floatValue);
 			if(storeLocal) MGLocalStorage.setFloat(key, floatValue);
