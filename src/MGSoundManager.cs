@@ -198,10 +198,11 @@ public class MGSoundManager : MonoBehaviour {
 			// Asking for the track already playing does nothing, so it does not restart.
 			if ( _currentMusic == inMusic ){
 				return;
-			}else{
-				// The old clip is unloaded before the new one is loaded in place of it.
-				Resources.UnloadAsset( _musicSource.clip );
 			}
+		}
+		// The old clip is unloaded before the new one is loaded in place of it.
+		if ( _musicSource.clip != null ){
+			Resources.UnloadAsset( _musicSource.clip );
 		}
 		
 		if ( _currentMusic != string.Empty ) {
@@ -408,6 +409,7 @@ public class MGSoundManager : MonoBehaviour {
 	
 	public void setSoundVolByName ( string inName, float inVol ){
 		MGSoundObj sObj = getSoundObjByName( inName );
+		if ( sObj == null ) return;
 		sObj.volume = inVol;
 		sObj.aSource.volume = sObj.volume*_audioSoundVolume;
 	}
