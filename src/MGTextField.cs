@@ -127,14 +127,14 @@ public class MGTextField : MGBaseObject
 		BoxCollider col = gameObject.GetComponent<BoxCollider>();
 		if(col != null){
 			// Centre offset assumes the mesh origin sits at the left edge for left alignment and
-			// at the top for top alignment, so the box is shifted by half the width and the full
+			// at the top for top alignment, so the box is shifted by half the width and half the
 			// height to cover the text.
 			Vector3 centerOffset = new Vector3(0.0f, 0.0f, 0.0f);
 			if(alignment == hAlign.left){
 				centerOffset.x += w2;
 			}
 			if(vertAlignment == vAlign.top){
-				centerOffset.y -= h;
+				centerOffset.y -= h * 0.5f;
 			}
 			col.center = centerOffset;
 			col.size = new Vector3(w, h, 1);
@@ -229,6 +229,7 @@ public class MGTextField : MGBaseObject
 			_characterList.Clear();
 		}
 		
+		bool alignmentChanged = (alignment != inAlignment) || (vertAlignment != inVertAlignment);
 		alignment = inAlignment;
 		vertAlignment = inVertAlignment;
 		
@@ -258,7 +259,7 @@ public class MGTextField : MGBaseObject
 		}
 		
 		// Don't redraw the string if all the variables are the same:
-		if((_currentString == inString) && (_currentFontName == inFont) && inColor == _currentColor){
+		if((_currentString == inString) && (_currentFontName == inFont) && inColor == _currentColor && !alignmentChanged){
 			return;
 		}
 		
@@ -363,6 +364,10 @@ public class MGTextField : MGBaseObject
 		
 		for(int i = 0; i < inString.Length; i++){
 			currentCharString = inString[i].ToString();
+			if(Char.IsHighSurrogate(inString[i]) && i + 1 < inString.Length && Char.IsLowSurrogate(inString[i+1])){
+				currentCharString = inString.Substring(i, 2);
+				i++;
+			}
 			
 			// Capture the key for this character, as well as the one that came before it for the sake of kerning it properly:
 			previousKey = key;
@@ -446,12 +451,12 @@ public class MGTextField : MGBaseObject
 						currentLine.lineWidth -= chr.w + 2;
 						currentLine.lineChars.Remove(chr);
 					}
+					currentLine = new TFLine();
+					currentLine.vIndexStart = currentLineStartingVertex-charCounter*4;
 					// Set to -1 so the increment after this block leaves it at 0 for the glyph
 					// that caused the wrap.
 					charCounter = -1;
 					
-					currentLine = new TFLine();
-					currentLine.vIndexStart = currentLineStartingVertex-charCounter*4;
 					_lines.Add(currentLine);
 					currentLine.lineVertices.AddRange(tempLineVertices);
 					currentLine.lineChars.AddRange(tempChar);
