@@ -15,9 +15,9 @@ public class MGTime
 	{
 		get
 		{
-			// Divides by counter, which is 0 right after an interval reset, giving NaN or infinity
-			// until the next frame.
-			return _averageFrameValue / counter;
+			// Divides by counter; while it is 0 right after an interval reset, the last frame time
+			// is returned instead.
+			return counter > 0 ? _averageFrameValue / counter : deltaTime;
 		}
 	}
 	
@@ -68,9 +68,9 @@ public class MGTime
         else
         {
             deltaP = 0f;
-			// With time stopped, unscaled time assumes one frame at the target rate; a
-			// targetFrameRate of -1 gives a negative value.
-			deltaTimeUnscaled = 1f / Application.targetFrameRate;
+			// With time stopped, unscaled time assumes one frame at the target rate, or one
+			// 60 Hz frame when no target rate is set.
+			deltaTimeUnscaled = Application.targetFrameRate > 0 ? 1f / Application.targetFrameRate : CLAMP_DT;
         }
 
         delta50 = 0.5f * deltaP;
@@ -90,7 +90,7 @@ public class MGTime
             delta10 = 1f;
 
 		
-        deltaTimeUI = Time.deltaTime;
+        deltaTimeUI = Time.unscaledDeltaTime;
         if (deltaTimeUI > CLAMP_DT * minFrameSlowdown)
 			deltaTimeUI = CLAMP_DT * minFrameSlowdown;
 
@@ -104,9 +104,12 @@ public class MGTime
 		//FPS
 		timeleft -= deltaTime;
 		// Adds frame rate samples divided by timeScale, so the reported fps drops as timeScale
-		// rises; a deltaTime of 0 would add infinity.
-		accum += Time.timeScale/deltaTime;
-		++frames;
+		// rises; frames with a deltaTime of 0 are skipped.
+		if (deltaTime > 0f)
+		{
+			accum += Time.timeScale/deltaTime;
+			++frames;
+		}
 		
 		_averageFrameValue += deltaTime;
 		++counter;

@@ -340,9 +340,11 @@ public class RaceTests
 		// Half a second after a resume, the back key pauses as the button does; Home then sits
 		// where the back button was.
 		Driver.Frames(30);
+		Vector2 back = Driver.Find("gBtnBack").Value;
 		Driver.Back();
 		Assert.True(engine.isPaused);
 		Assert.Null(Driver.Find("gBtnBack"));
+		Assert.InRange((Driver.Find("gIconGameOverHome").Value - back).magnitude, 0f, 50f);
 		Driver.Tap("gIconGameOverHome");
 		Assert.IsType<UI_Screen_MainMenu>(Driver.Screen);
 		Assert.True(engine == null);
