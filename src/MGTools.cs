@@ -166,9 +166,9 @@ public class MGTools : object{
 
 
 	/// <summary>
-	/// Returns the world-space centre of the combined bounds of the active renderers. A renderer
-	/// whose bounds have zero depth starts the bounds again instead of being added, so flat
-	/// renderers can reset the union.
+	/// Returns the world-space centre of the combined bounds of the active renderers. The bounds
+	/// start from the first renderer with a non-zero size and every later renderer is added to
+	/// them.
 	/// </summary>
 	public static Vector3 Fit3DModelToFrame(Transform inModel, float inWidth, float inHeight, bool scaleIfSmaller = false){
 		// gets the adjusted global center of a 3D model in game space
@@ -177,7 +177,7 @@ public class MGTools : object{
 		Bounds bounds = new Bounds();
 		foreach(Renderer r in inModel.GetComponentsInChildren<Renderer>(false))
 		{
-		    if (bounds.size.z == 0)
+		    if (bounds.size == Vector3.zero)
 		    {
 		        bounds = r.bounds;
 		    }
@@ -188,14 +188,14 @@ public class MGTools : object{
 		}
 
 		if(scaleIfSmaller || bounds.size.x>inWidth || bounds.size.y>inHeight){
-			// Scale is set from the width divided by the depth (z), not by x, and it replaces the
+			// Scale is set from the width divided by the bounds width (x), and it replaces the
 			// current scale rather than multiplying it.
-			inModel.transform.localScale = Vector3.one*inWidth / bounds.size.z;
+			inModel.transform.localScale = Vector3.one*inWidth / bounds.size.x;
 			// GetComponentsInChildren while disabling is expensive, use only when necessary
 			// redo bounds
 			bounds = new Bounds();
 			foreach(MeshRenderer r in inModel.GetComponentsInChildren<MeshRenderer>(false)) { //includes all
-			    if (bounds.size.z == 0)
+			    if (bounds.size == Vector3.zero)
 			    {
 			        bounds = r.bounds;
 			    }
@@ -205,7 +205,7 @@ public class MGTools : object{
 			    }
 			}
 			foreach(SkinnedMeshRenderer r in inModel.GetComponentsInChildren<SkinnedMeshRenderer>(false)) { //includes all
-			    if (bounds.size.z == 0)
+			    if (bounds.size == Vector3.zero)
 			    {
 			        bounds = r.bounds;
 			    }
@@ -220,7 +220,7 @@ public class MGTools : object{
 				inModel.transform.localScale = Vector3.one*(inHeight / bounds.size.y * inModel.transform.localScale.x);
 				bounds = new Bounds();
 				foreach(MeshRenderer r in inModel.GetComponentsInChildren<MeshRenderer>(false)) { //includes all
-				    if (bounds.size.z == 0)
+				    if (bounds.size == Vector3.zero)
 				    {
 				        bounds = r.bounds;
 				    }
@@ -230,7 +230,7 @@ public class MGTools : object{
 				    }
 				}
 				foreach(SkinnedMeshRenderer r in inModel.GetComponentsInChildren<SkinnedMeshRenderer>(false)) { //includes all
-				    if (bounds.size.z == 0)
+				    if (bounds.size == Vector3.zero)
 				    {
 				        bounds = r.bounds;
 				    }
