@@ -487,7 +487,7 @@ public class MGUIScreenBase : MGCoreSystem
 		}
 
 		//setup interaction
-		setObjectInteraction(sliderBase, sliderDrag, MGUIInteraction.interactionPhase.all, hitExpandHandle);
+		setObjectInteraction(sliderBase, sliderDrag, MGUIInteraction.interactionPhase.all, hitExpandBase);
 
 		//remember data
 		sliderBar.changeCallback = inChangeCallback;
@@ -1037,6 +1037,10 @@ public class MGUIScreenBase : MGCoreSystem
 						if( draggedInteraction.parentObj.visible )
 						{
 							draggedInteraction.currentPhase = MGUIInteraction.interactionPhase.down;
+							if( draggedInteraction.methodCall != null )
+							{
+								draggedInteraction.touchID = tID;
+							}
 
 							//send method call
 							if(draggedInteraction.triggerPhase == MGUIInteraction.interactionPhase.down || draggedInteraction.triggerPhase == MGUIInteraction.interactionPhase.all)
