@@ -1,17 +1,17 @@
 using UnityEngine;
 using System.Xml;
+using System.Globalization;
 
 // modified for script xml data
 public class MGXML : object {
 
 	/// <summary>
-	/// float.Parse uses the current culture and throws on malformed text, so a "1.5" attribute can
-	/// fail in locales that use a comma as the decimal separator. Only a missing attribute falls
+	/// float.Parse uses the invariant culture and throws on malformed text. Only a missing attribute falls
 	/// back to defaultVal.
 	/// </summary>
 	public static float getFloatAttribute(XmlNode node, string attributeName, float defaultVal = -1f, bool ignoreWarning=false){
 		if(node.Attributes.GetNamedItem(attributeName)!=null){
-			return float.Parse(node.Attributes.GetNamedItem(attributeName).Value);
+			return float.Parse(node.Attributes.GetNamedItem(attributeName).Value, CultureInfo.InvariantCulture);
 		}else{
 			if(!ignoreWarning){
 				Debug.LogWarning("getFloatAttribute > could not find attribute: "+attributeName+" on "+node.Name);
@@ -36,13 +36,14 @@ public class MGXML : object {
 	}
 	
 	public static string getStringAttribute(XmlNode node, string attributeName, bool ignoreWarning=false){
-		// These checks only log, so a null node or attribute collection still throws on the next
-		// access.
+		// These checks log and return an empty string for a null node or attribute collection.
 		if(node==null){
 			Debug.Log("node null while getting string attribute: "+attributeName);
+			return string.Empty;
 		}
 		if(node.Attributes==null){
 			Debug.Log("node.Attributes null while getting string attribute: "+attributeName);
+			return string.Empty;
 		}
 		if(node.Attributes.GetNamedItem(attributeName)!=null){
 			return node.Attributes.GetNamedItem(attributeName).Value;
