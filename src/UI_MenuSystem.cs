@@ -23,8 +23,11 @@ public class UI_MenuSystem : MGMenuSystem {
             Debug.LogWarning("UISystem can't find a camera");
         }
         
-        // Runs even when no camera was found, so a missing camera still fails here.
-        _uiCamera.transform.position = new Vector3(0, 0, -750);
+        // Runs only when a camera was found.
+        if (_uiCamera != null)
+        {
+            _uiCamera.transform.position = new Vector3(0, 0, -750);
+        }
 
     }
     public void recalculateOrtho()
@@ -49,13 +52,13 @@ public class UI_MenuSystem : MGMenuSystem {
         {
             return;
         }
-        if (GE_GameEngine.instance != null)
+        if (_uiCamera != null && GE_GameEngine.instance != null)
         {
             // Clears only depth while the game engine exists, so the menu draws over the game
             // view; otherwise it clears to a solid colour.
             _uiCamera.clearFlags = CameraClearFlags.Depth;
         }
-        else
+        else if (_uiCamera != null)
         {
             _uiCamera.clearFlags = CameraClearFlags.SolidColor;
         }
