@@ -481,7 +481,7 @@ public class UI_Screen_CarSelect : UI_Screen_Thumbdrift_Base
                 oneCoins.s = 0.3f;
                 oneCoins.x = twoCoins.x + twoCoins.w2 + 2;
                 oneCoins.y = twoCoins.y + 10;
-                twoCoins.z -= 52;
+                oneCoins.z -= 52;
                 oneCoins.transform.SetParent(lContainer.transform);
                 car.uiLevelSelectIcon = lContainer;
             }
@@ -600,7 +600,7 @@ public class UI_Screen_CarSelect : UI_Screen_Thumbdrift_Base
             {
                 var thumbRef = (GE_PlayerCar) uii.parentObj;
 
-                if (thumbRef.carDataID == _currentCar.carDataID)
+                if (_currentCar != null && thumbRef.carDataID == _currentCar.carDataID)
                 {
                     handleCarSelect(uii);
                 }
@@ -2019,7 +2019,7 @@ public class UI_Screen_CarSelect : UI_Screen_Thumbdrift_Base
             // The large car is rebuilt when the centred car changes, but only while the scroll is
             // not moving fast. The 0.5 s timer also stops a rebuild on every car that passes the
             // centre.
-            if ((thumRef.carDisplayName != _currentDisplayedName && _currentDragDiff.x < 50f) || _rebuildSelectedCarDisplay)
+            if ((thumRef.carDisplayName != _currentDisplayedName && Mathf.Abs(_currentDragDiff.x) < 50f) || _rebuildSelectedCarDisplay)
             {
                 // The old large car is destroyed at once, even when the rebuild waits for the
                 // timer, so nothing is shown for up to half a second.
