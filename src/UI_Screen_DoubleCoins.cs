@@ -198,9 +198,9 @@ public class UI_Screen_DoubleCoins : UI_Screen_Thumbdrift_Base
             GE_GameEngine.instance.coinMultiplier = 2;
             GE_GameEngine.instance.gameObject.SetActive(false);
         }
-        // Runs even when the engine instance is null, so the getNumCoinsTotal call here is not
-        // covered by the null check above.
-        GE_Analytics.DoubleCoins(GE_GameEngine.instance.getNumCoinsTotal(), GE_GameSettings.numCoins, GE_GameSettings.numCarsOwned);
+        // Runs even when the engine instance is null, so the coin total falls back to 0 in that
+        // case.
+        GE_Analytics.DoubleCoins(GE_GameEngine.instance != null ? GE_GameEngine.instance.getNumCoinsTotal() : 0, GE_GameSettings.numCoins, GE_GameSettings.numCarsOwned);
         GE_Main.instance.timeSinceLastAd = 0;
         GE_GameSettings.currentNumAdlessRaces = 0;
         GE_GameSettings.runsBetweenDoubleCoinOffer = 0;
@@ -248,7 +248,7 @@ public class UI_Screen_DoubleCoins : UI_Screen_Thumbdrift_Base
 
     private void handleSkip()
     {
-        GE_Analytics.SkipCoinDoubler(GE_GameEngine.instance.getNumCoinsTotal(), GE_GameSettings.numCoins, GE_GameSettings.numCarsOwned);
+        GE_Analytics.SkipCoinDoubler(GE_GameEngine.instance != null ? GE_GameEngine.instance.getNumCoinsTotal() : 0, GE_GameSettings.numCoins, GE_GameSettings.numCarsOwned);
         // Taking the skip counts this race toward the next double-coin offer and the adless run.
         GE_GameSettings.runsBetweenDoubleCoinOffer++;
         GE_GameSettings.currentNumAdlessRaces++;
