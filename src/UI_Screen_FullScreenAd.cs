@@ -34,8 +34,8 @@ public class UI_Screen_FullScreenAd : UI_Screen_Thumbdrift_Base
     {
         _adOpened = false;
         _rewardCallbackSuccess = false;
-        // _adOpened is set true right after the call, so the 31-second fallback in Update never
-        // fires.
+        // _adOpened is set true right after the call; the 31-second fallback in Update waits on
+        // the reward callback instead.
         ZaldatoAds.getInstance().showVideo(1);
         _adOpened = true;
         _adTimer = 0;
@@ -60,14 +60,14 @@ public class UI_Screen_FullScreenAd : UI_Screen_Thumbdrift_Base
 
         _adTimer += MGTime.deltaTime;
 
-        if (_adTimer > 31 && _adOpened == false)
+        if (_adTimer > 31 && _rewardCallbackSuccess == false)
             GoToFollowupScreen(false);
     }
 
     private void GoToFollowupScreen(bool watchedAdEntirely = true)
     {
         Debug.LogWarning("FINISHED WATCHING AD? " + watchedAdEntirely);
-        if (watchedAdEntirely == false)
+        if (watchedAdEntirely == false && GE_GameEngine.instance != null)
             GE_GameEngine.instance.coinMultiplier = 1;
 
         watchedAdEntirely = false;

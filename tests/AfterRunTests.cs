@@ -114,13 +114,7 @@ public class AfterRunTests
 	[Fact]
 	public void RenlatoGoesToGameOverAndItsOneRetryPassesThroughTheVideoScreen()
 	{
-		Driver.StartToMainMenu();
-		MGLocalStorage.setString("renlatoUnlockTime", DateTime.Now.AddMinutes(-1).ToString());
-		GE_GameEngine engine = RaceTests.Race("renlato");
-		// The lap's end wall ends the run; a fixed track never offers double coins.
-		Assert.True(Driver.Until(() => !engine.carAlive, 900));
-		Driver.RunUntil<UI_Screen_Gameover>(600);
-		Assert.True(Driver.Until(() => Driver.Find("gBtnplayBase") != null, 120));
+		RaceRenlatoToGameOver();
 
 		// Race again goes through the rewarded video's screen; with no ad to play, a tap after
 		// three seconds lets the player on.
@@ -135,13 +129,26 @@ public class AfterRunTests
 		Assert.Equal(1, MGLocalStorage.getInt("renlatoReplays", 0));
 
 		// The next game over has no retry and opens the count again.
-		engine = GE_GameEngine.instance;
+		GE_GameEngine engine = GE_GameEngine.instance;
 		Driver.TapAt(540, 500, 3);
 		Assert.True(Driver.Until(() => !engine.carAlive, 900));
 		Driver.RunUntil<UI_Screen_Gameover>(600);
 		Driver.Frames(120);
 		Assert.Null(Driver.Find("gBtnplayBase"));
 		Assert.Equal(0, MGLocalStorage.getInt("renlatoReplays", 0));
+		Driver.AssertNoExceptions();
+	}
+
+	[Fact]
+	public void RenlatoRetryWithNoAdMovesOnByItselfAfterItsWait()
+	{
+		RaceRenlatoToGameOver();
+
+		// With no ad to play and no tap, the video's screen gives up after 31 seconds.
+		Driver.Tap("gBtnplayBase", 3);
+		Assert.IsType<UI_Screen_FullScreenAd>(Driver.Screen);
+		Assert.True(Driver.Until(() => Driver.Screen is UI_Screen_Gameplay, 32 * 60));
+		Assert.Equal(Data.Tracks.renlato, GE_GameEngine.instance.level);
 		Driver.AssertNoExceptions();
 	}
 
@@ -298,6 +305,20 @@ public class AfterRunTests
 		Assert.NotNull(Driver.Find("^" + GE_GameSettings.numCoins.ToString("n0") + "$"));
 		Assert.True(GE_GameSettings.numCoins > 400 + GE_GameSettings.dailyRewardDay2);
 		Driver.AssertNoExceptions();
+	}
+
+	/// <summary>
+	/// Races the unlocked Renlato track until the lap's end wall ends the run, and waits for its
+	/// game over's retry button (a fixed track never offers double coins).
+	/// </summary>
+	static void RaceRenlatoToGameOver()
+	{
+		Driver.StartToMainMenu();
+		MGLocalStorage.setString("renlatoUnlockTime", DateTime.Now.AddMinutes(-1).ToString());
+		GE_GameEngine engine = RaceTests.Race("renlato");
+		Assert.True(Driver.Until(() => !engine.carAlive, 900));
+		Driver.RunUntil<UI_Screen_Gameover>(600);
+		Assert.True(Driver.Until(() => Driver.Find("gBtnplayBase") != null, 120));
 	}
 
 	/// <summary>
