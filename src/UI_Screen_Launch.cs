@@ -303,6 +303,7 @@ public class UI_Screen_Launch : UI_Screen_Thumbdrift_Base
 			_loadResponse = LOAD_RESPONSE.showUpdateRequirement;
 		} else {
 			Debug.Log ("could not load vnum > Error: " + www.error);
+			_versionChecked = true;
 			_loadResponse = LOAD_RESPONSE.proceedNormal;
 		}
 	}

@@ -96,12 +96,12 @@ public class BootTests : IDisposable
 		Assert.Equal(4, GE_GameSettings.showCrossPromoEvery);
 		Assert.Equal("1.0.0", MGLocalStorage.getString("currentVersion", ""));
 
-		// Offline (the request fails): the launch waits for the reply, then goes on with the
-		// values kept from the last load.
+		// Offline (the request fails): the launch goes on at once, well before the 5-second
+		// fallback, with the values kept from the last load.
 		Environment.SetEnvironmentVariable("GAME_SERVER_DIR", Driver.NewDataFolder());
 		GameSetup.Start(save);
 		Driver.RunUntil<UI_Screen_Launch>();
-		Assert.False(Driver.Until(() => !(Driver.Screen is UI_Screen_Launch), 4 * 60));
+		Assert.True(Driver.Until(() => !(Driver.Screen is UI_Screen_Launch), 2 * 60));
 		Driver.RunUntil<UI_Screen_DailyRewards>(120);
 		Assert.Equal(300, GE_GameSettings.baseCarCost);
 		Driver.AssertNoExceptions();
