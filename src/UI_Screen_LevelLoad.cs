@@ -7,6 +7,8 @@ public class UI_Screen_LevelLoad : UI_Screen_Thumbdrift_Base
 {
 	private float _loadTimer;
 
+	private bool _levelStarted;
+
 	public UI_Screen_LevelLoad ()
 	{
 	}
@@ -20,6 +22,7 @@ public class UI_Screen_LevelLoad : UI_Screen_Thumbdrift_Base
 	protected override void createScreenArrangement ()
 	{
 		base.createScreenArrangement ();
+		_levelStarted = false;
 		_uiCamera.clearFlags = CameraClearFlags.SolidColor;
 		_bg.visible = false;
 		animatedUIEnabledOnNewObjects = false;
@@ -33,8 +36,9 @@ public class UI_Screen_LevelLoad : UI_Screen_Thumbdrift_Base
 		base.Update ();
 		_loadTimer += MGTime.deltaTime;
 		// The 0.33 second delay lets the preloader render before the level start work; the call
-		// repeats on each later frame.
-		if (_loadTimer > 0.33f) {
+		// runs once, on the first frame past the delay.
+		if (_loadTimer > 0.33f && !_levelStarted) {
+			_levelStarted = true;
 			GE_Main.instance.startLevel (GE_Main.instance.pendingLevel);
 			GE_Main.instance.setIntro ();
 		}
