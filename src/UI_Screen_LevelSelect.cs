@@ -845,12 +845,15 @@ public class UI_Screen_LevelSelect : UI_Screen_Thumbdrift_Base
 
         _scrollEngaged = true;
 
-        // Each touch starts a new tap-versus-drag measurement and drops the last frame's delta.
+        // Each touch starts a new tap-versus-drag measurement and drops the last frame's delta and
+        // the coast of the last fling.
         _dragTotal = 0f;
 
         _lastDragPos = tPosition;
 
         _currentDragDiff = Vector3.zero;
+
+        _scrollFalloff = 0f;
 
         return retVal;
     }
@@ -879,6 +882,8 @@ public class UI_Screen_LevelSelect : UI_Screen_Thumbdrift_Base
     public override bool handleUp(int tID, Vector3 tPosition)
     {
         bool retVal = base.handleUp(tID, tPosition);
+
+        _scrollEngaged = false;
 
         return retVal;
     }
