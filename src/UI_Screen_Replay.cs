@@ -258,7 +258,7 @@ public class UI_Screen_Replay : UI_Screen_Thumbdrift_Base {
 			_shareImage = new Texture2D(Screen.height, Screen.height);
 		}
 
-		_shareImage.ReadPixels(new Rect(0, cropBuffer/2, _shareImage.width, _shareImage.height), 0, 0);
+		_shareImage.ReadPixels(isPortrait ? new Rect(0, cropBuffer/2, _shareImage.width, _shareImage.height) : new Rect(-cropBuffer/2, 0, _shareImage.width, _shareImage.height), 0, 0);
 		_shareImage.Apply();
 
 		Debug.LogWarning("Car was " + GE_GameSettings.selectedCar.ToLower());
@@ -347,6 +347,7 @@ public class UI_Screen_Replay : UI_Screen_Thumbdrift_Base {
 
 		// The confirmation screen opens from the share callback, not right after ShareImage
 		// returns.
+		MGSocial.ShareComplete -= this.OnShareComplete;
 		MGSocial.ShareComplete += this.OnShareComplete;
 		MGSocial.ShareImage(randomMessage, _shareImage);
 		MGGameServices.SetAchievement(Data.achievement.share_photo);
@@ -360,6 +361,8 @@ public class UI_Screen_Replay : UI_Screen_Thumbdrift_Base {
 	}
 
 	void OnShareComplete(){
+		MGSocial.ShareComplete -= this.OnShareComplete;
+		if(this == null) return;
 		StartCoroutine(WaitToFinishShareProcess());
 	}
 
@@ -451,7 +454,7 @@ public class UI_Screen_Replay : UI_Screen_Thumbdrift_Base {
     }
 
     public override bool handlePinchOpen(float mag, float ratio, Vector3 centroid){
-        var ret = base.handlePinchClose(mag, ratio, centroid);
+        var ret = base.handlePinchOpen(mag, ratio, centroid);
 
         GE_GameEngine.instance.replayCamZoomAdjust += mag * 100;
         if(GE_GameEngine.instance.replayCamZoomAdjust > 1.33){
