@@ -24,7 +24,7 @@ public class AfterRunTests
 		Driver.AssertNoExceptions();
 	}
 
-	// The offer (job 44) and the rewarded video paying out (job 45) are one path.
+	// The offer and the rewarded video paying out are one path.
 	[Fact]
 	public void DoubleCoinsOfferedWithAnAdReadyDoublesTheRunsCoinsWhenTheVideoPaysOut()
 	{

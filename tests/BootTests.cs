@@ -58,7 +58,7 @@ public class BootTests : IDisposable
 		string save = Driver.NewDataFolder();
 		// Launch 1 keeps the server's keys; later launches read them before their own load, from
 		// that stored copy, where each key stands as sent: the Android key is preferred only once
-		// loaded (remote config, S4).
+		// loaded.
 		Driver.StartToMainMenu(save);
 		Assert.Equal("promo.example/android", MGServerData.instance.getString("crosspromoURL"));
 		// Launch 3 is the first that qualifies; its try only marks the promotion as tried.
@@ -85,7 +85,7 @@ public class BootTests : IDisposable
 	[Fact]
 	public void LaunchAppliesTheServersSettingsAndAnOfflineLaunchKeepsThem()
 	{
-		// A key for Android wins over the plain one (remote config, S4).
+		// A key for Android wins over the plain one.
 		TestServer.Use("version:1.0.0", "baseCarCost:100", "baseCarCost_android:300", "carCostIncrease:40", "showCrossPromoEvery:4");
 		string save = Driver.NewDataFolder();
 		GameSetup.Start(save);

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Coins and purchases (systems S5 and S6), played in the garage and a race. The save and the
+/// Coins and purchases, played in the garage and a race. The save and the
 /// screens are reached as in GarageTests.
 /// </summary>
 public class EconomyTests

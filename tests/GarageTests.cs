@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The garage (jobs 19-28).
+/// The garage.
 /// </summary>
 public class GarageTests
 {
@@ -36,7 +36,7 @@ public class GarageTests
 	}
 
 	/// <summary>
-	/// From level select, the car above the list opens the garage (job 16).
+	/// From level select, the car above the list opens the garage.
 	/// </summary>
 	internal static UI_Screen_CarSelect OpenGarage()
 	{

@@ -3,8 +3,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Level select (jobs 13-18). Job 12, a banner starting its race through the level-load screen,
-/// is RaceTests.RaceFromLevelSelectEndsOnGameOverWithItsDistanceCoinsAndRecord, which takes that
+/// Level select. A banner starting its race through the level-load screen is
+/// RaceTests.RaceFromLevelSelectEndsOnGameOverWithItsDistanceCoinsAndRecord, which takes that
 /// path. The save and the screen are reached as in GarageTests.
 /// </summary>
 public class LevelSelectTests

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 8: three first-commit slips, mended on main, each shown through the game's own code.
+/// Three slips in the game's own code, mended, each shown through that code.
 /// </summary>
 public class SlipTests
 {
