@@ -665,7 +665,7 @@ public class GE_BaseGameLevel : MGCoreSystem {
 			}
 		}
 		
-		if(GE_GameSettings.performanceLevel != 2){
+		if(GE_GameSettings.performanceLevel != GE_GameSettings.PERFORMANCE_LOW){
 			// Maps sun angle to 0..1. An angle of 30 or less gives 1, 120 or more gives 0, and 75
 			// gives 0.5.
 			float sunMod = 1 - (GE_GameEngine.instance.sunAngle - 30)/90;
@@ -720,7 +720,7 @@ public class GE_BaseGameLevel : MGCoreSystem {
 	/// </summary>
 	private void SetUnlitShader(MGBaseObject trackPiece, bool useMediumShaderIfPossible = false){
 		// Performance level 0 keeps the authored materials.
-		if(GE_GameSettings.performanceLevel != 0){
+		if(GE_GameSettings.performanceLevel != GE_GameSettings.PERFORMANCE_HIGH){
 			if(dictMaterials == null){
 				dictMaterials = new Dictionary<Material, Material>();
 			}
@@ -757,12 +757,12 @@ public class GE_BaseGameLevel : MGCoreSystem {
 						}else {
 							dictMaterials.Add(mr.sharedMaterial, new Material(mr.sharedMaterial));
 							if(isFogShader){
-								if(GE_GameSettings.performanceLevel == 1 && useMediumShaderIfPossible != false){
+								if(GE_GameSettings.performanceLevel == GE_GameSettings.PERFORMANCE_MED && useMediumShaderIfPossible != false){
 									dictMaterials[mr.sharedMaterial].shader = GE_Assets.instance.mediumShader;
 								}else {
 									dictMaterials[mr.sharedMaterial].shader = GE_Assets.instance.unlitShader;
 								}
-							}else if(isTransparentShader && GE_GameSettings.performanceLevel == 2){
+							}else if(isTransparentShader && GE_GameSettings.performanceLevel == GE_GameSettings.PERFORMANCE_LOW){
 								dictMaterials[mr.sharedMaterial].shader = GE_Assets.instance.unlitTransparentShader;
 							}
 							mr.sharedMaterial = dictMaterials[mr.sharedMaterial];

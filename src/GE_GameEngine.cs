@@ -458,10 +458,10 @@ _currentGameLevel.initLevel();
 public void SetQualitySettings()
 {
 
-	if(GE_GameSettings.performanceLevel == 1 || GE_GameSettings.performanceLevel == 2)
+	if(GE_GameSettings.performanceLevel == GE_GameSettings.PERFORMANCE_MED || GE_GameSettings.performanceLevel == GE_GameSettings.PERFORMANCE_LOW)
 	{
 		
-if(GE_GameSettings.performanceLevel == 2)
+if(GE_GameSettings.performanceLevel == GE_GameSettings.PERFORMANCE_LOW)
 {
 	gameCamera.farClipPlane = currentLevel.farClipPlaneLow;
 }
@@ -1759,18 +1759,18 @@ public override void Update(){
 		if(qualitySwitched == false && _carIsDead == false && MGTime.fps < 45)
 		{
 
-			if(GE_GameSettings.performanceLevel == 0)
+			if(GE_GameSettings.performanceLevel == GE_GameSettings.PERFORMANCE_HIGH)
 			{
 
 				qualitySwitched = true;
-				if(GE_GameSettings.AutoSwitchPerformance(1))
+				if(GE_GameSettings.AutoSwitchPerformance(GE_GameSettings.PERFORMANCE_MED))
 				{
 					Debug.LogWarning("SWITCHED QUALITY DOWN");
 					GE_GameSettings.runsSinceAutoSwitch = 0;
 				}
 				
 			}
-			else if(GE_GameSettings.performanceLevel == 1)
+			else if(GE_GameSettings.performanceLevel == GE_GameSettings.PERFORMANCE_MED)
 			{
 				qualitySwitched = true;
 			}

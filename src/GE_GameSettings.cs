@@ -1418,12 +1418,12 @@ public class GE_GameSettings
 		{
 			// With no stored level, falls back to LOW if the low-performance flag is set,
 			// otherwise HIGH.
-			return MGLocalStorage.getInt("performanceLevel", (!GE_GameSettings.lowPerformanceMode) ? 0 : 2);
+			return MGLocalStorage.getInt("performanceLevel", (!GE_GameSettings.lowPerformanceMode) ? GE_GameSettings.PERFORMANCE_HIGH : GE_GameSettings.PERFORMANCE_LOW);
 		}
 		set
 		{
 			MGLocalStorage.setInt("performanceLevel", value);
-			GE_GameSettings.lowPerformanceMode = (value == 2);
+			GE_GameSettings.lowPerformanceMode = (value == GE_GameSettings.PERFORMANCE_LOW);
 		}
 	}
 

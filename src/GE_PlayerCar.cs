@@ -741,7 +741,7 @@ public class GE_PlayerCar:MGBaseObject
 			// gibs, level 1 hides the 4th and 8th.
 			int GIB_MOD = 2;
 			
-			if (GE_GameSettings.performanceLevel == 1) {
+			if (GE_GameSettings.performanceLevel == GE_GameSettings.PERFORMANCE_MED) {
 				GIB_MOD = 4;
 			}
 			
@@ -751,7 +751,7 @@ public class GE_PlayerCar:MGBaseObject
 				t.gameObject.layer = LayerMask.NameToLayer("gibs");
 				gibCount++;
 				
-				if (GE_GameSettings.performanceLevel == 2 || GE_GameSettings.performanceLevel == 1) {
+				if (GE_GameSettings.performanceLevel == GE_GameSettings.PERFORMANCE_LOW || GE_GameSettings.performanceLevel == GE_GameSettings.PERFORMANCE_MED) {
 					if (gibCount % GIB_MOD == 0) {
 						t.gameObject.SetActive(false);
 						continue;
@@ -987,7 +987,7 @@ public class GE_PlayerCar:MGBaseObject
 		}
 		
 		int MAX_SMOKE = 5;
-		if (GE_GameSettings.performanceLevel != 0) {
+		if (GE_GameSettings.performanceLevel != GE_GameSettings.PERFORMANCE_HIGH) {
 			MAX_SMOKE = 1;
 		}
 		
@@ -1127,7 +1127,7 @@ public class GE_PlayerCar:MGBaseObject
 		
 		// Skid lines are recorded only at performance level 0. Once drift drops to 0.5 or below,
 		// the current lines are retired to _oldSkids so the next slide starts fresh ones.
-		if(reInstanceTrails && GE_GameSettings.performanceLevel == 0 && !replayMode) {
+		if(reInstanceTrails && GE_GameSettings.performanceLevel == GE_GameSettings.PERFORMANCE_HIGH && !replayMode) {
 			if(drift>0.5f) {
 				if(_skid_FL==null) {
 					_skid_FL = this.createObj<GE_SkidLine>(GE_Assets.instance.skidLine);

@@ -60,7 +60,7 @@ public class GE_PlayerCar_Tank : GE_PlayerCar {
 	public void FireCannon()
 	{
 		// At performance level 2 the cannon fires with no visible effect.
-		if (GE_GameSettings.performanceLevel != 2) {
+		if (GE_GameSettings.performanceLevel != GE_GameSettings.PERFORMANCE_LOW) {
 			foreach (ParticleSystem ps in particleSystems) {
 				ps.Play();
 			}

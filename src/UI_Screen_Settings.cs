@@ -237,13 +237,13 @@ public class UI_Screen_Settings : UI_Screen_Thumbdrift_Base
 
         // Performance level 2 shows Low, 1 shows Medium, and any other value shows High. This is
         // the same mapping handleToggleQuality uses after each tap.
-        if (GE_GameSettings.performanceLevel == 2)
+        if (GE_GameSettings.performanceLevel == GE_GameSettings.PERFORMANCE_LOW)
         {
             _tQualityLabel.setString(GE_CopyDeck.GraphicsQualityLow);
             changeTargetFadeColorOnObj(_tQualityLabel, Color.black);
             iconQuality.setCurrentFrame(0);
         }
-        else if (GE_GameSettings.performanceLevel == 1)
+        else if (GE_GameSettings.performanceLevel == GE_GameSettings.PERFORMANCE_MED)
         {
             _tQualityLabel.setString(GE_CopyDeck.GraphicsQualityMed);
             changeTargetFadeColorOnObj(_tQualityLabel, Color.black);
@@ -752,17 +752,17 @@ public class UI_Screen_Settings : UI_Screen_Thumbdrift_Base
             // value the settings actually kept.
             switch (GE_GameSettings.performanceLevel)
             {
-                case 2:
+                case GE_GameSettings.PERFORMANCE_LOW:
                     _tQualityLabel.setString(GE_CopyDeck.GraphicsQualityLow);
                     _tQualityLabel.setColor(Color.black);
                     uii.parentObj.setCurrentFrame(0);
                     break;
-                case 1:
+                case GE_GameSettings.PERFORMANCE_MED:
                     _tQualityLabel.setString(GE_CopyDeck.GraphicsQualityMed);
                     _tQualityLabel.setColor(Color.black);
                     uii.parentObj.setCurrentFrame(0);
                     break;
-                case 0:
+                case GE_GameSettings.PERFORMANCE_HIGH:
                     _tQualityLabel.setString(GE_CopyDeck.GraphicsQualityHigh);
                     _tQualityLabel.setColor(Color.black);
                     uii.parentObj.setCurrentFrame(0);
