@@ -1476,9 +1476,8 @@ public override void Update(){
 		}
 
 		_restoreFocusTimer += MGTime.deltaTimeUnscaled;
-		// The restore length is written as 2 here as well as in _restoreDuation; if the two
-		// differ, the count and the end of the restore no longer match.
-		if(_restoreFocusTimer > 2)
+		// The restore ends after _restoreDuation, the same length the count is measured against.
+		if(_restoreFocusTimer > _restoreDuation)
 		{
 			_restoringFromLostFocus = false;
 			_restoreFocusTimer = 0;
