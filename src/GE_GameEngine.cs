@@ -540,7 +540,7 @@ public void collectCoin(bool doubler=false){
 	// sneaky coin combo stuff
 	if(_coinCombo == 20)
 	{
-		MGGameServices.SetAchievement((string)(DAchievement)Data.achievement.multi_20);
+		MGGameServices.SetAchievement((string)Data.achievement.multi_20);
 	}
 	if(doMissions)
 	{
@@ -656,19 +656,19 @@ public void AchievementsEndRun(int inDist){
 		
 		if(_numCoinsCollected >= 100)
 		{
-			MGGameServices.SetAchievement((string)(DAchievement)Data.achievement.coin_run_100);
+			MGGameServices.SetAchievement((string)Data.achievement.coin_run_100);
 		}
 		if(_numCoinsCollected >= 50)
 		{
-			MGGameServices.SetAchievement((string)(DAchievement)Data.achievement.coin_run_50);
+			MGGameServices.SetAchievement((string)Data.achievement.coin_run_50);
 		}
 		if(_numCoinsCollected >= 25)
 		{
-			MGGameServices.SetAchievement((string)(DAchievement)Data.achievement.coin_run_25);
+			MGGameServices.SetAchievement((string)Data.achievement.coin_run_25);
 		}
 		if(_numCoinsCollected == 1)
 		{
-			MGGameServices.SetAchievement((string)(DAchievement)Data.achievement.coin_1);
+			MGGameServices.SetAchievement((string)Data.achievement.coin_1);
 		}
 		if(_numCoinsCollected == 0)
 		{
@@ -690,32 +690,32 @@ public void AchievementsEndRun(int inDist){
 
 		if(GE_GameSettings.totalDeaths >= 1000)
 		{
-			MGGameServices.SetAchievement((string)(DAchievement)Data.achievement.crash_1000);
+			MGGameServices.SetAchievement((string)Data.achievement.crash_1000);
 		}
 		if(GE_GameSettings.totalDeaths >= 100)
 		{
-			MGGameServices.SetAchievement((string)(DAchievement)Data.achievement.crash_100);
+			MGGameServices.SetAchievement((string)Data.achievement.crash_100);
 		}
 
 		if(units >= 2500)
 		{
-			MGGameServices.SetAchievement((string)(DAchievement)Data.achievement.dist_2500);
+			MGGameServices.SetAchievement((string)Data.achievement.dist_2500);
 		}
 		if(units >= 1000)
 		{
-			MGGameServices.SetAchievement((string)(DAchievement)Data.achievement.dist_1000);
+			MGGameServices.SetAchievement((string)Data.achievement.dist_1000);
 		}
 		if(units >= 500)
 		{
-			MGGameServices.SetAchievement((string)(DAchievement)Data.achievement.dist_500);
+			MGGameServices.SetAchievement((string)Data.achievement.dist_500);
 		}
 		if(units >= 250)
 		{
-			MGGameServices.SetAchievement((string)(DAchievement)Data.achievement.dist_250);
+			MGGameServices.SetAchievement((string)Data.achievement.dist_250);
 		}
 		if(units >= 100)
 		{
-			MGGameServices.SetAchievement((string)(DAchievement)Data.achievement.dist_100);
+			MGGameServices.SetAchievement((string)Data.achievement.dist_100);
 		}
 
 }
@@ -727,11 +727,11 @@ public void setCarIsDead(){
 		
 		if(GE_GameSettings.totalDriftingTime > 5000)
 		{
-			MGGameServices.SetAchievement((string)(DAchievement)Data.achievement.drift_5000);
+			MGGameServices.SetAchievement((string)Data.achievement.drift_5000);
 		}
 		if(GE_GameSettings.totalDriftingTime > 1000)
 		{
-			MGGameServices.SetAchievement((string)(DAchievement)Data.achievement.drift_1000);
+			MGGameServices.SetAchievement((string)Data.achievement.drift_1000);
 		}
 
 

@@ -389,11 +389,11 @@ public class GE_GameSettings
 		// missionNum now points to the next mission, so 5 means five missions completed.
 		if (num >= 25)
 		{
-			MGGameServices.SetAchievement((string)(DAchievement)Data.achievement.missions_25);
+			MGGameServices.SetAchievement((string)Data.achievement.missions_25);
 		}
 		if (num >= 5)
 		{
-			MGGameServices.SetAchievement((string)(DAchievement)Data.achievement.missions_5);
+			MGGameServices.SetAchievement((string)Data.achievement.missions_5);
 		}
 		if (UI_Screen_Gameplay.instance != null)
 		{
@@ -499,31 +499,31 @@ public class GE_GameSettings
 		// Thresholds are in shown units, so stored distance is compared after dividing by ten.
 		if (GE_GameSettings.totalDistanceAdjusted >= 1234567)
 		{
-			MGGameServices.SetAchievement((string)(DAchievement)Data.achievement.total_1234567);
+			MGGameServices.SetAchievement((string)Data.achievement.total_1234567);
 		}
 		if (GE_GameSettings.totalDistanceAdjusted >= 250001)
 		{
-			MGGameServices.SetAchievement((string)(DAchievement)Data.achievement.total_250001);
+			MGGameServices.SetAchievement((string)Data.achievement.total_250001);
 		}
 		if (GE_GameSettings.totalDistanceAdjusted >= 100000)
 		{
-			MGGameServices.SetAchievement((string)(DAchievement)Data.achievement.total_100000);
+			MGGameServices.SetAchievement((string)Data.achievement.total_100000);
 		}
 		if (GE_GameSettings.totalDistanceAdjusted >= 25000)
 		{
-			MGGameServices.SetAchievement((string)(DAchievement)Data.achievement.total_25000);
+			MGGameServices.SetAchievement((string)Data.achievement.total_25000);
 		}
 		if (GE_GameSettings.totalDistanceAdjusted >= 9001)
 		{
-			MGGameServices.SetAchievement((string)(DAchievement)Data.achievement.total_9001);
+			MGGameServices.SetAchievement((string)Data.achievement.total_9001);
 		}
 		if (GE_GameSettings.totalDistanceAdjusted >= 5000)
 		{
-			MGGameServices.SetAchievement((string)(DAchievement)Data.achievement.total_5000);
+			MGGameServices.SetAchievement((string)Data.achievement.total_5000);
 		}
 		if (GE_GameSettings.totalDistanceAdjusted >= 1337)
 		{
-			MGGameServices.SetAchievement((string)(DAchievement)Data.achievement.total_1337);
+			MGGameServices.SetAchievement((string)Data.achievement.total_1337);
 		}
 	}
 
@@ -591,7 +591,7 @@ public class GE_GameSettings
 		// rather than on every later run.
 		if (num == 5)
 		{
-			MGGameServices.SetAchievement((string)(DAchievement)Data.achievement.no_coins);
+			MGGameServices.SetAchievement((string)Data.achievement.no_coins);
 		}
 	}
 
@@ -607,7 +607,7 @@ public class GE_GameSettings
 		MGLocalStorage.setInt("runsLessThan30", num);
 		if (num == 5)
 		{
-			MGGameServices.SetAchievement((string)(DAchievement)Data.achievement.under_30);
+			MGGameServices.SetAchievement((string)Data.achievement.under_30);
 		}
 	}
 
@@ -1583,19 +1583,19 @@ public class GE_GameSettings
 		MGLocalStorage.setInt("numCoins", num);
 		if (GE_GameSettings.totalCoinsAllTime >= 100000)
 		{
-			MGGameServices.SetAchievement((string)(DAchievement)Data.achievement.coin_tot_100000);
+			MGGameServices.SetAchievement((string)Data.achievement.coin_tot_100000);
 		}
 		if (GE_GameSettings.totalCoinsAllTime >= 50000)
 		{
-			MGGameServices.SetAchievement((string)(DAchievement)Data.achievement.coin_tot_50000);
+			MGGameServices.SetAchievement((string)Data.achievement.coin_tot_50000);
 		}
 		if (GE_GameSettings.totalCoinsAllTime >= 10000)
 		{
-			MGGameServices.SetAchievement((string)(DAchievement)Data.achievement.coin_tot_10000);
+			MGGameServices.SetAchievement((string)Data.achievement.coin_tot_10000);
 		}
 		if (GE_GameSettings.totalCoinsAllTime >= 1000)
 		{
-			MGGameServices.SetAchievement((string)(DAchievement)Data.achievement.coin_tot_1000);
+			MGGameServices.SetAchievement((string)Data.achievement.coin_tot_1000);
 		}
 	}
 
