@@ -26,13 +26,13 @@ class UI_Screen_Languages : UI_Screen_Thumbdrift_Base
 
         // Two columns centred on nX: left at -150, right at +150. The left column has seven rows
         // and the right has six.
-        AddLanguage(DTranslation.eLanguage.en, new Vector3((int)(nX - btnWidthHalf), (int)(nY + btnHeight * 0)));
-        AddLanguage(DTranslation.eLanguage.es, new Vector3((int)(nX - btnWidthHalf), (int)(nY + btnHeight * 1)));
-        AddLanguage(DTranslation.eLanguage.zh_CN, new Vector3((int)(nX - btnWidthHalf), (int)(nY + btnHeight * 2)));
-        AddLanguage(DTranslation.eLanguage.ja, new Vector3((int)(nX - btnWidthHalf), (int)(nY + btnHeight * 3)));
-        AddLanguage(DTranslation.eLanguage.ko, new Vector3((int)(nX - btnWidthHalf), (int)(nY + btnHeight * 4)));
-        AddLanguage(DTranslation.eLanguage.it, new Vector3((int)(nX - btnWidthHalf), (int)(nY + btnHeight * 5)));
-        AddLanguage(DTranslation.eLanguage.fr, new Vector3((int)(nX - btnWidthHalf), (int)(nY + btnHeight * 6)));
+        AddLanguage(DTranslation.eLanguage.en, new Vector3(nX - btnWidthHalf, nY + btnHeight * 0));
+        AddLanguage(DTranslation.eLanguage.es, new Vector3(nX - btnWidthHalf, nY + btnHeight * 1));
+        AddLanguage(DTranslation.eLanguage.zh_CN, new Vector3(nX - btnWidthHalf, nY + btnHeight * 2));
+        AddLanguage(DTranslation.eLanguage.ja, new Vector3(nX - btnWidthHalf, nY + btnHeight * 3));
+        AddLanguage(DTranslation.eLanguage.ko, new Vector3(nX - btnWidthHalf, nY + btnHeight * 4));
+        AddLanguage(DTranslation.eLanguage.it, new Vector3(nX - btnWidthHalf, nY + btnHeight * 5));
+        AddLanguage(DTranslation.eLanguage.fr, new Vector3(nX - btnWidthHalf, nY + btnHeight * 6));
 
 
 
@@ -40,12 +40,12 @@ class UI_Screen_Languages : UI_Screen_Thumbdrift_Base
 
 
 
-        AddLanguage(DTranslation.eLanguage.de, new Vector3((int)(nX + btnWidthHalf), (int)(nY + btnHeight * 0))); //Deutsch
-        AddLanguage(DTranslation.eLanguage.ru, new Vector3((int)(nX + btnWidthHalf), (int)(nY + btnHeight * 1))); //русский
-        AddLanguage(DTranslation.eLanguage.pt_PT, new Vector3((int)(nX + btnWidthHalf), (int)(nY + btnHeight * 2))); //português
-        AddLanguage(DTranslation.eLanguage.zh_TW, new Vector3((int)(nX + btnWidthHalf), (int)(nY + btnHeight * 3))); //繁體中文
-        AddLanguage(DTranslation.eLanguage.ar, new Vector3((int)(nX + btnWidthHalf), (int)(nY + btnHeight * 4))); //عربى
-        AddLanguage(DTranslation.eLanguage.car, new Vector3((int)(nX + btnWidthHalf), (int)(nY + btnHeight * 5))); //العربٌَة
+        AddLanguage(DTranslation.eLanguage.de, new Vector3(nX + btnWidthHalf, nY + btnHeight * 0)); //Deutsch
+        AddLanguage(DTranslation.eLanguage.ru, new Vector3(nX + btnWidthHalf, nY + btnHeight * 1)); //русский
+        AddLanguage(DTranslation.eLanguage.pt_PT, new Vector3(nX + btnWidthHalf, nY + btnHeight * 2)); //português
+        AddLanguage(DTranslation.eLanguage.zh_TW, new Vector3(nX + btnWidthHalf, nY + btnHeight * 3)); //繁體中文
+        AddLanguage(DTranslation.eLanguage.ar, new Vector3(nX + btnWidthHalf, nY + btnHeight * 4)); //عربى
+        AddLanguage(DTranslation.eLanguage.car, new Vector3(nX + btnWidthHalf, nY + btnHeight * 5)); //العربٌَة
     }
 
     void AddLanguage(DTranslation.eLanguage lang, Vector3 coordinates)
