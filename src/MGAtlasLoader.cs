@@ -186,12 +186,12 @@ public class MGAtlasLoader
 				MGSpriteData.prepArraysWithNumFrames(1);
 			}
 			
-			int texW = (int)(inTexture.width/1.0f);
+			int texW = inTexture.width;
 			if(manualTexWidth != 0)
 			{
 				texW = manualTexWidth;
 			}
-			int texH = (int)(inTexture.height/1.0f);
+			int texH = inTexture.height;
 			if(manualTexHeight != 0)
 			{
 				texH = manualTexHeight;
