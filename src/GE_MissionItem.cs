@@ -71,7 +71,7 @@ public class GE_MissionItem {
 		
 		// Starting value for the no-repeat check, so cumulativeCoins can never be the first entry.
 		MISSION_TYPE lastAdd = MISSION_TYPE.cumulativeCoins;
-		int fiName = 0;
+		int drawCount = 0;
 		// Draws each group of seven without replacement and rejects any draw equal to the previous
 		// one, so neighbouring missions never share a type. A rejection does not count toward the
 		// 500 entries.
@@ -93,8 +93,8 @@ public class GE_MissionItem {
 				lastAdd = add;
 				
 				// Caps total draws at 1001, so the list may end up shorter than 500 entries.
-				fiName ++;
-				if(fiName > 1000){
+				drawCount ++;
+				if(drawCount > 1000){
 					break;
 				}
 				

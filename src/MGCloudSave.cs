@@ -36,34 +36,34 @@ public class MGCloudSave
 	static string compileKVPSuperCluster()
 	{
 		string kvpDataA = string.Empty;
-		int xx = 0;
+		int entriesWritten = 0;
 
 		foreach(string key in MGLocalStorage.getFloatKeys())
 		{	
 			float kVal = MGLocalStorage.getFloat(key, 0f);
-			// The first entry of each section has no leading separator, so xx counts entries
-			// already written.
-			kvpDataA += ((xx <= 0) ? string.Empty : "-v-") + key + ":" + kVal;	
-			xx++;	
+			// The first entry of each section has no leading separator, so entriesWritten counts
+			// entries already written.
+			kvpDataA += ((entriesWritten <= 0) ? string.Empty : "-v-") + key + ":" + kVal;	
+			entriesWritten++;	
 		}
 		kvpDataA += "_tCluster_";
-		xx = 0;
+		entriesWritten = 0;
 		foreach(string key in MGLocalStorage.getIntKeys())
 		{			
 			int kVal = MGLocalStorage.getInt(key, 0);
-			kvpDataA += ((xx <= 0) ? string.Empty : "-v-") + key + ":" + kVal;
-			xx++;
+			kvpDataA += ((entriesWritten <= 0) ? string.Empty : "-v-") + key + ":" + kVal;
+			entriesWritten++;
 		}
 		kvpDataA += "_tCluster_";
-		xx = 0;
+		entriesWritten = 0;
 		foreach(string key in MGLocalStorage.getStringKeys())
 		{
 			// The key-list bookkeeping strings are left out so a decode cannot overwrite the lists
 			// themselves.
 			if(key == "floatKeys" || key == "intKeys" || key == "stringKeys") continue;
 			string kVal = MGLocalStorage.getString(key, string.Empty);
-			kvpDataA += ((xx <= 0) ? string.Empty : "-v-") + key + ":" + kVal;
-			xx++;
+			kvpDataA += ((entriesWritten <= 0) ? string.Empty : "-v-") + key + ":" + kVal;
+			entriesWritten++;
 		}
 		return kvpDataA;
 	}
