@@ -52,9 +52,9 @@ public class UI_Screen_Gameover : UI_Screen_Thumbdrift_Base
             GE_GameEngine.instance.gameObject.SetActive(true);
         }
 
-        float num = GE_GameEngine.instance.currentLevel.fixedTrack ? (MGUIScreenBase.bottomBorder + 400f) : (MGUIScreenBase.bottomBorder + 330f);
-        float num2 = GE_GameEngine.instance.currentLevel.fixedTrack ? (num + 480f) : (num + 480f);
-        int num3 = 0;
+        float replayButtonY = GE_GameEngine.instance.currentLevel.fixedTrack ? (MGUIScreenBase.bottomBorder + 400f) : (MGUIScreenBase.bottomBorder + 330f);
+        float statsY = GE_GameEngine.instance.currentLevel.fixedTrack ? (replayButtonY + 480f) : (replayButtonY + 480f);
+        int coinsEarned = 0;
 
         if (GE_GameEngine.instance.getNumCoinsCollected() > 0)
             GE_Analytics.AcquireCoins(GE_GameEngine.instance.getNumCoinsCollected(), "from track");
@@ -66,7 +66,7 @@ public class UI_Screen_Gameover : UI_Screen_Thumbdrift_Base
         {
             // Earned coins are the run total times the multiplier. For example, 30 coins with a
             // multiplier of 2 books 60.
-            num3 += GE_GameEngine.instance.getNumCoinsTotal() * GE_GameEngine.instance.coinMultiplier;
+            coinsEarned += GE_GameEngine.instance.getNumCoinsTotal() * GE_GameEngine.instance.coinMultiplier;
 
             // With a multiplier above 1, the extra part equals one run total, so analytics records
             // it as a separate gain. It is tagged as the premium auto-double or the opted-in
@@ -88,10 +88,10 @@ public class UI_Screen_Gameover : UI_Screen_Thumbdrift_Base
         // The order here matters. Coins go into settings first, then the engine's count is zeroed
         // so the same run can't be added twice. After that, coinsPreAddition is read as the
         // starting figure for the counting animation.
-        GE_GameSettings.addCoins(num3);
+        GE_GameSettings.addCoins(coinsEarned);
         GE_GameEngine.instance.resetCoinsToZero();
         this._numCoinsPre = GE_GameSettings.coinsPreAddition;
-        this._numCoinsEarned = num3;
+        this._numCoinsEarned = coinsEarned;
 
         // The 100 share coins are added to the displayed "+" figure so the counter includes them.
         // Booking them is left to redeemCoinsForSharing.
@@ -105,36 +105,36 @@ public class UI_Screen_Gameover : UI_Screen_Thumbdrift_Base
         // here.
         GE_GameSettings.coinsPreAddition = GE_GameSettings.numCoins;
 
-        float num4 = 0f;
+        float textWidthLimit = 0f;
 
         // Distance is divided by 10 and rounded. For example, 12345 shows as "1,235", with
         // grouping from the "n0" format.
-        MGTextField mgtextField = createText(string.Concat(new object[]
+        MGTextField distanceText = createText(string.Concat(new object[]
             {Mathf.Round(GE_GameEngine.instance.getPlayerDist() / 10f).ToString("n0"),}), MGTextField.hAlign.center, MGTextField.vAlign.center, new Color?(
-        Color.white), GE_Assets.instance.englishFont, 300, num4);
-        mgtextField.y = MGUIScreenBase.topBorder * 0.15f + num2 + 50f;
-        mgtextField.s = 1f;
+        Color.white), GE_Assets.instance.englishFont, 300, textWidthLimit);
+        distanceText.y = MGUIScreenBase.topBorder * 0.15f + statsY + 50f;
+        distanceText.s = 1f;
 
-        MGTextField mgtextField2 = createText(Mathf.Round(GE_GameSettings.getDistanceRecord(GE_Main.instance.currentLevel) / 10f).ToString("n0"), MGTextField.hAlign.left, MGTextField.vAlign.center, new Color?(
+        MGTextField recordText = createText(Mathf.Round(GE_GameSettings.getDistanceRecord(GE_Main.instance.currentLevel) / 10f).ToString("n0"), MGTextField.hAlign.left, MGTextField.vAlign.center, new Color?(
     Color.white), GE_Assets.instance.englishFont, 74, 0f);
-        mgtextField2.x = MGUIScreenBase.rightBorder * 0.2f + 12f;
+        recordText.x = MGUIScreenBase.rightBorder * 0.2f + 12f;
         // Adding slantForward.y times x keeps the label on the same slanted line as the other
         // items.
-        mgtextField2.y = mgtextField.y - mgtextField.h2 - 5f + this.slantForward.y * mgtextField2.x;
+        recordText.y = distanceText.y - distanceText.h2 - 5f + this.slantForward.y * recordText.x;
 
 
-        MGBaseObject mgbaseObject5 = createSprite("gIconTrophy", default(Color?), true, true, true);
-        mgbaseObject5.s = 0.4f;
-        mgbaseObject5.transform.parent = mgtextField2.transform;
-        mgbaseObject5.lx = -mgbaseObject5.w2 - 15f;
-        mgbaseObject5.ly = 0f;
+        MGBaseObject trophyIcon = createSprite("gIconTrophy", default(Color?), true, true, true);
+        trophyIcon.s = 0.4f;
+        trophyIcon.transform.parent = recordText.transform;
+        trophyIcon.lx = -trophyIcon.w2 - 15f;
+        trophyIcon.ly = 0f;
         // The record text is pushed right by half the trophy's width, so the child icon set at -w2
         // - 15 doesn't overlap the text to its left.
-        mgtextField2.x += mgbaseObject5.w2;
+        recordText.x += trophyIcon.w2;
 
 
         this._coinsTotal = createText(this._numCoinsPre.ToString("n0"), MGTextField.hAlign.left, MGTextField.vAlign.center, new Color?(
-Color.white), GE_Assets.instance.englishFont, (GE_GameEngine.instance.currentLevel.fixedTrack ? 164 : 74), num4);
+Color.white), GE_Assets.instance.englishFont, (GE_GameEngine.instance.currentLevel.fixedTrack ? 164 : 74), textWidthLimit);
 
         // On normal tracks the coin total sits at the left under the distance. On the sponsored
         // fixed track it is centred and larger, and the distance, record and trophy are hidden.
@@ -142,100 +142,100 @@ Color.white), GE_Assets.instance.englishFont, (GE_GameEngine.instance.currentLev
         {
             this._coinsTotal.x = MGUIScreenBase.leftBorder * 0.35f + 12f;
 
-            this._coinsTotal.y = mgtextField.y - mgtextField.h2 - 15f + this.slantForward.y * this._coinsTotal.x;
+            this._coinsTotal.y = distanceText.y - distanceText.h2 - 15f + this.slantForward.y * this._coinsTotal.x;
         }
         else
         {
             this._coinsTotal.x = -(this._coinsTotal.w / 2f);
-            this._coinsTotal.y = MGUIScreenBase.topBorder * 0.15f + num2 - 120f;
-            mgtextField.visible = false;
-            mgtextField2.visible = false;
-            mgbaseObject5.visible = false;
+            this._coinsTotal.y = MGUIScreenBase.topBorder * 0.15f + statsY - 120f;
+            distanceText.visible = false;
+            recordText.visible = false;
+            trophyIcon.visible = false;
         }
 
-        MGBaseObject mgbaseObject6 = createSprite("gCoinIcon", default(Color?), true, true, true);
-        mgbaseObject6.s = (GE_GameEngine.instance.currentLevel.fixedTrack ? 0.7f : 0.5f);
-        mgbaseObject6.transform.parent = this._coinsTotal.transform;
-        mgbaseObject6.lx = -mgbaseObject6.w2 - 15f;
-        mgbaseObject6.ly = -mgbaseObject6.h * 0.08f;
-        MGBaseObject mgbaseObject7 = addHorizontalSlamItem("gBtnplayBase", new Vector3(0f, num, 0f), -1f, 1f, false);
-        mgbaseObject7.sy = 0.6f;
-        mgbaseObject7.sx *= 4f;
-        mgbaseObject7.rz = MathLib.degreesToRadians(10f);
-        setObjectInteraction(mgbaseObject7, new System.Action<MGUIInteraction>(this.handleReplay), MGUIInteraction.interactionPhase.all, 1.33f, string.Empty, -1);
+        MGBaseObject coinIcon = createSprite("gCoinIcon", default(Color?), true, true, true);
+        coinIcon.s = (GE_GameEngine.instance.currentLevel.fixedTrack ? 0.7f : 0.5f);
+        coinIcon.transform.parent = this._coinsTotal.transform;
+        coinIcon.lx = -coinIcon.w2 - 15f;
+        coinIcon.ly = -coinIcon.h * 0.08f;
+        MGBaseObject replayButton = addHorizontalSlamItem("gBtnplayBase", new Vector3(0f, replayButtonY, 0f), -1f, 1f, false);
+        replayButton.sy = 0.6f;
+        replayButton.sx *= 4f;
+        replayButton.rz = MathLib.degreesToRadians(10f);
+        setObjectInteraction(replayButton, new System.Action<MGUIInteraction>(this.handleReplay), MGUIInteraction.interactionPhase.all, 1.33f, string.Empty, -1);
         this.playIcon = createSprite("gRespawnIcon", default(Color?), true, true, true);
         this.playIcon.s = 0.5f;
-        this.playIcon.y = num + 17.5f;
+        this.playIcon.y = replayButtonY + 17.5f;
         this.playIcon.z -= 25f;
         this.playIcon.baseScale = this.playIcon.transform.localScale;
         // "renlatoReplays" limits the fixed track to one retry. At 0, the watch-video hint is
         // shown. Above 0, replay is hidden and the count goes back to 0, so the following game
         // over offers the retry again. handleReplay raises the count.
-        int @int = MGLocalStorage.getInt("renlatoReplays", 0);
-        if (GE_GameEngine.instance.currentLevel.fixedTrack && @int == 0)
+        int renlatoReplays = MGLocalStorage.getInt("renlatoReplays", 0);
+        if (GE_GameEngine.instance.currentLevel.fixedTrack && renlatoReplays == 0)
         {
-            MGTextField mgtextField3 = createText((string)Data.copy.renlato_WatchVideoTryAgain, MGTextField.hAlign.right, MGTextField.vAlign.center, new Color?(
+            MGTextField watchVideoHint = createText((string)Data.copy.renlato_WatchVideoTryAgain, MGTextField.hAlign.right, MGTextField.vAlign.center, new Color?(
             Color.black), null, 50, MGUIScreenBase.rightBorder * 0.75f);
-            mgtextField3.lx = -135f;
-            mgtextField3.y = num - 2f;
-            mgtextField3.lz = -5f;
+            watchVideoHint.lx = -135f;
+            watchVideoHint.y = replayButtonY - 2f;
+            watchVideoHint.lz = -5f;
         }
-        if (GE_GameEngine.instance.currentLevel.fixedTrack && @int > 0)
+        if (GE_GameEngine.instance.currentLevel.fixedTrack && renlatoReplays > 0)
         {
-            mgbaseObject7.visible = false;
+            replayButton.visible = false;
             this.playIcon.visible = false;
             MGLocalStorage.setInt("renlatoReplays", 0);
         }
-        MGBaseObject mgbaseObject8 = addHorizontalSlamItem("g256Square", new Vector3(0f, -20f + num2, 25f), -1f, 1f, false);
-        MGMeshUtil.setMeshColor(mgbaseObject8, new Color(0f, 0f, 0f, 0.5f), false, false);
+        MGBaseObject statsStrip = addHorizontalSlamItem("g256Square", new Vector3(0f, -20f + statsY, 25f), -1f, 1f, false);
+        MGMeshUtil.setMeshColor(statsStrip, new Color(0f, 0f, 0f, 0.5f), false, false);
         // The square texture is 256 wide, so this scale makes the strip twice the full screen
         // width (2 * rightBorder), which covers the slant.
-        mgbaseObject8.sx = MGUIScreenBase.rightBorder * 2f / 256f * 2f;
-        mgbaseObject8.sy = (GE_GameEngine.instance.currentLevel.fixedTrack ? 2.7f : 3.75f);
+        statsStrip.sx = MGUIScreenBase.rightBorder * 2f / 256f * 2f;
+        statsStrip.sy = (GE_GameEngine.instance.currentLevel.fixedTrack ? 2.7f : 3.75f);
         // The strip's slam target sits just above the replay button, with a 5-unit overlap.
-        changeSlamPosition(mgbaseObject8, new Vector3(0f, num + mgbaseObject7.h2 + mgbaseObject8.h2 - 5f, 25f));
-        changeSlamDelay(mgbaseObject8, 0f);
-        float num5 = 1f;
+        changeSlamPosition(statsStrip, new Vector3(0f, replayButtonY + replayButton.h2 + statsStrip.h2 - 5f, 25f));
+        changeSlamDelay(statsStrip, 0f);
+        float iconScale = 1f;
         // Phones use 0.75 scale for the bottom and share icons, and tablets use 1.
         if (!MGDeviceData.isTablet)
         {
-            num5 = 0.75f;
+            iconScale = 0.75f;
         }
 
 
         {
-            MGBaseObject mgbaseObject10 = createSprite("gIconReplaykit", default(Color?), true, true, true);
-            setObjectInteraction(mgbaseObject10, new System.Action<MGUIInteraction>(this.handleShareVid), MGUIInteraction.interactionPhase.all, 1.25f, string.Empty, -1);
-            mgbaseObject10.s = num5;
-            mgbaseObject10.y = this._coinsTotal.y - this._coinsTotal.h - num2 - 50f;
+            MGBaseObject shareVideoIcon = createSprite("gIconReplaykit", default(Color?), true, true, true);
+            setObjectInteraction(shareVideoIcon, new System.Action<MGUIInteraction>(this.handleShareVid), MGUIInteraction.interactionPhase.all, 1.25f, string.Empty, -1);
+            shareVideoIcon.s = iconScale;
+            shareVideoIcon.y = this._coinsTotal.y - this._coinsTotal.h - statsY - 50f;
             if (GE_GameEngine.instance.currentLevel.fixedTrack)
             {
-                mgbaseObject10.y += 80f;
+                shareVideoIcon.y += 80f;
             }
-            mgbaseObject10.baseScale = mgbaseObject10.transform.localScale;
+            shareVideoIcon.baseScale = shareVideoIcon.transform.localScale;
 
             string gameObjName = "gIconGameOverShare_android";
-            MGBaseObject mgbaseObject2 = createSprite(gameObjName, default(Color?), true, true, true);
-            setObjectInteraction(mgbaseObject2, new System.Action<MGUIInteraction>(this.handleShare), MGUIInteraction.interactionPhase.all, 1.25f, string.Empty, -1);
-            mgbaseObject2.s = num5;
-            mgbaseObject2.transform.position = mgbaseObject10.transform.position + this.slantForward * (MGUIScreenBase.rightBorder / 2f);
+            MGBaseObject shareIcon = createSprite(gameObjName, default(Color?), true, true, true);
+            setObjectInteraction(shareIcon, new System.Action<MGUIInteraction>(this.handleShare), MGUIInteraction.interactionPhase.all, 1.25f, string.Empty, -1);
+            shareIcon.s = iconScale;
+            shareIcon.transform.position = shareVideoIcon.transform.position + this.slantForward * (MGUIScreenBase.rightBorder / 2f);
 
-            mgbaseObject2.baseScale = mgbaseObject2.transform.localScale;
-            MGBaseObject mgbaseObject3 = createSprite("gIconCustomizeGameover", default(Color?), true, true, true);
-            setObjectInteraction(mgbaseObject3, new System.Action<MGUIInteraction>(this.handleCustomise), MGUIInteraction.interactionPhase.all, 1.25f, string.Empty, -1);
-            mgbaseObject3.s = num5;
-            mgbaseObject3.transform.position = mgbaseObject10.transform.position + this.slantForward * (MGUIScreenBase.rightBorder / -2f);
+            shareIcon.baseScale = shareIcon.transform.localScale;
+            MGBaseObject customiseIcon = createSprite("gIconCustomizeGameover", default(Color?), true, true, true);
+            setObjectInteraction(customiseIcon, new System.Action<MGUIInteraction>(this.handleCustomise), MGUIInteraction.interactionPhase.all, 1.25f, string.Empty, -1);
+            customiseIcon.s = iconScale;
+            customiseIcon.transform.position = shareVideoIcon.transform.position + this.slantForward * (MGUIScreenBase.rightBorder / -2f);
 
-            mgbaseObject3.baseScale = mgbaseObject3.transform.localScale;
+            customiseIcon.baseScale = customiseIcon.transform.localScale;
 
             // When no recording is running, the video-share icon is hidden. The share and
             // customise icons each move 0.3 of rightBorder inward along the slant to close the
             // gap.
             if (!MGReplaySystem.IsRecording())
             {
-                mgbaseObject10.visible = false;
-                mgbaseObject3.transform.position += this.slantForward * MGUIScreenBase.rightBorder * 0.3f;
-                mgbaseObject2.transform.position -= this.slantForward * MGUIScreenBase.rightBorder * 0.3f;
+                shareVideoIcon.visible = false;
+                customiseIcon.transform.position += this.slantForward * MGUIScreenBase.rightBorder * 0.3f;
+                shareIcon.transform.position -= this.slantForward * MGUIScreenBase.rightBorder * 0.3f;
             }
 
             if (GE_Assets.instance.getNumLockedCarsFromSheet() > 0)
@@ -246,8 +246,8 @@ Color.white), GE_Assets.instance.englishFont, (GE_GameEngine.instance.currentLev
                 {
                     this._customizeNotifier = this.createSprite("gWarningMarker", default(Color?), true, true, true);
                     this._customizeNotifier.s = 0.75f;
-                    this._customizeNotifier.x = mgbaseObject3.x + mgbaseObject3.w2 * 0.6f;
-                    this._customizeNotifier.y = mgbaseObject3.y + mgbaseObject3.h2 * 0.6f;
+                    this._customizeNotifier.x = customiseIcon.x + customiseIcon.w2 * 0.6f;
+                    this._customizeNotifier.y = customiseIcon.y + customiseIcon.h2 * 0.6f;
                 }
                 else
                 {
@@ -266,17 +266,17 @@ Color.white), GE_Assets.instance.englishFont, (GE_GameEngine.instance.currentLev
         this._recordBase = createSprite("gBtnMedWhite", new Color?(GE_Assets.instance.color_UI_gold), true, true, true);
         this._recordBase.s = 0.77f;
         this._recordBase.x = 0f;
-        MGTextField mgtextField4 = createText(GE_CopyDeck.NewRecord.ToUpper(), MGTextField.hAlign.center, MGTextField.vAlign.center, new Color?(
+        MGTextField newRecordText = createText(GE_CopyDeck.NewRecord.ToUpper(), MGTextField.hAlign.center, MGTextField.vAlign.center, new Color?(
     Color.black), null, 64, this._recordBase.w);
-        mgtextField4.GetComponent<RectTransform>().sizeDelta = new Vector2(this._recordBase.w * 0.85f, this._recordBase.h * 0.85f);
-        mgtextField4.uText.verticalOverflow = VerticalWrapMode.Truncate;
-        mgtextField4.uText.resizeTextMinSize = 12;
-        mgtextField4.x = 0f;
-        mgtextField4.y = mgtextField.y + mgtextField.h2 + mgtextField4.h2 - 60f;
-        _recordBase.y = mgtextField4.y;
-        mgtextField4.z -= 50f;
-        mgtextField4.transform.parent = _recordBase.transform;
-        mgtextField4.lrz = 0f;
+        newRecordText.GetComponent<RectTransform>().sizeDelta = new Vector2(this._recordBase.w * 0.85f, this._recordBase.h * 0.85f);
+        newRecordText.uText.verticalOverflow = VerticalWrapMode.Truncate;
+        newRecordText.uText.resizeTextMinSize = 12;
+        newRecordText.x = 0f;
+        newRecordText.y = distanceText.y + distanceText.h2 + newRecordText.h2 - 60f;
+        _recordBase.y = newRecordText.y;
+        newRecordText.z -= 50f;
+        newRecordText.transform.parent = _recordBase.transform;
+        newRecordText.lrz = 0f;
         // The NEW RECORD badge appears only on normal tracks, when this run's distance equals the
         // stored record. That means the run set or matched it.
         if (GE_GameEngine.instance.currentLevel.fixedTrack || GE_GameEngine.instance.getPlayerDist() != GE_GameSettings.getDistanceRecord(GE_GameEngine.instance.level))
@@ -284,23 +284,23 @@ Color.white), GE_Assets.instance.englishFont, (GE_GameEngine.instance.currentLev
             _recordBase.visible = false;
         }
 
-        MGBaseObject mgbaseObject11 = createSprite("gIconGameOverHome", default(Color?), true, true, true);
-        setObjectInteraction(mgbaseObject11, new System.Action<MGUIInteraction>(this.handleHome), MGUIInteraction.interactionPhase.all, 1.25f, string.Empty, -1);
-        mgbaseObject11.s = num5;
-        mgbaseObject11.y = MGUIScreenBase.bottomBorder + mgbaseObject11.h2 + 40f;
-        mgbaseObject11.x = MGUIScreenBase.leftBorder + mgbaseObject11.w2 + 50f;
-        mgbaseObject11.baseScale = mgbaseObject11.transform.localScale;
+        MGBaseObject homeIcon = createSprite("gIconGameOverHome", default(Color?), true, true, true);
+        setObjectInteraction(homeIcon, new System.Action<MGUIInteraction>(this.handleHome), MGUIInteraction.interactionPhase.all, 1.25f, string.Empty, -1);
+        homeIcon.s = iconScale;
+        homeIcon.y = MGUIScreenBase.bottomBorder + homeIcon.h2 + 40f;
+        homeIcon.x = MGUIScreenBase.leftBorder + homeIcon.w2 + 50f;
+        homeIcon.baseScale = homeIcon.transform.localScale;
 
         if (MGGameServices.isReady)
         {
             string tempID = "gIconGameOverLeaderboard";
 
-            MGBaseObject mgbaseObject12 = createSprite(tempID, default(Color?), true, true, true);
-            setObjectInteraction(mgbaseObject12, new System.Action<MGUIInteraction>(this.handleLeaderboard), MGUIInteraction.interactionPhase.all, 1.25f, string.Empty, -1);
-            mgbaseObject12.s = num5;
-            mgbaseObject12.y = MGUIScreenBase.bottomBorder + mgbaseObject12.h2 + 40f;
-            mgbaseObject12.x = MGUIScreenBase.rightBorder - mgbaseObject12.h2 - 50f;
-            mgbaseObject12.baseScale = mgbaseObject12.transform.localScale;
+            MGBaseObject leaderboardIcon = createSprite(tempID, default(Color?), true, true, true);
+            setObjectInteraction(leaderboardIcon, new System.Action<MGUIInteraction>(this.handleLeaderboard), MGUIInteraction.interactionPhase.all, 1.25f, string.Empty, -1);
+            leaderboardIcon.s = iconScale;
+            leaderboardIcon.y = MGUIScreenBase.bottomBorder + leaderboardIcon.h2 + 40f;
+            leaderboardIcon.x = MGUIScreenBase.rightBorder - leaderboardIcon.h2 - 50f;
+            leaderboardIcon.baseScale = leaderboardIcon.transform.localScale;
         }
         // Remove-ads is offered only to non-premium players and never on the sponsored fixed
         // track.
@@ -311,7 +311,7 @@ Color.white), GE_Assets.instance.englishFont, (GE_GameEngine.instance.currentLev
             this.setObjectInteraction(this._removeAdsBtn, new System.Action<MGUIInteraction>(this.handleRemoveAds), MGUIInteraction.interactionPhase.all, 1.25f, string.Empty, -1);
             this._removeAdsBtn.label.rz = 0f;
             this._removeAdsBtn.s = 0.75f;
-            this._removeAdsBtn.y = mgbaseObject11.y;
+            this._removeAdsBtn.y = homeIcon.y;
             MGTextField.defaultFont = GE_Assets.instance.currentFont;
             this._removeAdsBtn.baseScale = this._removeAdsBtn.transform.localScale;
         }
@@ -605,11 +605,11 @@ Color.white), GE_Assets.instance.englishFont, (GE_GameEngine.instance.currentLev
     /// </summary>
     private void AnimateJiggly(Transform t)
     {
-        Vector3 a = t.localPosition;
-        Vector3 a2 = t.localEulerAngles;
-        a2.z = 10f + Mathf.Sin(this._animationRate) * 1f;
-        t.localEulerAngles = a2;
-        t.localPosition = a + new Vector3(Mathf.Cos(this._animationRate) * 1f, 0, 0);
+        Vector3 currentPosition = t.localPosition;
+        Vector3 euler = t.localEulerAngles;
+        euler.z = 10f + Mathf.Sin(this._animationRate) * 1f;
+        t.localEulerAngles = euler;
+        t.localPosition = currentPosition + new Vector3(Mathf.Cos(this._animationRate) * 1f, 0, 0);
         this._animationRate += 337.5f / 60f * MGTime.deltaTime;
     }
 
@@ -622,22 +622,22 @@ Color.white), GE_Assets.instance.englishFont, (GE_GameEngine.instance.currentLev
     /// </summary>
     private void AnimateBubble(Transform t)
     {
-        Vector3 a = t.localEulerAngles;
+        Vector3 euler = t.localEulerAngles;
         if (t.localScale.x > 0.75f)
         {
-            a.z = Mathf.Sin(this._animationRate * 4f) * 10f;
-            t.localEulerAngles = a;
+            euler.z = Mathf.Sin(this._animationRate * 4f) * 10f;
+            t.localEulerAngles = euler;
         }
         else
         {
-            a.z = 0f;
-            t.localEulerAngles = a;
+            euler.z = 0f;
+            t.localEulerAngles = euler;
         }
-        float a2 = Mathf.Sin(this._animationRate);
-        Vector3 a3 = t.localScale;
-        a3.x = 0.75f + Mathf.Clamp01(a2) * 0.6f;
-        a3.y = 0.75f + Mathf.Clamp01(a2) * 0.6f;
-        t.localScale = a3;
+        float pulse = Mathf.Sin(this._animationRate);
+        Vector3 scale = t.localScale;
+        scale.x = 0.75f + Mathf.Clamp01(pulse) * 0.6f;
+        scale.y = 0.75f + Mathf.Clamp01(pulse) * 0.6f;
+        t.localScale = scale;
         this._animationRate += 3.7499998f * MGTime.deltaTime;
     }
 
