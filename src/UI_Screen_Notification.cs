@@ -61,33 +61,33 @@ public class UI_Screen_Notification : UI_Screen_Thumbdrift_Base
 
         destructObjects();
 
-        MGBaseObject obj = null;
+        MGBaseObject customBanner = null;
 
         // The custom sprite is widened to 1.1 times the screen width, so its edges sit off screen.
         if (customULSprite != string.Empty)
         {
-            obj = addHorizontalSlamItem(customULSprite, new Vector3(0, 0, 15), -1);
-            obj.s = (MGUIScreenBase.rightBorder * 2) / obj.baseW * 1.1f;
-            obj.sy *= 0.85f;
+            customBanner = addHorizontalSlamItem(customULSprite, new Vector3(0, 0, 15), -1);
+            customBanner.s = (MGUIScreenBase.rightBorder * 2) / customBanner.baseW * 1.1f;
+            customBanner.sy *= 0.85f;
         }
 
-        MGBaseObject baseO = addHorizontalSlamItem("g256Square", new Vector3(0, 0, 25), -1);
-        MGMeshUtil.setMeshColor(baseO, new Color(0, 0, 0, 0.75f));
+        MGBaseObject backdrop = addHorizontalSlamItem("g256Square", new Vector3(0, 0, 25), -1);
+        MGMeshUtil.setMeshColor(backdrop, new Color(0, 0, 0, 0.75f));
         // 256 is the g256Square size; the factor 2 makes the dim backdrop twice the screen in each
         // direction.
-        baseO.sx = (MGUIScreenBase.rightBorder * 2) / 256 * 2;
-        baseO.sy = (MGUIScreenBase.topBorder * 2) / 256 * 2;
+        backdrop.sx = (MGUIScreenBase.rightBorder * 2) / 256 * 2;
+        backdrop.sy = (MGUIScreenBase.topBorder * 2) / 256 * 2;
 
-        MGTextField text = createText(title, MGTextField.hAlign.center, MGTextField.vAlign.center, null, null, 64);
-        text.y = 25;
-        UnityEngine.UI.Shadow shadow = text.gameObject.AddComponent<UnityEngine.UI.Shadow>();
+        MGTextField titleText = createText(title, MGTextField.hAlign.center, MGTextField.vAlign.center, null, null, 64);
+        titleText.y = 25;
+        UnityEngine.UI.Shadow shadow = titleText.gameObject.AddComponent<UnityEngine.UI.Shadow>();
         shadow.effectColor = new Color(0, 0, 0, 0.5f);
         shadow.effectDistance = new Vector2(2.5f, -4f);
 
-        MGTextField text2 = createText(body, MGTextField.hAlign.center, MGTextField.vAlign.center, null, null, 48);
+        MGTextField bodyText = createText(body, MGTextField.hAlign.center, MGTextField.vAlign.center, null, null, 48);
         // Places the body under the title with an 8 unit gap, using the two half heights.
-        text2.y = text.y - text.h2 - text2.h2 - 8;
-        shadow = text2.gameObject.AddComponent<UnityEngine.UI.Shadow>();
+        bodyText.y = titleText.y - titleText.h2 - bodyText.h2 - 8;
+        shadow = bodyText.gameObject.AddComponent<UnityEngine.UI.Shadow>();
         shadow.effectColor = new Color(0, 0, 0, 0.5f);
         shadow.effectDistance = new Vector2(2.5f, -4f);
     }
@@ -98,29 +98,29 @@ public class UI_Screen_Notification : UI_Screen_Thumbdrift_Base
 
         destructObjects();
         
-        MGBaseObject obj = null;
+        MGBaseObject band = null;
         
-        obj = addHorizontalSlamItem("g256Square", new Vector3(0, 0, 15), -1);
-        MGMeshUtil.setMeshColor(obj, GE_Assets.instance.color_UI_darkGrey);
-        obj.sx = (MGUIScreenBase.rightBorder * 2) / obj.baseW * 1.1f;
-        obj.sy = 1;
+        band = addHorizontalSlamItem("g256Square", new Vector3(0, 0, 15), -1);
+        MGMeshUtil.setMeshColor(band, GE_Assets.instance.color_UI_darkGrey);
+        band.sx = (MGUIScreenBase.rightBorder * 2) / band.baseW * 1.1f;
+        band.sy = 1;
         
-        MGBaseObject baseO = addHorizontalSlamItem("g256Square", new Vector3(0, 0, 25), -1);
-        MGMeshUtil.setMeshColor(baseO, new Color(0, 0, 0, 0.75f));
-        baseO.sx = (MGUIScreenBase.rightBorder * 2) / 256 * 2;
-        baseO.sy = (MGUIScreenBase.topBorder * 2) / 256 * 2;
+        MGBaseObject backdrop = addHorizontalSlamItem("g256Square", new Vector3(0, 0, 25), -1);
+        MGMeshUtil.setMeshColor(backdrop, new Color(0, 0, 0, 0.75f));
+        backdrop.sx = (MGUIScreenBase.rightBorder * 2) / 256 * 2;
+        backdrop.sy = (MGUIScreenBase.topBorder * 2) / 256 * 2;
         
-        MGTextField text = createText(GE_CopyDeck.NewCarUnlocked, MGTextField.hAlign.left, MGTextField.vAlign.center, null, null, 64);
-        text.ly = -35;
-        text.lx = -obj.w * 0.4f;
-        UnityEngine.UI.Shadow shadow = text.gameObject.AddComponent<UnityEngine.UI.Shadow>();
+        MGTextField headingText = createText(GE_CopyDeck.NewCarUnlocked, MGTextField.hAlign.left, MGTextField.vAlign.center, null, null, 64);
+        headingText.ly = -35;
+        headingText.lx = -band.w * 0.4f;
+        UnityEngine.UI.Shadow shadow = headingText.gameObject.AddComponent<UnityEngine.UI.Shadow>();
         shadow.effectColor = new Color(0, 0, 0, 0.5f);
         shadow.effectDistance = new Vector2(2.5f, -4f);
         
-        MGTextField text2 = createText(car.carDisplayName, MGTextField.hAlign.left, MGTextField.vAlign.center, null, null, 48);
-        text2.y = text.y - text.h2 - text2.h2 - 8;
-        text2.lx = text.lx;
-        shadow = text2.gameObject.AddComponent<UnityEngine.UI.Shadow>();
+        MGTextField carNameText = createText(car.carDisplayName, MGTextField.hAlign.left, MGTextField.vAlign.center, null, null, 48);
+        carNameText.y = headingText.y - headingText.h2 - carNameText.h2 - 8;
+        carNameText.lx = headingText.lx;
+        shadow = carNameText.gameObject.AddComponent<UnityEngine.UI.Shadow>();
         shadow.effectColor = new Color(0, 0, 0, 0.5f);
         shadow.effectDistance = new Vector2(2.5f, -4f);
 
