@@ -119,21 +119,21 @@ public class UI_Screen_GameSocial : UI_Screen_Thumbdrift_Base
 
             MGTools.recursiveLayerChange(car.transform, "MGUI");
 
-            int nnn = GE_GameSettings.getDistanceAllTime(GE_Assets.instance.carDataIDs[GE_GameSettings.getMostUsedCar()]) / 10;
-            MGTextField _txtDrove = createText("" + nnn, MGTextField.hAlign.left, MGTextField.vAlign.center, GE_Assets.instance.color_UI_beige, GE_Assets.instance.englishFont);
+            int mostUsedCarDistance = GE_GameSettings.getDistanceAllTime(GE_Assets.instance.carDataIDs[GE_GameSettings.getMostUsedCar()]) / 10;
+            MGTextField droveText = createText("" + mostUsedCarDistance, MGTextField.hAlign.left, MGTextField.vAlign.center, GE_Assets.instance.color_UI_beige, GE_Assets.instance.englishFont);
 
-            _txtDrove.x = car.x;
-            _txtDrove.y = _txtLogin.y;
+            droveText.x = car.x;
+            droveText.y = _txtLogin.y;
 
             // Odometer image
-            MGBaseObject _carOdometer = createSprite("gIconOdometer");
-            _carOdometer.s = 0.3f;
-            _carOdometer.transform.SetParent(_txtDrove.transform);
+            MGBaseObject odometerIcon = createSprite("gIconOdometer");
+            odometerIcon.s = 0.3f;
+            odometerIcon.transform.SetParent(droveText.transform);
 
-            _carOdometer.x = _txtDrove.x - _carOdometer.w;
-            _carOdometer.y = _txtDrove.y - _carOdometer.h2 / 2 + 2;
-            _carOdometer.ly = 0;
-            _carOdometer.lrz = 0;
+            odometerIcon.x = droveText.x - odometerIcon.w;
+            odometerIcon.y = droveText.y - odometerIcon.h2 / 2 + 2;
+            odometerIcon.ly = 0;
+            odometerIcon.lrz = 0;
         }
 
         RefreshSocialItems();
