@@ -26,8 +26,8 @@ public class UI_Screen_LevelLoad : UI_Screen_Thumbdrift_Base
 		_uiCamera.clearFlags = CameraClearFlags.SolidColor;
 		_bg.visible = false;
 		animatedUIEnabledOnNewObjects = false;
-		MGBaseObject mGBaseObject = createSprite ("preloaderGraphic", null);
-		mGBaseObject.x = 0f;
+		MGBaseObject preloader = createSprite ("preloaderGraphic", null);
+		preloader.x = 0f;
 		animatedUIEnabledOnNewObjects = true;
 	}
 
