@@ -80,102 +80,102 @@ public class UI_Screen_Launch : UI_Screen_Thumbdrift_Base
 		if (_bg == null) {
 			createBG ("uiTitleScreen");
 		}
-		MGBaseObject mGBaseObject = createSprite ("gBlackTransBar", null);
+		MGBaseObject blackBar = createSprite ("gBlackTransBar", null);
 		// Scale is relative to the sprite's own width, so the bar spans twice the screen width
 		// whatever the texture size; the tilt needs the extra length to cover the corners.
-		mGBaseObject.sx = MGUIScreenBase.rightBorder * 2f / mGBaseObject.w * 2f;
-		mGBaseObject.sy = 3.5f;
-		mGBaseObject.y = MGUIScreenBase.topBorder - mGBaseObject.h2 + 150f;
-		mGBaseObject.rz = MathLib.degreesToRadians (10f);
+		blackBar.sx = MGUIScreenBase.rightBorder * 2f / blackBar.w * 2f;
+		blackBar.sy = 3.5f;
+		blackBar.y = MGUIScreenBase.topBorder - blackBar.h2 + 150f;
+		blackBar.rz = MathLib.degreesToRadians (10f);
 		// Shared vertical anchor for the header band, title and accent below it.
-		float num = MGUIScreenBase.topBorder - 200f;
-		MGBaseObject mGBaseObject2 = createSprite ("gBtnMedWhite", Color.black);
-		mGBaseObject2.sx = MGUIScreenBase.rightBorder * 2f / mGBaseObject2.w + 0.5f;
-		mGBaseObject2.y = num;
-		mGBaseObject2.rz = MathLib.degreesToRadians (6f);
-		mGBaseObject2.sy *= 1.15f;
+		float headerY = MGUIScreenBase.topBorder - 200f;
+		MGBaseObject headerBand = createSprite ("gBtnMedWhite", Color.black);
+		headerBand.sx = MGUIScreenBase.rightBorder * 2f / headerBand.w + 0.5f;
+		headerBand.y = headerY;
+		headerBand.rz = MathLib.degreesToRadians (6f);
+		headerBand.sy *= 1.15f;
 		_header = createText (title, MGTextField.hAlign.center, MGTextField.vAlign.center, Color.white, GE_Assets.instance.currentFont, 60);
-		_header.y = num + 10f;
-		MGBaseObject mGBaseObject3 = createSprite ("gPrimaryBtnHigh", null);
-		mGBaseObject3.x = 0f;
-		mGBaseObject3.y = num - 30f;
-		mGBaseObject3.sx = 70f / mGBaseObject3.w + 0.5f;
-		mGBaseObject3.sy = 0.5f;
-		mGBaseObject3.rz = MathLib.degreesToRadians (10f);
+		_header.y = headerY + 10f;
+		MGBaseObject headerAccent = createSprite ("gPrimaryBtnHigh", null);
+		headerAccent.x = 0f;
+		headerAccent.y = headerY - 30f;
+		headerAccent.sx = 70f / headerAccent.w + 0.5f;
+		headerAccent.sy = 0.5f;
+		headerAccent.rz = MathLib.degreesToRadians (10f);
 	}
 
 	private void buildUpdateNotes (string vnum)
 	{
-		MGTextField mGTextField = createText (GE_CopyDeck.Version + " " + vnum, MGTextField.hAlign.center, MGTextField.vAlign.center, new Color (0.5f, 0.5f, 0.5f, 0.5f), GE_Assets.instance.englishFont, 24);
-		mGTextField.rz = 0f;
-		mGTextField.y = _header.y - _header.h2 - mGTextField.h2 - 100f;
+		MGTextField versionLine = createText (GE_CopyDeck.Version + " " + vnum, MGTextField.hAlign.center, MGTextField.vAlign.center, new Color (0.5f, 0.5f, 0.5f, 0.5f), GE_Assets.instance.englishFont, 24);
+		versionLine.rz = 0f;
+		versionLine.y = _header.y - _header.h2 - versionLine.h2 - 100f;
 		// Notes stack downward from under the version line; each step is the note height plus 25
 		// units of gap.
-		float num = mGTextField.y - mGTextField.h2 - 55f;
+		float noteY = versionLine.y - versionLine.h2 - 55f;
 		foreach (string updateNote in GE_Main.instance.updateNotes) {
-			MGTextField mGTextField2 = createText (updateNote, MGTextField.hAlign.center, MGTextField.vAlign.center, Color.white, GE_Assets.instance.englishFont, 36);
-			mGTextField2.rz = 0f;
-			mGTextField2.y = num;
-			num -= mGTextField2.h + 25f;
+			MGTextField noteText = createText (updateNote, MGTextField.hAlign.center, MGTextField.vAlign.center, Color.white, GE_Assets.instance.englishFont, 36);
+			noteText.rz = 0f;
+			noteText.y = noteY;
+			noteY -= noteText.h + 25f;
 		}
 		Color offWhiteGreyColorC4C4C = new Color (0.9f, 0.9f, 0.9f, 1f);
 		// The large release note is wrapped to 1.5 times the right border.
-		MGTextField mGTextField3 = createText (GE_Main.instance.releaseNoteLarge, MGTextField.hAlign.center, MGTextField.vAlign.center, offWhiteGreyColorC4C4C, GE_Assets.instance.englishFont, 26, MGUIScreenBase.rightBorder * 1.5f);
-		mGTextField3.rz = 0f;
-		mGTextField3.y = num - 50f;
+		MGTextField releaseNoteText = createText (GE_Main.instance.releaseNoteLarge, MGTextField.hAlign.center, MGTextField.vAlign.center, offWhiteGreyColorC4C4C, GE_Assets.instance.englishFont, 26, MGUIScreenBase.rightBorder * 1.5f);
+		releaseNoteText.rz = 0f;
+		releaseNoteText.y = noteY - 50f;
 	}
 
 	private void buildRewardDisplay (float baseY, Color headerColor, string subLine)
 	{
 		// An empty text object serves as a parent, so the band, labels, amount and coin icon are
 		// grouped under one transform.
-		MGBaseObject mGBaseObject = createText (string.Empty, MGTextField.hAlign.center, MGTextField.vAlign.center, null, null, 0);
-		MGBaseObject mGBaseObject2 = createSprite ("gGreyBand", null);
-		mGBaseObject2.sx = MGUIScreenBase.rightBorder * 2f / mGBaseObject2.w + 0.5f;
-		mGBaseObject2.rz = MathLib.degreesToRadians (10f);
+		MGBaseObject rewardGroup = createText (string.Empty, MGTextField.hAlign.center, MGTextField.vAlign.center, null, null, 0);
+		MGBaseObject greyBand = createSprite ("gGreyBand", null);
+		greyBand.sx = MGUIScreenBase.rightBorder * 2f / greyBand.w + 0.5f;
+		greyBand.rz = MathLib.degreesToRadians (10f);
 		// The grey band is only a layout reference; it stays hidden while the rest is placed from
 		// its y.
-		mGBaseObject2.visible = false;
-		mGBaseObject2.y = MGUIScreenBase.bottomBorder + 300f + mGBaseObject2.h + mGBaseObject2.h2 * 1.15f;
-		mGBaseObject2.transform.SetParent (mGBaseObject.transform);
-		MGTextField mGTextField = createText (GE_CopyDeck.UpdateReward, MGTextField.hAlign.center, MGTextField.vAlign.center, headerColor, null, 36);
-		mGTextField.x = MGUIScreenBase.leftBorder + mGTextField.w2 + 50f;
-		mGTextField.y = mGBaseObject2.y + mGTextField.h2 - 40f;
-		mGTextField.z -= 50f;
-		mGTextField.transform.SetParent (mGBaseObject.transform);
-		MGTextField mGTextField2 = createText (subLine, MGTextField.hAlign.center, MGTextField.vAlign.center, null, null, 30);
-		mGTextField2.x = MGUIScreenBase.leftBorder + mGTextField2.w2 + 50f;
-		mGTextField2.y = mGTextField.y - mGTextField.h2 - mGTextField2.h2 + 2.5f;
-		mGTextField2.z -= 50f;
-		mGTextField2.transform.SetParent (mGBaseObject.transform);
-		MGTextField mGTextField3 = createText (GE_GameSettings.updateRewardCoins.ToString (), MGTextField.hAlign.center, MGTextField.vAlign.center, null, GE_Assets.instance.englishFont, 76);
-		mGTextField3.x = MGUIScreenBase.rightBorder - mGTextField3.w2 - 50f;
-		mGTextField3.y = mGBaseObject2.y + 64f;
-		mGTextField3.z -= 50f;
-		mGTextField3.transform.SetParent (mGBaseObject.transform);
-		MGBaseObject mGBaseObject3 = createSprite ("gCoinIcon", null);
-		mGBaseObject3.s = 0.5f;
+		greyBand.visible = false;
+		greyBand.y = MGUIScreenBase.bottomBorder + 300f + greyBand.h + greyBand.h2 * 1.15f;
+		greyBand.transform.SetParent (rewardGroup.transform);
+		MGTextField rewardTitle = createText (GE_CopyDeck.UpdateReward, MGTextField.hAlign.center, MGTextField.vAlign.center, headerColor, null, 36);
+		rewardTitle.x = MGUIScreenBase.leftBorder + rewardTitle.w2 + 50f;
+		rewardTitle.y = greyBand.y + rewardTitle.h2 - 40f;
+		rewardTitle.z -= 50f;
+		rewardTitle.transform.SetParent (rewardGroup.transform);
+		MGTextField rewardSubLine = createText (subLine, MGTextField.hAlign.center, MGTextField.vAlign.center, null, null, 30);
+		rewardSubLine.x = MGUIScreenBase.leftBorder + rewardSubLine.w2 + 50f;
+		rewardSubLine.y = rewardTitle.y - rewardTitle.h2 - rewardSubLine.h2 + 2.5f;
+		rewardSubLine.z -= 50f;
+		rewardSubLine.transform.SetParent (rewardGroup.transform);
+		MGTextField rewardAmount = createText (GE_GameSettings.updateRewardCoins.ToString (), MGTextField.hAlign.center, MGTextField.vAlign.center, null, GE_Assets.instance.englishFont, 76);
+		rewardAmount.x = MGUIScreenBase.rightBorder - rewardAmount.w2 - 50f;
+		rewardAmount.y = greyBand.y + 64f;
+		rewardAmount.z -= 50f;
+		rewardAmount.transform.SetParent (rewardGroup.transform);
+		MGBaseObject coinIcon = createSprite ("gCoinIcon", null);
+		coinIcon.s = 0.5f;
 		// The coin sits left of the amount along slantForward, so it follows the tilted layout
 		// rather than the screen x axis.
-		mGBaseObject3.transform.position = mGTextField3.transform.position - slantForward * (mGTextField3.w2 + mGBaseObject3.w2 + 10f);
-		mGBaseObject3.transform.SetParent (mGBaseObject.transform);
+		coinIcon.transform.position = rewardAmount.transform.position - slantForward * (rewardAmount.w2 + coinIcon.w2 + 10f);
+		coinIcon.transform.SetParent (rewardGroup.transform);
 	}
 
 	private void setUpdateRewardDisplay ()
 	{
 		createBaseNoticeDisplay (GE_CopyDeck.GameUpdated, Color.white);
 		buildUpdateNotes (GE_Main.instance.vnum);
-		MGBaseObject mGBaseObject = addHorizontalSlamItem ("gBtnplayBase", new Vector3 (0f, MGUIScreenBase.bottomBorder + 300f, 0f), -1f, 1f);
-		mGBaseObject.rz = MathLib.degreesToRadians (10f);
-		mGBaseObject.sx = MGUIScreenBase.rightBorder * 3f / mGBaseObject.w;
-		mGBaseObject.sy = 0.7f;
-		setObjectInteraction (mGBaseObject, proceedToMenu, MGUIInteraction.interactionPhase.all, 1.1f);
-		MGBaseObject mGBaseObject2 = createSprite ("gBtnPlayIcon", null);
-		mGBaseObject2.LPZ ();
-		mGBaseObject2.y = MGUIScreenBase.bottomBorder + 300f;
-		mGBaseObject2.ly += 15f;
-		mGBaseObject2.s = 0.66f;
-		mGBaseObject2.z -= 25f;
+		MGBaseObject continueButton = addHorizontalSlamItem ("gBtnplayBase", new Vector3 (0f, MGUIScreenBase.bottomBorder + 300f, 0f), -1f, 1f);
+		continueButton.rz = MathLib.degreesToRadians (10f);
+		continueButton.sx = MGUIScreenBase.rightBorder * 3f / continueButton.w;
+		continueButton.sy = 0.7f;
+		setObjectInteraction (continueButton, proceedToMenu, MGUIInteraction.interactionPhase.all, 1.1f);
+		MGBaseObject playIconSprite = createSprite ("gBtnPlayIcon", null);
+		playIconSprite.LPZ ();
+		playIconSprite.y = MGUIScreenBase.bottomBorder + 300f;
+		playIconSprite.ly += 15f;
+		playIconSprite.s = 0.66f;
+		playIconSprite.z -= 25f;
 		// The flag keeps coins from being granted twice if this display is built again on this
 		// screen instance.
 		if (!_didGiveRewardCoins) {
@@ -183,30 +183,30 @@ public class UI_Screen_Launch : UI_Screen_Thumbdrift_Base
 			GE_GameSettings.addCoins (GE_GameSettings.updateRewardCoins);
 			GE_Analytics.AcquireCoins (GE_GameSettings.updateRewardCoins, "updateReward");
 		}
-		buildRewardDisplay (mGBaseObject.y, Color.white, GE_CopyDeck.YouReceived);
+		buildRewardDisplay (continueButton.y, Color.white, GE_CopyDeck.YouReceived);
 	}
 
 	private void setUpdateReminder (string latestV)
 	{
 		createBaseNoticeDisplay (GE_CopyDeck.UpdateReminder, GE_Assets.instance.color_UI_gold);
 		buildUpdateNotes (latestV);
-		MGBaseObject mGBaseObject = addHorizontalSlamItem ("gBtnplayBase", new Vector3 (0f, MGUIScreenBase.bottomBorder + 300f, 0f), -1f, 1f);
-		mGBaseObject.rz = MathLib.degreesToRadians (10f);
-		mGBaseObject.sx = MGUIScreenBase.rightBorder * 3f / mGBaseObject.w;
-		mGBaseObject.sy = 0.7f;
-		setObjectInteraction (mGBaseObject, handleUpdateOK, MGUIInteraction.interactionPhase.all, 1.1f);
-		MGBaseObject mGBaseObject2 = createSprite ("gBtnPlayIcon", null);
-		mGBaseObject2.LPZ ();
-		mGBaseObject2.y = MGUIScreenBase.bottomBorder + 300f;
-		mGBaseObject2.ly += 15f;
-		mGBaseObject2.s = 0.66f;
-		mGBaseObject2.z -= 25f;
-		buildRewardDisplay (mGBaseObject.y, GE_Assets.instance.color_UI_gold, GE_CopyDeck.ReceiveBonus);
-		MGTextField mGTextField = createText (GE_CopyDeck.NoThanks, MGTextField.hAlign.center, MGTextField.vAlign.center, Color.white, GE_Assets.instance.currentFont, 26);
-		mGTextField.rz = 0f;
-		mGTextField.y = MGUIScreenBase.bottomBorder + mGTextField.h2 + 65f;
+		MGBaseObject updateButton = addHorizontalSlamItem ("gBtnplayBase", new Vector3 (0f, MGUIScreenBase.bottomBorder + 300f, 0f), -1f, 1f);
+		updateButton.rz = MathLib.degreesToRadians (10f);
+		updateButton.sx = MGUIScreenBase.rightBorder * 3f / updateButton.w;
+		updateButton.sy = 0.7f;
+		setObjectInteraction (updateButton, handleUpdateOK, MGUIInteraction.interactionPhase.all, 1.1f);
+		MGBaseObject playIconSprite = createSprite ("gBtnPlayIcon", null);
+		playIconSprite.LPZ ();
+		playIconSprite.y = MGUIScreenBase.bottomBorder + 300f;
+		playIconSprite.ly += 15f;
+		playIconSprite.s = 0.66f;
+		playIconSprite.z -= 25f;
+		buildRewardDisplay (updateButton.y, GE_Assets.instance.color_UI_gold, GE_CopyDeck.ReceiveBonus);
+		MGTextField noThanksText = createText (GE_CopyDeck.NoThanks, MGTextField.hAlign.center, MGTextField.vAlign.center, Color.white, GE_Assets.instance.currentFont, 26);
+		noThanksText.rz = 0f;
+		noThanksText.y = MGUIScreenBase.bottomBorder + noThanksText.h2 + 65f;
 		// The 3f value makes the small "no thanks" text easier to hit than the 1.1f buttons.
-		setObjectInteraction (mGTextField, proceedToMenu, MGUIInteraction.interactionPhase.all, 3f);
+		setObjectInteraction (noThanksText, proceedToMenu, MGUIInteraction.interactionPhase.all, 3f);
 	}
 
 	private void handleUpdateOK (MGUIInteraction uii)
@@ -232,8 +232,8 @@ public class UI_Screen_Launch : UI_Screen_Thumbdrift_Base
 			_versionChecked = true;
 			// Update notes come as one string split on '/'; an empty value still yields one empty
 			// entry.
-			string[] array = MGServerData.instance.getString ("updateNotes", string.Empty, true).Split ('/');
-			foreach (string item in array) {
+			string[] updateNoteLines = MGServerData.instance.getString ("updateNotes", string.Empty, true).Split ('/');
+			foreach (string item in updateNoteLines) {
 				GE_Main.instance.updateNotes.Add (item);
 			}
 			GE_Main.instance.releaseNoteLarge = MGServerData.instance.getString ("versionParagraph", string.Empty, false);
@@ -279,10 +279,10 @@ public class UI_Screen_Launch : UI_Screen_Thumbdrift_Base
 			string vnum = GE_Main.instance.vnum;
 			// On first run the stored version becomes the installed one, so fresh installs never
 			// see update notes.
-			string text2 = MGLocalStorage.getString ("lastSavedLocalVersion", "0.0.0.0");
-			if (text2 == "0.0.0.0") {
-				text2 = vnum;
-				MGLocalStorage.setString ("lastSavedLocalVersion", text2);
+			string lastSeenVersion = MGLocalStorage.getString ("lastSavedLocalVersion", "0.0.0.0");
+			if (lastSeenVersion == "0.0.0.0") {
+				lastSeenVersion = vnum;
+				MGLocalStorage.setString ("lastSavedLocalVersion", lastSeenVersion);
 			}
 			if (_serverVersion == "0.0.0.0") {
 				_loadResponse = LOAD_RESPONSE.proceedNormal;
@@ -291,7 +291,7 @@ public class UI_Screen_Launch : UI_Screen_Thumbdrift_Base
 			// Installed version at or above the server's: show notes once if the last seen version
 			// is older, for example last 1.0, installed 1.1.
 			if (MGServerData.IsVersionNewerOrEqual (vnum, _serverVersion)) {
-				if (!MGServerData.IsVersionNewerOrEqual (text2, vnum)) {
+				if (!MGServerData.IsVersionNewerOrEqual (lastSeenVersion, vnum)) {
 					_loadResponse = LOAD_RESPONSE.showUpdateNotes;
 					MGLocalStorage.setString ("lastSavedLocalVersion", vnum);
 				} else {
