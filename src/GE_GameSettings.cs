@@ -284,14 +284,14 @@ public class GE_GameSettings
 				return false;
 			}
 			DateTime now = UnbiasedTime.Instance.Now();
-			string @string = MGLocalStorage.getString("shareCoinsAnchor", string.Empty);
-			if (@string == string.Empty)
+			string storedDate = MGLocalStorage.getString("shareCoinsAnchor", string.Empty);
+			if (storedDate == string.Empty)
 			{
 				GE_GameSettings.resetShareCoinsAnchorPoint();
 			}
 			else
 			{
-				DateTime.TryParse(@string, out now);
+				DateTime.TryParse(storedDate, out now);
 			}
 			// The anchor falls back to now if it fails to parse, giving a zero interval. Coins are
 			// allowed after 10 hours or if the player has never shared.
@@ -367,11 +367,11 @@ public class GE_GameSettings
 
 	public static void skipMission()
 	{
-		int num = GE_GameSettings.getMissionNum();
+		int missionNum = GE_GameSettings.getMissionNum();
 		GE_GameSettings.missionsSkipped++;
-		GE_Analytics.SkipMission(num);
-		num++;
-		MGLocalStorage.setInt("missionNum", num);
+		GE_Analytics.SkipMission(missionNum);
+		missionNum++;
+		MGLocalStorage.setInt("missionNum", missionNum);
 		GE_GameSettings.generateMission();
 	}
 
@@ -382,16 +382,16 @@ public class GE_GameSettings
 			"mission passed"
 		});
 		GE_GameSettings._currentMission.passed = true;
-		int num = GE_GameSettings.getMissionNum();
-		GE_Analytics.PassMission(num);
-		num++;
-		MGLocalStorage.setInt("missionNum", num);
+		int missionNum = GE_GameSettings.getMissionNum();
+		GE_Analytics.PassMission(missionNum);
+		missionNum++;
+		MGLocalStorage.setInt("missionNum", missionNum);
 		// missionNum now points to the next mission, so 5 means five missions completed.
-		if (num >= 25)
+		if (missionNum >= 25)
 		{
 			MGGameServices.SetAchievement((string)Data.achievement.missions_25);
 		}
-		if (num >= 5)
+		if (missionNum >= 5)
 		{
 			MGGameServices.SetAchievement((string)Data.achievement.missions_5);
 		}
@@ -493,9 +493,9 @@ public class GE_GameSettings
 
 	public static void addToTotalDistance(int val)
 	{
-		int num = MGLocalStorage.getInt("totalDistance", 0);
-		num += val;
-		MGLocalStorage.setInt("totalDistance", num);
+		int newTotal = MGLocalStorage.getInt("totalDistance", 0);
+		newTotal += val;
+		MGLocalStorage.setInt("totalDistance", newTotal);
 		// Thresholds are in shown units, so stored distance is compared after dividing by ten.
 		if (GE_GameSettings.totalDistanceAdjusted >= 1234567)
 		{
@@ -562,16 +562,16 @@ public class GE_GameSettings
 
 	public static void addToTotalDeatths(int val)
 	{
-		int num = MGLocalStorage.getInt("totalDeaths", 0);
-		num += val;
-		MGLocalStorage.setInt("totalDeaths", num);
+		int newTotal = MGLocalStorage.getInt("totalDeaths", 0);
+		newTotal += val;
+		MGLocalStorage.setInt("totalDeaths", newTotal);
 	}
 
 	public static void addToTotalDriftingTime(float val)
 	{
-		float @float = MGLocalStorage.getFloat("totalDriftingTime", 0f);
-		@float += val;
-		MGLocalStorage.setFloat("totalDriftingTime", @float);
+		float newTotal = MGLocalStorage.getFloat("totalDriftingTime", 0f);
+		newTotal += val;
+		MGLocalStorage.setFloat("totalDriftingTime", newTotal);
 	}
 
 	public static float totalDriftingTime
@@ -584,12 +584,12 @@ public class GE_GameSettings
 
 	public static void addToDrySpell(int val)
 	{
-		int num = MGLocalStorage.getInt("runsSinceLastCoin", 0);
-		num += val;
-		MGLocalStorage.setInt("runsSinceLastCoin", num);
+		int newTotal = MGLocalStorage.getInt("runsSinceLastCoin", 0);
+		newTotal += val;
+		MGLocalStorage.setInt("runsSinceLastCoin", newTotal);
 		// Equality, not >=, so the achievement call happens once when the count reaches exactly 5
 		// rather than on every later run.
-		if (num == 5)
+		if (newTotal == 5)
 		{
 			MGGameServices.SetAchievement((string)Data.achievement.no_coins);
 		}
@@ -602,10 +602,10 @@ public class GE_GameSettings
 
 	public static void addToUnder30Runs(int val)
 	{
-		int num = MGLocalStorage.getInt("runsLessThan30", 0);
-		num += val;
-		MGLocalStorage.setInt("runsLessThan30", num);
-		if (num == 5)
+		int newTotal = MGLocalStorage.getInt("runsLessThan30", 0);
+		newTotal += val;
+		MGLocalStorage.setInt("runsLessThan30", newTotal);
+		if (newTotal == 5)
 		{
 			MGGameServices.SetAchievement((string)Data.achievement.under_30);
 		}
@@ -618,12 +618,12 @@ public class GE_GameSettings
 
 	public static void addCarDistance(string carName, int val)
 	{
-		int num = MGLocalStorage.getInt("distanceInCar_" + carName, 0);
-		num += val;
-		MGLocalStorage.setInt("distanceInCar_" + carName, num);
-		num = MGLocalStorage.getInt("distanceInCarAlltime_" + carName, 0);
-		num += val;
-		MGLocalStorage.setInt("distanceInCarAlltime_" + carName, num);
+		int newTotal = MGLocalStorage.getInt("distanceInCar_" + carName, 0);
+		newTotal += val;
+		MGLocalStorage.setInt("distanceInCar_" + carName, newTotal);
+		newTotal = MGLocalStorage.getInt("distanceInCarAlltime_" + carName, 0);
+		newTotal += val;
+		MGLocalStorage.setInt("distanceInCarAlltime_" + carName, newTotal);
 	}
 
 	public static int getDistanceAllTime(string carName)
@@ -637,19 +637,19 @@ public class GE_GameSettings
 	/// </summary>
 	public static int getMostUsedCar()
 	{
-		int num = 0;
-		int num2 = GE_Assets.instance.carIDToIndDict[GE_Assets.instance.defaultCar.GetComponent<GE_PlayerCar>().carDataID];
+		int bestDistance = 0;
+		int mostUsedIndex = GE_Assets.instance.carIDToIndDict[GE_Assets.instance.defaultCar.GetComponent<GE_PlayerCar>().carDataID];
 		for (int i = 0; i < GE_Assets.instance.carDataIDs.Length; i++)
 		{
 			int distanceAllTime = GE_GameSettings.getDistanceAllTime(GE_Assets.instance.carDataIDs[i]);
-			if (distanceAllTime > num)
+			if (distanceAllTime > bestDistance)
 			{
-				num2 = i;
-				num = distanceAllTime;
+				mostUsedIndex = i;
+				bestDistance = distanceAllTime;
 			}
 		}
-		GE_GameSettings.mostUsedCarID = GE_Assets.instance.carDataIDs[num2];
-		return num2;
+		GE_GameSettings.mostUsedCarID = GE_Assets.instance.carDataIDs[mostUsedIndex];
+		return mostUsedIndex;
 	}
 
 	public static string mostUsedCarID
@@ -723,8 +723,8 @@ public class GE_GameSettings
 
 	public static void setDistanceRecord(int record, DataTypes.Tracks track)
 	{
-		int num = MGLocalStorage.getInt("distanceRecord_" + track.id, 0);
-		if (record > num)
+		int storedRecord = MGLocalStorage.getInt("distanceRecord_" + track.id, 0);
+		if (record > storedRecord)
 		{
 			MGLocalStorage.setInt("distanceRecord_" + track.id, record);
 			GE_GameSettings.timesBeatRecord++;
@@ -849,8 +849,8 @@ public class GE_GameSettings
 
 	public static void addTimeSpentPlaying(float seconds)
 	{
-		float @float = MGLocalStorage.getFloat("timeSpentPlaying", 0f);
-		MGLocalStorage.setFloat("timeSpentPlaying", @float + seconds);
+		float previousTotal = MGLocalStorage.getFloat("timeSpentPlaying", 0f);
+		MGLocalStorage.setFloat("timeSpentPlaying", previousTotal + seconds);
 	}
 
 	public static TimeSpan timeSpentPlaying
@@ -866,14 +866,14 @@ public class GE_GameSettings
 		get
 		{
 			DateTime now = UnbiasedTime.Instance.Now();
-			string @string = MGLocalStorage.getString("dailyRewardsAnchor", string.Empty);
-			if (@string == string.Empty)
+			string storedDate = MGLocalStorage.getString("dailyRewardsAnchor", string.Empty);
+			if (storedDate == string.Empty)
 			{
 				GE_GameSettings.resetDailyRewardsAnchorPoint();
 			}
 			else
 			{
-				DateTime.TryParse(@string, out now);
+				DateTime.TryParse(storedDate, out now);
 			}
 			return UnbiasedTime.Instance.Now() - now;
 		}
@@ -889,14 +889,14 @@ public class GE_GameSettings
 		get
 		{
 			DateTime now = UnbiasedTime.Instance.Now();
-			string @string = MGLocalStorage.getString("dailyRewardsCheckin", string.Empty);
-			if (@string == string.Empty)
+			string storedDate = MGLocalStorage.getString("dailyRewardsCheckin", string.Empty);
+			if (storedDate == string.Empty)
 			{
 				GE_GameSettings.resetDailyRewardsAnchorPoint();
 			}
 			else
 			{
-				DateTime.TryParse(@string, out now);
+				DateTime.TryParse(storedDate, out now);
 			}
 			return UnbiasedTime.Instance.Now() - now;
 		}
@@ -908,8 +908,8 @@ public class GE_GameSettings
 	/// </summary>
 	public static void giveDailyReward(int dayNum)
 	{
-		int @int = MGLocalStorage.getInt("dailyRewardSequence", 0);
-		if (dayNum > @int)
+		int lastRewardDay = MGLocalStorage.getInt("dailyRewardSequence", 0);
+		if (dayNum > lastRewardDay)
 		{
 			MGLocalStorage.setInt("dailyRewardSequence", dayNum);
 			switch (dayNum)
@@ -957,14 +957,14 @@ public class GE_GameSettings
 	{
 		DateTime dateTime = UnbiasedTime.Instance.Now();
 		DateTime now = UnbiasedTime.Instance.Now();
-		string @string = MGLocalStorage.getString("renlatoUnlockTime", string.Empty);
-		if (@string == string.Empty)
+		string storedDate = MGLocalStorage.getString("renlatoUnlockTime", string.Empty);
+		if (storedDate == string.Empty)
 		{
 			dateTime = GE_GameSettings.UpdateRenlatoUnlockTime(true);
 		}
 		else
 		{
-			DateTime.TryParse(@string, out dateTime);
+			DateTime.TryParse(storedDate, out dateTime);
 			// The window is renlatoUnlockHoursDuration hours long (0.08 h, about 4.8 minutes).
 			// Once the stored unlock time is more than that far in the past, a new unlock time is
 			// chosen.
@@ -987,32 +987,32 @@ public class GE_GameSettings
 	/// </summary>
 	public static DateTime UpdateRenlatoUnlockTime(bool isFirst)
 	{
-		DateTime dateTime = UnbiasedTime.Instance.Now();
-		DateTime dateTime2 = dateTime;
-		int num = 8;
-		int num2 = 22;
-		bool flag = false;
+		DateTime now = UnbiasedTime.Instance.Now();
+		DateTime unlockTime = now;
+		int earliestHour = 8;
+		int endHourExclusive = 22;
+		bool tooLateToday = false;
 		if (isFirst)
 		{
-			int hour = dateTime.Hour;
-			if (hour + 1 < num2)
+			int hour = now.Hour;
+			if (hour + 1 < endHourExclusive)
 			{
-				int minValue = Mathf.Max(hour + 1, num);
+				int minValue = Mathf.Max(hour + 1, earliestHour);
 				// Random.Range with ints excludes the upper bound, so the hour never reaches 22.
-				dateTime2 = new DateTime(dateTime.Year, dateTime.Month, dateTime.Day, UnityEngine.Random.Range(minValue, num2), 0, 0);
-				MGLocalStorage.setString("renlatoUnlockTime", dateTime2.ToString());
+				unlockTime = new DateTime(now.Year, now.Month, now.Day, UnityEngine.Random.Range(minValue, endHourExclusive), 0, 0);
+				MGLocalStorage.setString("renlatoUnlockTime", unlockTime.ToString());
 			}
 			else
 			{
-				flag = true;
+				tooLateToday = true;
 			}
 		}
-		if (!isFirst || flag)
+		if (!isFirst || tooLateToday)
 		{
-			dateTime2 = dateTime.AddMinutes(2.0);
-			MGLocalStorage.setString("renlatoUnlockTime", dateTime2.ToString());
+			unlockTime = now.AddMinutes(2.0);
+			MGLocalStorage.setString("renlatoUnlockTime", unlockTime.ToString());
 		}
-		return dateTime2;
+		return unlockTime;
 	}
 
 	public static float renlatoUnlockHoursDuration
@@ -1057,8 +1057,8 @@ public class GE_GameSettings
 			{
 				// Hours are counted in total, not modulo 24, so waits past a day show as e.g.
 				// 26:05:09.
-				int num = Mathf.FloorToInt((float)renlatoTimeToUnlock.TotalHours);
-				string arg = (num < 10) ? ("0" + num) : num.ToString();
+				int hours = Mathf.FloorToInt((float)renlatoTimeToUnlock.TotalHours);
+				string arg = (hours < 10) ? ("0" + hours) : hours.ToString();
 				string arg2 = (renlatoTimeToUnlock.Minutes < 10) ? ("0" + renlatoTimeToUnlock.Minutes) : renlatoTimeToUnlock.Minutes.ToString();
 				string arg3 = (renlatoTimeToUnlock.Seconds < 10) ? ("0" + renlatoTimeToUnlock.Seconds) : renlatoTimeToUnlock.Seconds.ToString();
 				text = string.Format("{0}:{1}:{2}", new object[]
@@ -1089,11 +1089,11 @@ public class GE_GameSettings
 			string text = string.Empty;
 			if (GE_GameSettings.isRenlatoAvailable)
 			{
-				TimeSpan timeSpan = GE_GameSettings.GetRenlatoUnlockTime().AddHours((double)GE_GameSettings.renlatoUnlockHoursDuration) - UnbiasedTime.Instance.Now();
-				int num = Mathf.FloorToInt((float)timeSpan.TotalHours);
-				string arg = (num < 10) ? ("0" + num) : num.ToString();
-				string arg2 = (timeSpan.Minutes < 10) ? ("0" + timeSpan.Minutes) : timeSpan.Minutes.ToString();
-				string arg3 = (timeSpan.Seconds < 10) ? ("0" + timeSpan.Seconds) : timeSpan.Seconds.ToString();
+				TimeSpan remaining = GE_GameSettings.GetRenlatoUnlockTime().AddHours((double)GE_GameSettings.renlatoUnlockHoursDuration) - UnbiasedTime.Instance.Now();
+				int hours = Mathf.FloorToInt((float)remaining.TotalHours);
+				string arg = (hours < 10) ? ("0" + hours) : hours.ToString();
+				string arg2 = (remaining.Minutes < 10) ? ("0" + remaining.Minutes) : remaining.Minutes.ToString();
+				string arg3 = (remaining.Seconds < 10) ? ("0" + remaining.Seconds) : remaining.Seconds.ToString();
 				text = string.Format("{0}:{1}:{2}", new object[]
 				{
 					arg,
@@ -1118,36 +1118,36 @@ public class GE_GameSettings
 		get
 		{
 			DateTime now = UnbiasedTime.Instance.Now();
-			string @string = MGLocalStorage.getString("lastFreebieDate", string.Empty);
+			string storedDate = MGLocalStorage.getString("lastFreebieDate", string.Empty);
 			// The anchor is parsed once per session and then held in _cachedFreebieTime;
 			// claimFreebie updates the cache directly, so later storage edits to lastFreebieDate
 			// are not seen until restart.
 			if (!GE_GameSettings._isFreebieTimeCached)
 			{
-				DateTime.TryParse(@string, out GE_GameSettings._cachedFreebieTime);
+				DateTime.TryParse(storedDate, out GE_GameSettings._cachedFreebieTime);
 				// A missing or unparsable date is treated as a claim made now, so a first launch
 				// waits the full first period rather than getting a freebie at once.
-				if (@string == string.Empty || GE_GameSettings._cachedFreebieTime == DateTime.MinValue)
+				if (storedDate == string.Empty || GE_GameSettings._cachedFreebieTime == DateTime.MinValue)
 				{
 					MGLocalStorage.setString("lastFreebieDate", now.ToString());
 					GE_GameSettings._cachedFreebieTime = now;
 				}
 				GE_GameSettings._isFreebieTimeCached = true;
 			}
-			TimeSpan timeSpan = now - GE_GameSettings._cachedFreebieTime;
-			TimeSpan timeSpan2 = GE_GameSettings.GetFreebieWaitPeriod() - timeSpan;
+			TimeSpan elapsed = now - GE_GameSettings._cachedFreebieTime;
+			TimeSpan remaining = GE_GameSettings.GetFreebieWaitPeriod() - elapsed;
 			// Any remaining wait longer than 22 hours in either direction, such as a stored date
 			// far in the past or future after a clock change, restarts the wait from now and
 			// reports the 22-hour maximum.
-			if (timeSpan2.Duration() > new TimeSpan(22, 0, 0))
+			if (remaining.Duration() > new TimeSpan(22, 0, 0))
 			{
-				Debug.LogWarning("CLAMP TIMER, time duration was " + timeSpan2.Duration().ToString());
+				Debug.LogWarning("CLAMP TIMER, time duration was " + remaining.Duration().ToString());
 				MGLocalStorage.setString("lastFreebieDate", now.ToString());
 				GE_GameSettings._cachedFreebieTime = now;
 				GE_GameSettings._isFreebieTimeCached = true;
-				timeSpan2 = new TimeSpan(22, 0, 0);
+				remaining = new TimeSpan(22, 0, 0);
 			}
-			return timeSpan2;
+			return remaining;
 		}
 	}
 
@@ -1158,8 +1158,8 @@ public class GE_GameSettings
 	/// </summary>
 	private static TimeSpan GetFreebieWaitPeriod()
 	{
-		int num = 0;
-		int num2 = 0;
+		int hours = 0;
+		int minutes = 0;
 		if (GE_GameSettings._numFreebies == -1)
 		{
 			GE_GameSettings._numFreebies = MGLocalStorage.getInt("numFreebies", 0);
@@ -1167,25 +1167,25 @@ public class GE_GameSettings
 		switch (GE_GameSettings._numFreebies)
 		{
 		case 0:
-			num2 = 5;
+			minutes = 5;
 			break;
 		case 1:
-			num2 = 30;
+			minutes = 30;
 			break;
 		case 2:
-			num = 1;
+			hours = 1;
 			break;
 		case 3:
-			num = 4;
+			hours = 4;
 			break;
 		case 4:
-			num = 8;
+			hours = 8;
 			break;
 		default:
-			num = 22;
+			hours = 22;
 			break;
 		}
-		return new TimeSpan(num, num2, 0);
+		return new TimeSpan(hours, minutes, 0);
 	}
 
 	public static int betaExpiryHours
@@ -1576,11 +1576,11 @@ public class GE_GameSettings
 	public static void addCoins(int inCoins)
 	{
 		GE_Main.instance.flagCloudSaveRequired();
-		int num = MGLocalStorage.getInt("numCoins", 0);
-		num += inCoins;
+		int newTotal = MGLocalStorage.getInt("numCoins", 0);
+		newTotal += inCoins;
 		// The all-time total counts every addition, including negative amounts passed in.
 		GE_GameSettings.totalCoinsAllTime += inCoins;
-		MGLocalStorage.setInt("numCoins", num);
+		MGLocalStorage.setInt("numCoins", newTotal);
 		if (GE_GameSettings.totalCoinsAllTime >= 100000)
 		{
 			MGGameServices.SetAchievement((string)Data.achievement.coin_tot_100000);
@@ -1601,18 +1601,18 @@ public class GE_GameSettings
 
 	public static void spendCoins(int inCoins)
 	{
-		int num = MGLocalStorage.getInt("spentCoins", 0);
-		num += inCoins;
-		MGLocalStorage.setInt("spentCoins", num);
+		int newTotal = MGLocalStorage.getInt("spentCoins", 0);
+		newTotal += inCoins;
+		MGLocalStorage.setInt("spentCoins", newTotal);
 	}
 
 	public static int numCoins
 	{
 		get
 		{
-			int @int = MGLocalStorage.getInt("numCoins", 0);
-			int int2 = MGLocalStorage.getInt("spentCoins", 0);
-			return @int - int2;
+			int coinsEarned = MGLocalStorage.getInt("numCoins", 0);
+			int coinsSpent = MGLocalStorage.getInt("spentCoins", 0);
+			return coinsEarned - coinsSpent;
 		}
 	}
 
@@ -1853,18 +1853,18 @@ public class GE_GameSettings
 	{
 		// Whole days since the daily anchor, but only if the last check-in was under 24 hours ago;
 		// a gap of a day or more in check-ins returns 0.
-		int num = (int)Math.Floor(GE_GameSettings.timeSinceDailyRewardsAnchorPoint.TotalHours);
-		int num2 = ((int)Math.Floor(GE_GameSettings.timeSinceDailyLastRewardsCheckin.TotalHours) < 24) ? (num / 24) : 0;
+		int hoursSinceAnchor = (int)Math.Floor(GE_GameSettings.timeSinceDailyRewardsAnchorPoint.TotalHours);
+		int days = ((int)Math.Floor(GE_GameSettings.timeSinceDailyLastRewardsCheckin.TotalHours) < 24) ? (hoursSinceAnchor / 24) : 0;
 		Debug.LogWarning(string.Concat(new object[]
 		{
 			"daily reward days: ",
-			num2,
+			days,
 			", since anchor: ",
 			GE_GameSettings.timeSinceDailyRewardsAnchorPoint.ToString(),
 			", since checkin: ",
 			GE_GameSettings.timeSinceDailyLastRewardsCheckin.ToString()
 		}));
-		return num2;
+		return days;
 	}
 
 	public static bool canGetCoins
