@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class UI_Screen_Launch : UI_Screen_Thumbdrift_Base
 {
-	private string _serverVersion = "0.0.0.0";
+	private string _serverVersion = MGServerData.emptyVersion;
 
 	private LOAD_RESPONSE _loadResponse;
 
@@ -237,7 +237,7 @@ public class UI_Screen_Launch : UI_Screen_Thumbdrift_Base
 				GE_Main.instance.updateNotes.Add (item);
 			}
 			GE_Main.instance.releaseNoteLarge = MGServerData.instance.getString ("versionParagraph", string.Empty, false);
-			_serverVersion = MGServerData.instance.getString ("version", "0.0.0.0");
+			_serverVersion = MGServerData.instance.getString ("version", MGServerData.emptyVersion);
 			MGLocalStorage.setString ("currentVersion", _serverVersion);
 			GE_GameSettings.timeTilMaxSpeed = MGServerData.instance.getFloat ("timeTilMaxSpeed", GE_GameSettings.timeTilMaxSpeed);
 			GE_GameSettings.missionRewardBase = MGServerData.instance.getInt ("missionRewardBase", GE_GameSettings.missionRewardBase);
@@ -279,12 +279,12 @@ public class UI_Screen_Launch : UI_Screen_Thumbdrift_Base
 			string vnum = GE_Main.instance.vnum;
 			// On first run the stored version becomes the installed one, so fresh installs never
 			// see update notes.
-			string lastSeenVersion = MGLocalStorage.getString ("lastSavedLocalVersion", "0.0.0.0");
-			if (lastSeenVersion == "0.0.0.0") {
+			string lastSeenVersion = MGLocalStorage.getString ("lastSavedLocalVersion", MGServerData.emptyVersion);
+			if (lastSeenVersion == MGServerData.emptyVersion) {
 				lastSeenVersion = vnum;
 				MGLocalStorage.setString ("lastSavedLocalVersion", lastSeenVersion);
 			}
-			if (_serverVersion == "0.0.0.0") {
+			if (_serverVersion == MGServerData.emptyVersion) {
 				_loadResponse = LOAD_RESPONSE.proceedNormal;
 				return;
 			}
