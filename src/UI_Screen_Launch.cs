@@ -118,9 +118,9 @@ public class UI_Screen_Launch : UI_Screen_Thumbdrift_Base
 			noteText.y = noteY;
 			noteY -= noteText.h + 25f;
 		}
-		Color offWhiteGreyColorC4C4C = new Color (0.9f, 0.9f, 0.9f, 1f);
+		Color releaseNoteColor = new Color (0.9f, 0.9f, 0.9f, 1f);
 		// The large release note is wrapped to 1.5 times the right border.
-		MGTextField releaseNoteText = createText (GE_Main.instance.releaseNoteLarge, MGTextField.hAlign.center, MGTextField.vAlign.center, offWhiteGreyColorC4C4C, GE_Assets.instance.englishFont, 26, MGUIScreenBase.rightBorder * 1.5f);
+		MGTextField releaseNoteText = createText (GE_Main.instance.releaseNoteLarge, MGTextField.hAlign.center, MGTextField.vAlign.center, releaseNoteColor, GE_Assets.instance.englishFont, 26, MGUIScreenBase.rightBorder * 1.5f);
 		releaseNoteText.rz = 0f;
 		releaseNoteText.y = noteY - 50f;
 	}
