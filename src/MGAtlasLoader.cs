@@ -108,10 +108,10 @@ public class MGAtlasLoader
 		atlasTextures[imageName] = inTexture;
 
 		XmlNodeList nodes = doc.GetElementsByTagName("SubTexture");
-		List<MGSpriteData> AMList = new List<MGSpriteData>();
+		List<MGSpriteData> parsedSprites = new List<MGSpriteData>();
 		foreach (XmlNode node in nodes)
 		{
-			MGSpriteData MGSpriteData = new MGSpriteData();
+			MGSpriteData spriteData = new MGSpriteData();
 
 			string spriteName = node.Attributes.GetNamedItem("name").Value;
 			// Folder prefixes are dropped, so "ui/buttons/ok" is stored as "ok".
@@ -153,37 +153,37 @@ public class MGAtlasLoader
 				fh = int.Parse(node.Attributes.GetNamedItem("frameHeight").Value);
 			}
 			
-			MGSpriteData.initData (spriteName, width, height, x, y, fw, fh, fx, fy);
-			AMList.Add(MGSpriteData);
+			spriteData.initData (spriteName, width, height, x, y, fw, fh, fx, fy);
+			parsedSprites.Add(spriteData);
 		}
 
 		// A second pass, because an animation's frames are looked up among all sprites parsed
 		// above.
-		foreach(MGSpriteData MGSpriteData in AMList)
+		foreach(MGSpriteData spriteData in parsedSprites)
 		{
 			// Found after the first character, "_f0001" splits off the base name: "run_f0001"
 			// becomes "run", and its frames are the sprites whose text before the first underscore
 			// is exactly "run".
-			int foundNum = MGSpriteData.spriteName.IndexOf("f0001");
+			int foundNum = spriteData.spriteName.IndexOf("f0001");
 			bool isAnimation = foundNum > 0;
 			
 			List<MGSpriteData> frames = new List<MGSpriteData>();
 			
 			if(isAnimation)
 			{
-				var nameSplit = MGSpriteData.spriteName.Split(new string[]{"_f0001"},StringSplitOptions.None);
+				var nameSplit = spriteData.spriteName.Split(new string[]{"_f0001"},StringSplitOptions.None);
 				string baseName = nameSplit[0];
 				
-				MGSpriteData.spriteName = baseName;
+				spriteData.spriteName = baseName;
 				// Frames come back in XML order, so frame numbers follow document order rather
 				// than the numeric suffix.
-				frames = getSpriteDataArrayFromExistingArrayWithNamesMatching(baseName, AMList, MGSpriteData);
+				frames = getSpriteDataArrayFromExistingArrayWithNamesMatching(baseName, parsedSprites, spriteData);
 				// One slot for this sprite's own frame plus one per matching sprite.
-				MGSpriteData.prepArraysWithNumFrames(frames.Count+1);
+				spriteData.prepArraysWithNumFrames(frames.Count+1);
 			}
 			else
 			{
-				MGSpriteData.prepArraysWithNumFrames(1);
+				spriteData.prepArraysWithNumFrames(1);
 			}
 			
 			int texW = inTexture.width;
@@ -197,7 +197,7 @@ public class MGAtlasLoader
 				texH = manualTexHeight;
 			}
 			// Frame 1 is this sprite's own rectangle and trim, divided by texW and texH.
-			MGSpriteData.createBaseRenderDataFromSourceSize(texW, texH);
+			spriteData.createBaseRenderDataFromSourceSize(texW, texH);
 			
 			if(frames.Count > 0)
 			{
@@ -205,30 +205,30 @@ public class MGAtlasLoader
 				int frameNo = 2;
 				foreach(MGSpriteData inFront in frames)
 				{
-					if(MGSpriteData == inFront)
+					if(spriteData == inFront)
 						continue;
 					
 					// Each frame keeps its own trim values and the same possibly overridden texW
 					// and texH as frame 1.
-					MGSpriteData.addRenderDataFromSourceWidth(texW, texH, frameNo++, inFront.w, inFront.h, inFront.ox, inFront.oy, inFront.fw, inFront.fh, inFront.fx, inFront.fy);
+					spriteData.addRenderDataFromSourceWidth(texW, texH, frameNo++, inFront.w, inFront.h, inFront.ox, inFront.oy, inFront.fw, inFront.fh, inFront.fx, inFront.fy);
 				}
-				MGSpriteData.totalFrames = frames.Count + 1;
+				spriteData.totalFrames = frames.Count + 1;
 			}
 			else
 			{
-				MGSpriteData.totalFrames = 1;
+				spriteData.totalFrames = 1;
 			}
 			
-			MGSpriteData.texID = 0;
-			MGSpriteData.atlasTexName = imageName;
+			spriteData.texID = 0;
+			spriteData.atlasTexName = imageName;
 			// Frame sprites such as "run_f0002" are also registered on their own under their full
 			// names, while "run_f0001" is stored as "run".
-			if(templateSprites.ContainsKey(MGSpriteData.spriteName))
+			if(templateSprites.ContainsKey(spriteData.spriteName))
 			{
-				Debug.LogWarning("more than one sprite was loaded with the name: "+MGSpriteData.spriteName+" newAtlas: "+texPath+" oldAtlas: "+templateSprites[MGSpriteData.spriteName].atlasTexName);
+				Debug.LogWarning("more than one sprite was loaded with the name: "+spriteData.spriteName+" newAtlas: "+texPath+" oldAtlas: "+templateSprites[spriteData.spriteName].atlasTexName);
 			}
-			templateSprites[MGSpriteData.spriteName] = MGSpriteData;
-			returnList.Add(MGSpriteData);
+			templateSprites[spriteData.spriteName] = spriteData;
+			returnList.Add(spriteData);
 		}
 		
 		return returnList;		
@@ -292,12 +292,12 @@ public class MGAtlasLoader
     public static List<MGSpriteData> getSpriteDataArrayFromExistingArrayWithNamesMatching(string inStringMatch, List<MGSpriteData> inArray, MGSpriteData inBaseExclude)
     {
 		List<MGSpriteData> returnMatchList = new List<MGSpriteData>();
-    	foreach(MGSpriteData _MGSpriteData in inArray)
+    	foreach(MGSpriteData candidate in inArray)
 		{
-			if(_MGSpriteData == inBaseExclude)
+			if(candidate == inBaseExclude)
 				continue;
 			
-			string sourceNameString = _MGSpriteData.spriteName;
+			string sourceNameString = candidate.spriteName;
 			var sourceNameStringSplit = sourceNameString.Split('_');
 			
 			if(sourceNameStringSplit.Length > 1)
@@ -307,7 +307,7 @@ public class MGAtlasLoader
 				{
 					if(sourceNameBase.IndexOf(inStringMatch) >= 0)
 					{
-						returnMatchList.Add(_MGSpriteData);
+						returnMatchList.Add(candidate);
 					}
 				}
 			}
