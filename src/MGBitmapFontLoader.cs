@@ -248,12 +248,12 @@ public class MGBitmapFontLoader
     public static List<MGBitmapFontCharacter> getSpriteDataArrayFromExistingArrayWithNamesMatching(string inStringMatch, List<MGBitmapFontCharacter> inArray, MGBitmapFontCharacter inBaseExclude)
     {
 		List<MGBitmapFontCharacter> returnMatchList = new List<MGBitmapFontCharacter>();
-    	foreach(MGBitmapFontCharacter _MGSpriteData in inArray)
+    	foreach(MGBitmapFontCharacter candidate in inArray)
 		{
-			if(_MGSpriteData == inBaseExclude)
+			if(candidate == inBaseExclude)
 				continue;
 			
-			string sourceNameString = _MGSpriteData.spriteName;
+			string sourceNameString = candidate.spriteName;
 			var sourceNameStringSplit = sourceNameString.Split('_');
 			
 			if(sourceNameStringSplit.Length > 1)
@@ -263,7 +263,7 @@ public class MGBitmapFontLoader
 				{
 					if(sourceNameBase.IndexOf(inStringMatch) >= 0)
 					{
-						returnMatchList.Add(_MGSpriteData);
+						returnMatchList.Add(candidate);
 					}
 				}
 			}
