@@ -439,9 +439,9 @@ public class UI_Screen_Gameplay : UI_Screen_Thumbdrift_Base {
 	/// dismisses the mission preview and starts the race.
 	/// </summary>
 	public override bool handleDown (int tID, Vector3 tPosition) {
-		bool _b = base.handleDown(tID, tPosition);
+		bool handled = base.handleDown(tID, tPosition);
 
-        if (!_b)
+        if (!handled)
         {
             if (_missionPreviewItems.Count > 0)
             {
@@ -472,7 +472,7 @@ public class UI_Screen_Gameplay : UI_Screen_Thumbdrift_Base {
             }
         }
 		
-		return _b;
+		return handled;
 	}
 	
     protected override void handleBack(MGUIInteraction uii = null)
@@ -668,7 +668,7 @@ public class UI_Screen_Gameplay : UI_Screen_Thumbdrift_Base {
 		
 		// This flag is shared by both notification blocks. When the distance banner finishes
 		// shrinking, the mission-passed banner is destroyed on the same frame.
-		bool _b = false;
+		bool bannerShrunk = false;
 		
 		if (_mphDisplay != null) {
 			_mphDisplay.gameObject.SetActive(true);
@@ -692,7 +692,7 @@ public class UI_Screen_Gameplay : UI_Screen_Thumbdrift_Base {
                         item.s *= 0.5f;
                         if (item.s < 0.1f)
 						{
-							_b = true;
+							bannerShrunk = true;
 						}
 					}
 					else
@@ -702,7 +702,7 @@ public class UI_Screen_Gameplay : UI_Screen_Thumbdrift_Base {
 				}
 			}
 			
-			if (_b) {
+			if (bannerShrunk) {
 				foreach (MGBaseObject item in _distanceBonusItems) {
 					item.destruct();
 				}
@@ -725,7 +725,7 @@ public class UI_Screen_Gameplay : UI_Screen_Thumbdrift_Base {
 					if (item != null) {
 						item.s *= 0.5f;
 						if (item.s < 0.1f) {
-							_b = true;
+							bannerShrunk = true;
 						}
 					} else {
 						Debug.LogWarning("@@@ null obj, fix here");
@@ -733,7 +733,7 @@ public class UI_Screen_Gameplay : UI_Screen_Thumbdrift_Base {
 				}
 			}
 			
-			if (_b) {
+			if (bannerShrunk) {
 				foreach (MGBaseObject item in _missionPassedItems) {
 					item.destruct();
 				}
