@@ -32,27 +32,27 @@ public class MGVerticalPercentageBar : MGBaseObject
 	
 	public void setTopColor(Color inColor)
 	{
-		MeshFilter mesh = barTop.GetComponent<MeshFilter>();
-		if(mesh){
+		MeshFilter meshFilter = barTop.GetComponent<MeshFilter>();
+		if(meshFilter){
 			// Reading MeshFilter.mesh gives this object its own copy of the mesh, so recolouring
 			// does not affect other objects sharing it.
-			var colors = mesh.mesh.colors;
+			var colors = meshFilter.mesh.colors;
 			for(int i = 0; i < colors.Length; i++){
 				colors[i] = inColor;
 			}
-			mesh.mesh.colors = colors;
+			meshFilter.mesh.colors = colors;
 		}
 	}
 	
 	public void setBottomColor(Color inColor)
 	{
-		MeshFilter mesh = barBottom.GetComponent<MeshFilter>();
-		if(mesh){
-			var colors = mesh.mesh.colors;
+		MeshFilter meshFilter = barBottom.GetComponent<MeshFilter>();
+		if(meshFilter){
+			var colors = meshFilter.mesh.colors;
 			for(int i = 0; i < colors.Length; i++){
 				colors[i] = inColor;
 			}
-			mesh.mesh.colors = colors;
+			meshFilter.mesh.colors = colors;
 		}
 	}
 	
