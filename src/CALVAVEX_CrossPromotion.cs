@@ -71,6 +71,12 @@ public class CALVAVEX_CrossPromotion : MonoBehaviour
 
 	public static string FormatURL(string url)
 	{
+		// An empty value stays empty, so a missing server value still reads as no URL.
+		if(string.IsNullOrEmpty(url))
+		{
+			return url;
+		}
+
 		if(url.StartsWith("https://"))
 		{
 			return url;
@@ -94,11 +100,6 @@ public class CALVAVEX_CrossPromotion : MonoBehaviour
 		return "https://" + url;
 	}
 
-	private static string FormatServerURL(string url)
-	{
-		return string.IsNullOrEmpty(url) ? url : FormatURL(url);
-	}
-
 	//--------------------------------------------------------
 
 	public void LoadServerData()
@@ -108,9 +109,9 @@ public class CALVAVEX_CrossPromotion : MonoBehaviour
 		// A missing server value gives a cooldown of 0 hours, which leaves the promotion
 		// unrestricted by time.
 		hoursBetweenCrossPromoBanners = MGServerData.instance.getFloat("crosspromocooldown", 0, false);
-		data = CALVAVEX_CrossPromotion.FormatServerURL(MGServerData.instance.getString("crosspromoimage", string.Empty, false));
-		url = CALVAVEX_CrossPromotion.FormatServerURL(MGServerData.instance.getString("crosspromoURL", string.Empty, false));
-		trackingURL = CALVAVEX_CrossPromotion.FormatServerURL(MGServerData.instance.getString("crosspromoTrackingLink", string.Empty, false));
+		data = CALVAVEX_CrossPromotion.FormatURL(MGServerData.instance.getString("crosspromoimage", string.Empty, false));
+		url = CALVAVEX_CrossPromotion.FormatURL(MGServerData.instance.getString("crosspromoURL", string.Empty, false));
+		trackingURL = CALVAVEX_CrossPromotion.FormatURL(MGServerData.instance.getString("crosspromoTrackingLink", string.Empty, false));
 		
 		Debug.Log ("***************** CROSS PROMO URL " + data);
 
