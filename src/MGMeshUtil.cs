@@ -341,12 +341,9 @@ public static class MGMeshUtil{
 			xDiff = (tX*2f);
 		}
 		xDiff /= 3f;
-		float yDiff = mesh.vertices[0].y - mesh.vertices[mesh.vertexCount-1].y;
-		if(yDiff!=(tY*2f)){ //  the single row always spans the full target height
-			// Unlike the sliced version, yDiff is not divided by 3, and with only rows 0 and 1 the
-			// second row sits yDiff below the top.
-			yDiff = (tY*2f);
-		}	
+		// The single row always spans the full target height. Unlike the sliced version, yDiff is
+		// not divided by 3, and with only rows 0 and 1 the second row sits yDiff below the top.
+		float yDiff = (tY*2f);
 	
 		Vector3 tVec = Vector3.zero;
 		for(int i=0; i<2; i++){
