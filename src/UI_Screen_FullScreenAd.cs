@@ -8,7 +8,6 @@ public class UI_Screen_FullScreenAd : UI_Screen_Thumbdrift_Base
     public static System.Type followUpScreen;
 
     private float _adTimer;
-    private bool _adOpened;
     private bool _rewardCallbackSuccess;
 
     public static System.Action actionAfterComplete;
@@ -32,12 +31,9 @@ public class UI_Screen_FullScreenAd : UI_Screen_Thumbdrift_Base
 
     public override void openScreen()
     {
-        _adOpened = false;
         _rewardCallbackSuccess = false;
-        // _adOpened is set true right after the call; the 31-second fallback in Update waits on
-        // the reward callback instead.
+        // The 31-second fallback in Update waits on the reward callback.
         ZaldatoAds.getInstance().showVideo(1);
-        _adOpened = true;
         _adTimer = 0;
 
         base.openScreen();
