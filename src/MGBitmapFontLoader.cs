@@ -119,11 +119,6 @@ public class MGBitmapFontLoader
 		atlasMat.renderQueue = 4000;
 		fontMaterials[imageName] = atlasMat;
 
-		if(inTexture == null)
-		{
-			Debug.LogError("MGBitmapFontLoader > failed to load atlas texture (filename:"+imageName+") referenced in atlas XML: "+xmlPath);
-		}
-
 		fontTextures[imageName] = inTexture;
 
 		XmlNodeList nodes = doc.GetElementsByTagName("char");
