@@ -409,10 +409,18 @@ public class UI_Screen_Gameplay : UI_Screen_Thumbdrift_Base {
             GE_Analytics.SpendCoins(GE_GameSettings.missionSkipCost, "Skip Mission");
             GE_GameSettings.skipMission();
             // The overlay is rebuilt only if another mission is available. Without one, the old
-            // preview items are left in place.
+            // preview is taken away, and Update builds the main HUD in its place.
             if (GE_GameSettings.missionAvailable)
             {
                 generateMissionOverlay();
+            }
+            else
+            {
+                foreach (MGBaseObject item in _missionPreviewItems)
+                {
+                    item.destruct();
+                }
+                _missionPreviewItems.Clear();
             }
 
             generateReplayKit();

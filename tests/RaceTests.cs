@@ -428,6 +428,31 @@ public class RaceTests
 	}
 
 	[Fact]
+	public void SkippingTheLastMissionTakesItsPreviewAwayAndChargesOnce()
+	{
+		Driver.StartToMainMenu();
+		MGLocalStorage.setInt("missionNum", GE_GameSettings.maxMissions);
+		GE_GameSettings.generateMission();
+		GE_GameSettings.currentMissionAttempts = 6;
+		GE_GameSettings.addCoins(500);
+		ToGameOver(Race());
+		Driver.Tap("gBtnplayBase", 3);
+		int cost = GE_GameSettings.missionSkipCost;
+		string skip = "SKIP MISSION: " + cost;
+		Assert.True(Driver.Until(() => Driver.Find(skip) != null, 120));
+		Vector2 skipAt = Driver.Find(skip).Value;
+		int coins = GE_GameSettings.numCoins;
+
+		Driver.Tap(skip);
+		Assert.False(GE_GameSettings.missionAvailable);
+		Assert.Null(Driver.Find("^MISSION " + GE_GameSettings.maxMissions + "$"));
+		Assert.Null(Driver.Find(skip));
+		Driver.TapAt(skipAt.x, skipAt.y);
+		Assert.Equal(coins - cost, GE_GameSettings.numCoins);
+		Driver.AssertNoExceptions();
+	}
+
+	[Fact]
 	public void RenlatoLapLineLaysTheLapAnewWithItsCoins()
 	{
 		Driver.StartToMainMenu();
