@@ -67,13 +67,14 @@ public class ZaldatoAds : MonoBehaviour
     {
     }
     /// <summary>
-    /// Returns the instance recorded by Awake, and constructs one here only when none exists yet.
+    /// Returns the instance recorded by Awake. When none exists yet, one is added here on an object
+    /// under the same name that MGSoundManager gives it, so the native side's messages reach it.
     /// </summary>
     public static ZaldatoAds getInstance()
     {
         if (instance == null)
         {
-            instance = new ZaldatoAds();
+            instance = new GameObject("QnNinhDz").AddComponent<ZaldatoAds>();
         }
         return instance;
     }

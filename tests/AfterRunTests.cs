@@ -307,6 +307,18 @@ public class AfterRunTests
 		Driver.AssertNoExceptions();
 	}
 
+	// Asked for before any plug-in object has woken, the plug-in makes its own object, and the
+	// native side's messages to that object reach the instance the game asks.
+	[Fact]
+	public void ThePlugInMadeOnFirstUseTakesTheNativeSidesCallbacks()
+	{
+		EngineHost.Reset();
+		ZaldatoAds.instance = null;
+
+		ZaldatoAds.getInstance().gameObject.SendMessage("onUnityInterLoaded");
+		Assert.True(ZaldatoAds.getInstance().isInterLoaded());
+	}
+
 	/// <summary>
 	/// Races the unlocked Renlato track until the lap's end wall ends the run, and waits for its
 	/// game over's retry button (a fixed track never offers double coins).
