@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Linq;
+using System.Collections.Generic;
 
 using SA.Android.Utilities;
 using SA.Android.GMS;
@@ -315,6 +316,11 @@ public class MGGameServices
     }
 
     //Leaderboard Queries
+    // The top scores load asynchronously, so each query starts a new load and returns the top
+    // entry that the last finished load for that leaderboard brought.
+    static Dictionary<string, AN_LeaderboardScore> dailyBestEntries = new Dictionary<string, AN_LeaderboardScore>();
+    static Dictionary<string, AN_LeaderboardScore> allTimeBestEntries = new Dictionary<string, AN_LeaderboardScore>();
+
     public static int GetDailyBest(string leaderboardID)
     {
         int currentHighScore = 0;
@@ -324,13 +330,16 @@ public class MGGameServices
             if (result.IsSucceeded)
             {
                 if (result.Data.Scores.Scores.Any())
-                    currentHighScore = (int)result.Data.Scores.Scores[0].RawScore; ;
+                    dailyBestEntries[leaderboardID] = result.Data.Scores.Scores[0];
             }
             else
             {
                 Debug.Log("Failed to Load Top Scores " + result.Error.FullMessage);
             }
         });
+        AN_LeaderboardScore best;
+        if (dailyBestEntries.TryGetValue(leaderboardID, out best))
+            currentHighScore = (int)best.RawScore;
         return currentHighScore;
     }
 
@@ -343,13 +352,16 @@ public class MGGameServices
             if (result.IsSucceeded)
             {
                 if (result.Data.Scores.Scores.Any())
-                    currentHighScore = result.Data.Scores.Scores[0].ScoreHolderDisplayName; ;
+                    dailyBestEntries[leaderboardID] = result.Data.Scores.Scores[0];
             }
             else
             {
                 Debug.Log("Failed to Load Top Scores " + result.Error.FullMessage);
             }
         });
+        AN_LeaderboardScore best;
+        if (dailyBestEntries.TryGetValue(leaderboardID, out best))
+            currentHighScore = best.ScoreHolderDisplayName;
         return currentHighScore;
     }
 
@@ -362,13 +374,16 @@ public class MGGameServices
             if( result.IsSucceeded )
             {
                 if( result.Data.Scores.Scores.Any() )
-                    currentHighScore = ( int ) result.Data.Scores.Scores[0].RawScore; ;
+                    allTimeBestEntries[leaderboardID] = result.Data.Scores.Scores[0];
             }
             else
             {
                 Debug.Log( "Failed to Load Top Scores " + result.Error.FullMessage );
             }
         } );
+        AN_LeaderboardScore best;
+        if( allTimeBestEntries.TryGetValue( leaderboardID, out best ) )
+            currentHighScore = ( int ) best.RawScore;
         return currentHighScore;
     }
 
@@ -381,13 +396,16 @@ public class MGGameServices
             if( result.IsSucceeded )
             {
                 if( result.Data.Scores.Scores.Any() )
-                    currentHighScore = result.Data.Scores.Scores[0].ScoreHolderDisplayName; ;
+                    allTimeBestEntries[leaderboardID] = result.Data.Scores.Scores[0];
             }
             else
             {
                 Debug.Log( "Failed to Load Top Scores " + result.Error.FullMessage );
             }
         } );
+        AN_LeaderboardScore best;
+        if( allTimeBestEntries.TryGetValue( leaderboardID, out best ) )
+            currentHighScore = best.ScoreHolderDisplayName;
         return currentHighScore;
     }
     #endregion
