@@ -72,7 +72,7 @@ public class UI_Screen_LevelSelect : UI_Screen_Thumbdrift_Base
 
     protected override void createScreenArrangement()
     {
-        //if trying to select a level, and it's not unlocked yet
+        //a track unlocked since the last check opens its notice in place of this screen
         if (GE_GameSettings.CheckIsLevelUnlocked())
             return;
 
